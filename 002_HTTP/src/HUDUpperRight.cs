@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class HUDUpperRight : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        position.z = 0;
+        transform.position = position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LoadingScript : MonoBehaviour {
+    public GameObject loading;
+
+	void Start ()
+	{
+        Application.LoadLevelAdditiveAsync(1);//Asynchronous Load
+	}
+	void Update ()
+	{
+       if (Application.isLoadingLevel==false)
+        {
+            Application.Quit();
+        }   
+    }
+}
