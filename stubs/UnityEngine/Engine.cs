@@ -32,10 +32,15 @@ namespace UnityEngine
 		/// <summary>Set when the game quits (Application.Quit on Android).</summary>
 		public static bool Quitted;
 		public static int FrameCount;
+		/// <summary>The level built last, additively or not.</summary>
+		public static int LastLevel { get; private set; }
 
 		public static float time { get { return (float)clock.Elapsed.TotalSeconds; } }
 		public static float deltaTime { get; private set; }
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => o.activeInHierarchy); } }
+
+		/// <summary>Makes an object a template that Instantiate copies; it never runs itself.</summary>
+		public static void MakePrefab(GameObject o) { o.isPrefab = true; }
 
 		/// <summary>Destroys every object and loads the given level, as the host's start does.</summary>
 		public static void Start(int level)
@@ -58,6 +63,7 @@ namespace UnityEngine
 				Application.loadedLevel = level;
 			}
 			PlayerPrefs.Save();
+			LastLevel = level;
 			loading++;
 			try { Scenes[level](); }
 			finally { loading--; }
@@ -104,7 +110,7 @@ namespace UnityEngine
 
 		public static void LogException(Exception e)
 		{
-			Output(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+			Output(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", (e.StackTrace ?? "").Split('\n').Take(2)));
 		}
 
 		static List<MonoBehaviour> Running()

@@ -81,7 +81,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (isScript && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object v = f.GetValue(from);
 					if (v is Object && map.TryGetValue((Object)v, out Object mapped)) v = mapped;
 					else if (v is Array && f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1)

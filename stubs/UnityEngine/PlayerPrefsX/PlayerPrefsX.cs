@@ -12,11 +12,11 @@ public static class PlayerPrefsX
 	public static void SetIntArray(string key, int[] values) { SetStringArray(key, values.Select(v => v.ToString()).ToArray()); }
 	public static int[] GetIntArray(string key) { return GetStringArray(key).Select(int.Parse).ToArray(); }
 
-	/// <summary>Each item is stored as its length, a colon and its text.</summary>
+	/// <summary>Each item is stored as its length, a colon and its text; a null item as an empty one.</summary>
 	public static void SetStringArray(string key, string[] values)
 	{
 		var b = new StringBuilder();
-		foreach (var v in values) b.Append(v.Length).Append(':').Append(v);
+		foreach (var v in values) b.Append((v ?? "").Length).Append(':').Append(v);
 		PlayerPrefs.SetString(key, b.ToString());
 	}
 
