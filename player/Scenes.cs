@@ -162,7 +162,7 @@ public static class Scenes
 		var row = Obj(name);
 		for (int i = 0; i < count; i++)
 		{
-			var letter = Sprite(name + i, -0.46f + step * i, y);
+			var letter = Sprite(name + i, -0.46f + step * i, y, 0, 1, row);
 			letter.tag = "letter";
 			Box(letter, width, 0.25f);
 			Add<Light>(letter);

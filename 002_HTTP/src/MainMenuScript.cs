@@ -84,6 +84,7 @@ public class MainMenuScript : MonoBehaviour
         }
         resetButton.ButtonPressedEvent += resetButtonDelegate;
         creditsButton.ButtonPressedEvent += creditsButtonDelegate;
+        leaderboardButton.ButtonPressedEvent += leaderboardButtonDelegate;
 		
         if (musicButton.transform.GetChild(0).gameObject.active == false)
         {

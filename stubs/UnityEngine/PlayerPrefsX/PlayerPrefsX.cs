@@ -7,10 +7,13 @@ using UnityEngine;
 
 public static class PlayerPrefsX
 {
-	public static void SetBoolArray(string key, bool[] values) { SetStringArray(key, values.Select(v => v ? "1" : "0").ToArray()); }
-	public static bool[] GetBoolArray(string key) { return GetStringArray(key).Select(v => v == "1").ToArray(); }
-	public static void SetIntArray(string key, int[] values) { SetStringArray(key, values.Select(v => v.ToString()).ToArray()); }
-	public static int[] GetIntArray(string key) { return GetStringArray(key).Select(int.Parse).ToArray(); }
+	/// <summary>A bool array is a string of 0s and 1s.</summary>
+	public static void SetBoolArray(string key, bool[] values) { PlayerPrefs.SetString(key, new string(values.Select(v => v ? '1' : '0').ToArray())); }
+	public static bool[] GetBoolArray(string key) { return PlayerPrefs.GetString(key).Select(c => c == '1').ToArray(); }
+
+	/// <summary>An int array is its numbers, separated by commas.</summary>
+	public static void SetIntArray(string key, int[] values) { PlayerPrefs.SetString(key, string.Join(",", values)); }
+	public static int[] GetIntArray(string key) { return PlayerPrefs.GetString(key).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(); }
 
 	/// <summary>Each item is stored as its length, a colon and its text; a null item as an empty one.</summary>
 	public static void SetStringArray(string key, string[] values)
