@@ -242,7 +242,7 @@ public static class Scenes
 		foreach (var tile in tiles) Set(controller, tile.name, tile.rigidbody);
 		Set(controller, "scoreText", Text("scoreText", -0.6f, 1.3f, -8));
 		Set(controller, "HighScore", Text("HighScore", 0.6f, 1.3f, -8));
-		Set(controller, "satisfactionBarTemp", Sliced("satisfactionBarTemp", -0.9f, 1.1f, 200).gameObject);
+		if (level != 5) Set(controller, "satisfactionBarTemp", Sliced("satisfactionBarTemp", -0.9f, 1.1f, 200).gameObject);
 		if (Has(controller, "feverLight")) Set(controller, "feverLight", Sprite("feverLight", 0, 0, -4, 0));
 		Set(controller, "pauseMenu", PauseMenu(level == 4));
 		if (level == 4)

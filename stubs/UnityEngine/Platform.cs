@@ -187,7 +187,7 @@ namespace UnityEngine
 		public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int ? (int)v : 0; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string ? (string)v : ""; }
-		public static void SetString(string key, string value) { values[key] = value; }
+		public static void SetString(string key, string value) { values[key] = value ?? ""; }
 		public static void DeleteKey(string key) { values.Remove(key); }
 
 		public static void Save()
