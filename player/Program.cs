@@ -74,10 +74,10 @@ public static class Program
 			case "up": Pointer.Up(); return Hold;
 			case "drag":
 				Pointer.Drag(words.Skip(1).Select(Number).ToArray());
-				return Hold;
+				return 0;
 			case "tap":
 				Pointer.Tap(string.Join(" ", words.Skip(1)));
-				return Hold;
+				return 0;
 			case "type": TouchScreenKeyboard.Current.text = string.Join(" ", words.Skip(1)); return 0;
 			case "close": TouchScreenKeyboard.Current.active = false; return 0;
 			case "shake": Pointer.Shake(); return 0;
@@ -121,6 +121,7 @@ public static class Pointer
 			Hold();
 		}
 		Up();
+		Hold();
 	}
 
 	/// <summary>Presses and lifts on the centre of the active object with that name.</summary>
@@ -132,6 +133,7 @@ public static class Pointer
 		Down(p.x, p.y);
 		Hold();
 		Up();
+		Hold();
 	}
 
 	/// <summary>The device is shaken for one second, then rests.</summary>

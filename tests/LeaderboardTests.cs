@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class LeaderboardTests : IDisposable
+{
+	readonly List<string> served = new List<string>();
+	readonly GameCenterServer server;
+
+	public LeaderboardTests()
+	{
+		server = new GameCenterServer(0, new[] { "alice:secret" }, line => { lock (served) served.Add(line); });
+		new Thread(server.Serve) { IsBackground = true }.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		server.Listener.Stop();
+	}
+
+	static void SignIn(string password)
+	{
+		Game.Start(8, () => { Game.Profile(); PlayerPrefs.SetInt("LightningModeHighScore0", 1234); });
+		Engine.Run(0.1f);
+		Pointer.Tap("usernameTextButton");
+		TouchScreenKeyboard.Current.text = "alice";
+		Engine.Run(0.1f);
+		TouchScreenKeyboard.Current.active = false;
+		Pointer.Tap("passwordTextButton");
+		TouchScreenKeyboard.Current.text = password;
+		Engine.Run(0.1f);
+		TouchScreenKeyboard.Current.active = false;
+		Pointer.Tap("loginButton");
+		Engine.Run(0.1f);
+	}
+
+	[Fact]
+	public void SignsInAndPostsTheLightningHighScore()
+	{
+		SignIn("secret");
+		lock (served) Assert.Contains("score user=1 score=1234 game=<GAME_ID>", served);
+		Assert.True(Game.Printed("OpenURL http://portal.example/Account/Login"));
+		Assert.True(Game.Printed("LoadLevel 1"));
+		Assert.Equal("1", PlayerPrefs.GetString("user_id0"));
+		Assert.Equal("secret", PlayerPrefs.GetString("password0"));
+	}
+
+	[Fact]
+	public void WrongPasswordIsRefused()
+	{
+		SignIn("wrong");
+		Assert.Equal("The username or password is incorrect.", Game.Find<TextMesh>("logTextMesh").text);
+		Assert.Equal("*****", Game.Find<TextMesh>("passTextMesh").text);
+		Assert.False(PlayerPrefs.HasKey("user_id0"));
+	}
+}

@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class TimeTrialTests
+{
+	static ControllerTimeTrialNew Start()
+	{
+		Game.Start(5, Game.Profile);
+		var controller = Game.Find<ControllerTimeTrialNew>("Controller");
+		Assert.True(Game.Until(() => controller.isStarted && Board.Full(), 8));
+		return controller;
+	}
+
+	[Fact]
+	public void ChainOfThreeScoresWhileTheClockRuns()
+	{
+		var controller = Start();
+		Assert.True(Game.Until(() => controller.timerText.text == "59", 1.5f));
+		Pointer.Drag(Board.Chain(3));
+		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
+		Assert.True(Game.Until(Board.Full, 3));
+		Assert.Empty(Game.Exceptions());
+	}
+
+	[Fact]
+	public void ClearingAFrozenTileFreezesTheClock()
+	{
+		var controller = Start();
+		var red = new Color(1, 0, 0, 0);
+		for (int col = 0; col < 3; col++) controller.dummies[col, 0].GetComponent<colorID>().color = red;
+		controller.dummies[1, 0].GetComponent<colorID>().isFrozen = true;
+		Pointer.Drag(Board.Centre(0, 0).x, Board.Centre(0, 0).y, Board.Centre(1, 0).x, Board.Centre(1, 0).y, Board.Centre(2, 0).x, Board.Centre(2, 0).y);
+		Engine.Run(0.2f);
+		Assert.True(controller.isInFreezy);
+		string frozenAt = controller.timerText.text;
+		Engine.Run(2);
+		Assert.Equal(frozenAt, controller.timerText.text);
+		Assert.True(Game.Until(() => !controller.isInFreezy, 2));
+	}
+
+	[Fact]
+	public void TimeUpEndsTheGameAndKeepsTheHighScore()
+	{
+		var controller = Start();
+		Pointer.Drag(Board.Chain(3));
+		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
+		controller.dedicatedTime = controller.passedTime;
+		Engine.Run(0.2f);
+		Assert.True(controller.isFinished);
+		Assert.Equal("50", Game.Find<tk2dTextMesh>("score").text);
+		Assert.Equal(50, PlayerPrefs.GetInt("TimeTrialModeHighScore0"));
+		Pointer.Tap("back");
+		Engine.Run(0.1f);
+		Assert.True(Game.Printed("LoadLevel 1"));
+	}
+}
+
+public class LightningTests
+{
+	static ControllerLightningNew Start()
+	{
+		Game.Start(6, Game.Profile);
+		var controller = Game.Find<ControllerLightningNew>("Controller");
+		Assert.True(Game.Until(() => controller.isStarted && Board.Full(), 9));
+		return controller;
+	}
+
+	[Fact]
+	public void ChainOfThreeScoresAndTheBarDrains()
+	{
+		var controller = Start();
+		Pointer.Drag(Board.Chain(3));
+		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
+		float bar = controller.satisfactionBarLength;
+		Engine.Run(0.5f);
+		Assert.True(controller.satisfactionBarLength < bar);
+		Assert.Empty(Game.Exceptions());
+	}
+
+	[Fact]
+	public void FeverStartsNearTheTopAndEndsLower()
+	{
+		var controller = Start();
+		controller.satisfactionBarLength = 391;
+		Assert.True(Game.Until(() => controller.feverMultiplier == 2, 0.5f));
+		controller.satisfactionBarLength = 349;
+		Assert.True(Game.Until(() => controller.feverMultiplier == 1, 0.5f));
+	}
+
+	[Fact]
+	public void EmptyBarEndsTheGameAndSavesTheHighScoreThatTheLeaderboardPosts()
+	{
+		var controller = Start();
+		Pointer.Drag(Board.Chain(3));
+		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
+		controller.satisfactionBarLength = 53;
+		Assert.True(Game.Until(() => controller.isFinished, 1));
+		Assert.Equal("50", Game.Find<tk2dTextMesh>("score").text);
+		Assert.Equal(50, PlayerPrefs.GetInt("LightningModeHighScore0"));
+		Pointer.Tap("restart");
+		Engine.Run(0.1f);
+		Assert.True(Game.Printed("LoadLevel 6"));
+	}
+}
