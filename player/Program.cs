@@ -56,7 +56,7 @@ public static class Program
 			int sleep = (int)((next - Engine.time) * 1000);
 			if (sleep > 0) Thread.Sleep(sleep);
 		}
-		Engine.Run(0.1f);
+		if (!Engine.Quitted) Engine.Run(0.1f);
 		PlayerPrefs.Save();
 		return 0;
 	}

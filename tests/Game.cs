@@ -40,6 +40,15 @@ public static class Game
 		}
 	}
 
+	/// <summary>Starts a board level with a saved profile and waits for the countdown and the full board.</summary>
+	public static T Play<T>(int level) where T : MonoBehaviour
+	{
+		Start(level, Profile);
+		var controller = Find<T>("Controller");
+		Assert.True(Until(() => (bool)typeof(T).GetField("isStarted").GetValue(controller) && Board.Full(), 9));
+		return controller;
+	}
+
 	public static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();

@@ -4,18 +4,10 @@ using Xunit;
 
 public class TimeTrialTests
 {
-	static ControllerTimeTrialNew Start()
-	{
-		Game.Start(5, Game.Profile);
-		var controller = Game.Find<ControllerTimeTrialNew>("Controller");
-		Assert.True(Game.Until(() => controller.isStarted && Board.Full(), 8));
-		return controller;
-	}
-
 	[Fact]
 	public void ChainOfThreeScoresWhileTheClockRuns()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerTimeTrialNew>(5);
 		Assert.True(Game.Until(() => controller.timerText.text == "59", 1.5f));
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
@@ -26,23 +18,25 @@ public class TimeTrialTests
 	[Fact]
 	public void ClearingAFrozenTileFreezesTheClock()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerTimeTrialNew>(5);
 		var red = new Color(1, 0, 0, 0);
 		for (int col = 0; col < 3; col++) controller.dummies[col, 0].GetComponent<colorID>().color = red;
 		controller.dummies[1, 0].GetComponent<colorID>().isFrozen = true;
 		Pointer.Drag(Board.Centre(0, 0).x, Board.Centre(0, 0).y, Board.Centre(1, 0).x, Board.Centre(1, 0).y, Board.Centre(2, 0).x, Board.Centre(2, 0).y);
 		Engine.Run(0.2f);
 		Assert.True(controller.isInFreezy);
+		int seconds = controller.iceNumber;
+		Assert.True(seconds >= 3);
 		string frozenAt = controller.timerText.text;
 		Engine.Run(2);
 		Assert.Equal(frozenAt, controller.timerText.text);
-		Assert.True(Game.Until(() => !controller.isInFreezy, 2));
+		Assert.True(Game.Until(() => !controller.isInFreezy, seconds));
 	}
 
 	[Fact]
 	public void TimeUpEndsTheGameAndKeepsTheHighScore()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerTimeTrialNew>(5);
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		controller.dedicatedTime = controller.passedTime;
@@ -58,18 +52,10 @@ public class TimeTrialTests
 
 public class LightningTests
 {
-	static ControllerLightningNew Start()
-	{
-		Game.Start(6, Game.Profile);
-		var controller = Game.Find<ControllerLightningNew>("Controller");
-		Assert.True(Game.Until(() => controller.isStarted && Board.Full(), 9));
-		return controller;
-	}
-
 	[Fact]
 	public void ChainOfThreeScoresAndTheBarDrains()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerLightningNew>(6);
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		float bar = controller.satisfactionBarLength;
@@ -81,7 +67,7 @@ public class LightningTests
 	[Fact]
 	public void FeverStartsNearTheTopAndEndsLower()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerLightningNew>(6);
 		controller.satisfactionBarLength = 391;
 		Assert.True(Game.Until(() => controller.feverMultiplier == 2, 0.5f));
 		controller.satisfactionBarLength = 349;
@@ -91,7 +77,7 @@ public class LightningTests
 	[Fact]
 	public void EmptyBarEndsTheGameAndSavesTheHighScoreThatTheLeaderboardPosts()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerLightningNew>(6);
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		controller.satisfactionBarLength = 53;

@@ -4,18 +4,10 @@ using Xunit;
 
 public class StoryTests
 {
-	static ControllerStoryMode Start()
-	{
-		Game.Start(4, Game.Profile);
-		var controller = Game.Find<ControllerStoryMode>("Controller");
-		Assert.True(Game.Until(() => controller.isStarted && Board.Full(), 8));
-		return controller;
-	}
-
 	[Fact]
 	public void ChainOfThreeScoresFiftyAndTheCellsRefill()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerStoryMode>(4);
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		Assert.True(Game.Until(Board.Full, 3));
@@ -25,7 +17,7 @@ public class StoryTests
 	[Fact]
 	public void TwoTileDragClearsNothing()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerStoryMode>(4);
 		string before = Screenshot.Board();
 		Pointer.Drag(Board.Chain(2));
 		Engine.Run(1);
@@ -36,7 +28,7 @@ public class StoryTests
 	[Fact]
 	public void PauseMenuResumesMutesRestartsAndGoesBack()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerStoryMode>(4);
 		Pointer.Tap("PauseButton");
 		Engine.Run(0.6f);
 		Assert.True(controller.isPaused);
@@ -72,7 +64,7 @@ public class StoryTests
 	[Fact]
 	public void EmptyBarEndsTheGameAndKeepsTheHighScore()
 	{
-		var controller = Start();
+		var controller = Game.Play<ControllerStoryMode>(4);
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.Score == 50, 1));
 		controller.satisfactionBarLength = 53;

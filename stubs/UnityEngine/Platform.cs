@@ -65,7 +65,7 @@ namespace UnityEngine
 		/// <summary>Ends the run on Android; ignored elsewhere, as the editor ignores it.</summary>
 		public static void Quit()
 		{
-			if (platform != RuntimePlatform.Android) return;
+			if (platform != RuntimePlatform.Android || Engine.Quitted) return;
 			Engine.Output("Quit");
 			Engine.Quitted = true;
 		}
@@ -135,7 +135,6 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
 		public static string TextField(Rect position, string text) { return text; }
 	}
 

@@ -53,7 +53,6 @@ public class iTween : MonoBehaviour
 
 	/// <summary>A gizmo in the editor: nothing to draw here.</summary>
 	public static void DrawPath(Vector3[] path) { }
-	public static void DrawPath(Vector3[] path, Color color) { }
 
 	static void Shake(GameObject target, string kind, Vector3 amount, float time)
 	{
