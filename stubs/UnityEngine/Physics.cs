@@ -92,14 +92,20 @@ namespace UnityEngine
 			return c.transform;
 		}
 
-		/// <summary>One fixed step: each free body falls and stops on the top of the collider below it.</summary>
+		/// <summary>
+		/// One fixed step: each free body, lowest first, falls and stops on the top of the collider
+		/// below it. A body that overlaps one below it, or one settled before it at the same height,
+		/// is pushed up onto it, as the solver separates them.
+		/// </summary>
 		internal static void Simulate(float dt)
 		{
 			var colliders = Colliders().ToList();
 			var bodies = colliders.Where(c => c.GetComponent<Rigidbody>() is Rigidbody r && !r.isKinematic)
 				.OrderBy(c => c.Min.y).ToList();
+			var settled = new HashSet<BoxCollider>();
 			foreach (var body in bodies)
 			{
+				settled.Add(body);
 				Rigidbody r = body.GetComponent<Rigidbody>();
 				Vector3 v = r.velocity;
 				if (r.useGravity) v.y -= Gravity * dt;
@@ -116,7 +122,8 @@ namespace UnityEngine
 						if (other == body || other.transform == body.transform) continue;
 						Vector3 omin = other.Min, omax = other.Max;
 						if (omin.x >= max.x - 1e-4f || omax.x <= min.x + 1e-4f || omin.z >= max.z || omax.z <= min.z) continue;
-						if (omax.y <= min.y + 1e-3f && omax.y > support) support = omax.y;
+						bool below = omax.y <= min.y + 1e-3f || omin.y < min.y - 1e-4f || (omin.y <= min.y + 1e-4f && settled.Contains(other));
+						if (below && omax.y > support) support = omax.y;
 					}
 					if (min.y + move.y <= support)
 					{
