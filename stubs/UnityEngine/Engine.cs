@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static Action<string> Output = Console.WriteLine;
 		/// <summary>Set when the game quits (Application.Quit on Android).</summary>
 		public static bool Quitted;
-		public static int FrameCount;
+		static int FrameCount;
 		/// <summary>The level built last, additively or not.</summary>
 		public static int LastLevel { get; private set; }
 
@@ -108,7 +108,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 		}
 
-		public static void LogException(Exception e)
+		static void LogException(Exception e)
 		{
 			Output(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", (e.StackTrace ?? "").Split('\n').Take(2)));
 		}

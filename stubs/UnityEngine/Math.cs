@@ -31,8 +31,8 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
+		internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+		internal static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
 		public override bool Equals(object o) { return o is Vector3 && ((Vector3)o).x == x && ((Vector3)o).y == y && ((Vector3)o).z == z; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
 		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
@@ -42,7 +42,7 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		internal Vector3 euler;
-		public static Quaternion identity { get { return new Quaternion(); } }
+		internal static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Color
@@ -65,8 +65,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		/// <summary>The generator; a host or test may seed it.</summary>
-		public static System.Random Generator = new System.Random();
+		static readonly System.Random Generator = new System.Random();
 
 		/// <summary>An int from min up to max, max excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : Generator.Next(min, max); }

@@ -71,8 +71,8 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Engine components copy all their state; a script copies its public and [SerializeField]
-		// fields, as Unity's serialisation does. References into the cloned tree are remapped.
+		// Engine components copy all their state; a script copies its public fields, as Unity's
+		// serialisation does. References into the cloned tree are remapped.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			bool isScript = from.GetType().Assembly != typeof(Object).Assembly;
@@ -80,7 +80,7 @@ namespace UnityEngine
 			{
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (isScript && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (isScript && !f.IsPublic) continue;
 					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object v = f.GetValue(from);
 					if (v is Object && map.TryGetValue((Object)v, out Object mapped)) v = mapped;
@@ -102,9 +102,6 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
@@ -113,7 +110,6 @@ namespace UnityEngine
 		Transform ownTransform;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool register)
@@ -130,7 +126,7 @@ namespace UnityEngine
 		/// <summary>The object's own flag; it runs only while it and every parent are active.</summary>
 		public bool active { get { return activeSelf; } set { activeSelf = value; } }
 
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get
 			{
@@ -307,8 +303,5 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class AsyncOperation
-	{
-		public bool isDone;
-	}
+	public class AsyncOperation { }
 }

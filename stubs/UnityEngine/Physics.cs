@@ -6,10 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Collider : Component
-	{
-		public bool enabled = true;
-	}
+	public class Collider : Component { }
 
 	public class BoxCollider : Collider
 	{
@@ -40,7 +37,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
 		public bool isKinematic;
-		public bool useGravity = true;
 	}
 
 	public struct RaycastHit
@@ -54,7 +50,7 @@ namespace UnityEngine
 
 		static IEnumerable<BoxCollider> Colliders()
 		{
-			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()).Where(c => c.enabled);
+			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>());
 		}
 
 		/// <summary>The nearest collider that the segment enters; one that holds the start is not hit.</summary>
@@ -108,7 +104,7 @@ namespace UnityEngine
 				settled.Add(body);
 				Rigidbody r = body.GetComponent<Rigidbody>();
 				Vector3 v = r.velocity;
-				if (r.useGravity) v.y -= Gravity * dt;
+				v.y -= Gravity * dt;
 				if ((r.constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
 				if ((r.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 				if ((r.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
