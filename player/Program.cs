@@ -12,8 +12,6 @@ using UnityEngine;
 
 public static class Program
 {
-	const int HoldFrames = 3;
-
 	public static int Main(string[] args)
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
@@ -65,13 +63,13 @@ public static class Program
 	static float Apply(string[] words)
 	{
 		if (words.Length == 0) return 0;
-		float Hold = HoldFrames * Engine.FrameTime;
+		float hold = Pointer.HoldFrames * Engine.FrameTime;
 		switch (words[0])
 		{
 			case "wait": return float.Parse(words[1]);
-			case "down": Pointer.Down(Number(words[1]), Number(words[2])); return Hold;
-			case "move": Pointer.Move(Number(words[1]), Number(words[2])); return Hold;
-			case "up": Pointer.Up(); return Hold;
+			case "down": Pointer.Down(Number(words[1]), Number(words[2])); return hold;
+			case "move": Pointer.Move(Number(words[1]), Number(words[2])); return hold;
+			case "up": Pointer.Up(); return hold;
 			case "drag":
 				Pointer.Drag(words.Skip(1).Select(Number).ToArray());
 				return 0;
@@ -97,7 +95,7 @@ public static class Program
 /// <summary>The finger (mouse button 0) and the accelerometer, driven in world units.</summary>
 public static class Pointer
 {
-	const int HoldFrames = 3;
+	public const int HoldFrames = 3;
 
 	static void At(float x, float y)
 	{

@@ -56,10 +56,8 @@ namespace HTTP
 					response = Response.Read(stream);
 				}
 			}
-			catch (Exception e)
+			catch (Exception e) when (e is IOException || e is SocketException || e is FormatException)
 			{
-				if (!(e is IOException || e is SocketException || e is FormatException))
-					throw;
 				response = null;
 			}
 			isDone = true;
