@@ -39,7 +39,6 @@ public static class Program
 		float resumeAt = 0;
 		while (!Engine.Quitted)
 		{
-			float next = Engine.time + Engine.FrameTime;
 			if (Engine.time >= resumeAt && commands.TryTake(out string command))
 			{
 				if (command.Trim() == "quit") break;
@@ -50,9 +49,7 @@ public static class Program
 				}
 			}
 			else if (Engine.time >= resumeAt && commands.IsCompleted) break;
-			Engine.Frame();
-			int sleep = (int)((next - Engine.time) * 1000);
-			if (sleep > 0) Thread.Sleep(sleep);
+			Engine.Step();
 		}
 		if (!Engine.Quitted) Engine.Run(0.1f);
 		PlayerPrefs.Save();
@@ -102,7 +99,7 @@ public static class Pointer
 		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
 	}
 
-	static void Hold() { for (int i = 0; i < HoldFrames; i++) Engine.Run(Engine.FrameTime); }
+	static void Hold() { for (int i = 0; i < HoldFrames; i++) Engine.Step(); }
 
 	public static void Down(float x, float y) { At(x, y); Input.SetMouseButton(true); }
 	public static void Move(float x, float y) { At(x, y); }

@@ -58,7 +58,7 @@ public static class Game
 	public static bool Until(Func<bool> condition, float seconds)
 	{
 		float end = Engine.time + seconds;
-		while (!condition() && Engine.time < end) Engine.Run(Engine.FrameTime);
+		while (!condition() && Engine.time < end) Engine.Step();
 		return condition();
 	}
 

@@ -45,8 +45,6 @@ namespace UnityEngine
 		/// <summary>Destroys every object and loads the given level, as the host's start does.</summary>
 		public static void Start(int level)
 		{
-			foreach (var o in objects.ToList()) MarkDestroyed(o);
-			objects.Clear();
 			destroyQueue.Clear();
 			pendingAdditive.Clear();
 			Quitted = false;
@@ -115,8 +113,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Running()
 		{
-			return objects.Where(o => o.activeInHierarchy)
-				.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToList();
+			return Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToList();
 		}
 
 		/// <summary>Sends a message to every running behaviour, as the engine does with OnApplicationPause.</summary>
@@ -140,7 +137,7 @@ namespace UnityEngine
 			FrameCount++;
 			foreach (var b in Running())
 			{
-				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+				Awaken(b);
 				if (!b.started && b.enabled) { b.started = true; Call(b, "Start"); }
 			}
 			while (fixedTime + FixedStep <= now)
@@ -196,34 +193,38 @@ namespace UnityEngine
 			{
 				var c = (Component)o;
 				c.gameObject.components.Remove(c);
-				c.destroyed = true;
-				if (c is MonoBehaviour) ((MonoBehaviour)c).StopAllCoroutines();
+				MarkDestroyed(c);
 			}
+		}
+
+		static void MarkDestroyed(Component c)
+		{
+			c.destroyed = true;
+			if (c is MonoBehaviour) ((MonoBehaviour)c).StopAllCoroutines();
 		}
 
 		static void MarkDestroyed(GameObject o)
 		{
 			o.destroyed = true;
 			objects.Remove(o);
-			foreach (var c in o.components)
-			{
-				c.destroyed = true;
-				if (c is MonoBehaviour) ((MonoBehaviour)c).StopAllCoroutines();
-			}
+			foreach (var c in o.components) MarkDestroyed(c);
 			foreach (var child in o.transform.children.ToList()) MarkDestroyed(child.gameObject);
+		}
+
+		/// <summary>Runs one frame and sleeps out the rest of its 1/60 s.</summary>
+		public static void Step()
+		{
+			float next = time + FrameTime;
+			Frame();
+			int sleep = (int)((next - time) * 1000);
+			if (sleep > 0) Thread.Sleep(sleep);
 		}
 
 		/// <summary>Runs frames in real time, about 60 a second, for the given seconds.</summary>
 		public static void Run(float seconds)
 		{
 			float end = time + seconds;
-			do
-			{
-				float next = time + FrameTime;
-				Frame();
-				int sleep = (int)((next - time) * 1000);
-				if (sleep > 0) Thread.Sleep(sleep);
-			} while (time < end && !Quitted);
+			do Step(); while (time < end && !Quitted);
 		}
 	}
 }

@@ -184,7 +184,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+			return Engine.Objects.FirstOrDefault(o => o.name == name);
 		}
 	}
 

@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		static IEnumerable<BoxCollider> Colliders()
 		{
-			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>());
+			return Engine.Objects.SelectMany(o => o.components.OfType<BoxCollider>());
 		}
 
 		/// <summary>The nearest collider that the segment enters; one that holds the start is not hit.</summary>
