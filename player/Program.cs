@@ -73,8 +73,8 @@ public static class Program
 			case "tap":
 				Pointer.Tap(string.Join(" ", words.Skip(1)));
 				return 0;
-			case "type": TouchScreenKeyboard.Current.text = string.Join(" ", words.Skip(1)); return 0;
-			case "close": TouchScreenKeyboard.Current.active = false; return 0;
+			case "type": Keyboard().text = string.Join(" ", words.Skip(1)); return 0;
+			case "close": Keyboard().active = false; return 0;
 			case "shake": Pointer.Shake(); return 0;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return 0;
 			case "pause": Engine.Broadcast("OnApplicationPause", true); return 0;
@@ -86,6 +86,13 @@ public static class Program
 		}
 	}
 
+	static TouchScreenKeyboard Keyboard()
+	{
+		var keyboard = TouchScreenKeyboard.Current;
+		if (keyboard == null || !keyboard.active) throw new InvalidOperationException("no keyboard is open");
+		return keyboard;
+	}
+
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 }
 
@@ -93,6 +100,8 @@ public static class Program
 public static class Pointer
 {
 	public const int HoldFrames = 3;
+	/// <summary>How long a finger rests on a tap, long enough for a script that polls every 0.1 s.</summary>
+	public const float TapSeconds = 0.2f;
 
 	static void At(float x, float y)
 	{
@@ -126,7 +135,7 @@ public static class Pointer
 		if (target == null) throw new InvalidOperationException("no active object " + name);
 		Vector3 p = target.transform.position;
 		Down(p.x, p.y);
-		Hold();
+		Engine.Run(TapSeconds);
 		Up();
 		Hold();
 	}

@@ -210,18 +210,20 @@ public static class Scenes
 	static void Board(int level)
 	{
 		MainCamera();
+		var controllerObject = Obj("Controller");
+		MonoBehaviour controller = level == 4 ? Add<ControllerStoryMode>(controllerObject)
+			: level == 5 ? Add<ControllerTimeTrialNew>(controllerObject) : (MonoBehaviour)Add<ControllerLightningNew>(controllerObject);
+		// The controller comes first, so the objectives read its press edge after it has handled the frame.
 		if (level == 4)
 		{
 			var objectives = Add<ObjectiveScript>(Obj("ObjectivesObject"));
+			objectives.tempController = controllerObject;
 			objectives.ObjectiveTimer = Add<tk2dTextMesh>(Prefab(Obj("ObjectiveTimer", 0, 1.2f, -2)));
 			var bar = Obj("notificationBar", 0, 1.7f, -8);
 			PlainText("notificationText", 0, 1.7f, -8, bar);
 			Add<notificationbarScript>(bar).objective_sound = Audio("objective_sound", bar);
 			objectives.notificationBar = bar;
 		}
-		var controllerObject = Obj("Controller");
-		MonoBehaviour controller = level == 4 ? Add<ControllerStoryMode>(controllerObject)
-			: level == 5 ? Add<ControllerTimeTrialNew>(controllerObject) : (MonoBehaviour)Add<ControllerLightningNew>(controllerObject);
 		var colorFul = Obj("colorFul", 0, 0, -10);
 		Set(controller, "colorFul", Add<Camera>(colorFul));
 		foreach (var name in Sounds.Where(n => Has(controller, n))) Set(controller, name, Audio(name, controllerObject));
@@ -240,7 +242,9 @@ public static class Scenes
 		}
 		var tiles = Tiles(level == 6 ? 5 : 8);
 		foreach (var tile in tiles) Set(controller, tile.name, tile.rigidbody);
-		Set(controller, "scoreText", Text("scoreText", -0.6f, 1.3f, -8));
+		var score = Text("scoreText", -0.6f, 1.3f, -8);
+		score.text = "0";
+		Set(controller, "scoreText", score);
 		Set(controller, "HighScore", Text("HighScore", 0.6f, 1.3f, -8));
 		if (level != 5) Set(controller, "satisfactionBarTemp", Sliced("satisfactionBarTemp", -0.9f, 1.1f, 200).gameObject);
 		if (Has(controller, "feverLight")) Set(controller, "feverLight", Sprite("feverLight", 0, 0, -4, 0));
@@ -270,7 +274,8 @@ public static class Scenes
 			}
 		}
 		Obj("Floor", 0, -1.0097567f - 0.05f, 0).AddComponent<BoxCollider>().size = new Vector3(1.8f, 0.1f, 1);
-		var mascot = Add<tk2dAnimatedSprite>(Obj("Lool", -0.75f, -1.3f, -6)).gameObject;
+		var mascot = Obj("Lool", -0.75f, -1.3f, -6);
+		Add<tk2dAnimatedSprite>(mascot).clipLength = 1;
 		var loolEnd = Obj("loolEnd", -0.5f, -1.1f, -6);
 		var bubble = Prefab(Sprite("bubble", 0, 0, 5));
 		if (level == 5)
@@ -368,8 +373,8 @@ public static class Scenes
 		var logo = Sprite("logo", 0, 0.8f, -1, 0);
 		Add<creditslogoscript>(logo);
 		Add<shineScript>(Sprite("star", 0.2f, 0.9f, -2, 0, logo));
-		var names = Obj("names", 0, 2.0f, 0);
-		Sprite("namesText", 0, 2.0f, 0, 1, names);
+		var names = Obj("names", 0, -1.6f, 0);
+		Sprite("namesText", 0, -1.6f, 0, 1, names);
 		Add<creditsNameScript>(names).logo = logo;
 		Add<creditsFGScript>(Sprite("Foreground", 0, 0, -2));
 	}

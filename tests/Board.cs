@@ -15,10 +15,10 @@ public static class Board
 			for (int row = 0; row < 8; row++) yield return (col, row);
 	}
 
-	/// <summary>A path of orthogonal neighbours of one plain colour, as drag points, or null.</summary>
-	public static float[] Chain(int length)
+	/// <summary>A path of orthogonal neighbours of one plain colour out of the given ones, as drag points, or null.</summary>
+	public static float[] Chain(int length, string colours = "RGBYP")
 	{
-		foreach (var start in Cells())
+		foreach (var start in Cells().Where(c => colours.Contains(Screenshot.Cell(c.Item1, c.Item2))))
 		{
 			var path = Extend(new List<(int, int)> { start }, length);
 			if (path != null) return path.SelectMany(c => new[] { Centre(c.Item1, c.Item2).x, Centre(c.Item1, c.Item2).y }).ToArray();

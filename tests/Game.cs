@@ -40,10 +40,10 @@ public static class Game
 		}
 	}
 
-	/// <summary>Starts a board level with a saved profile and waits for the countdown and the full board.</summary>
-	public static T Play<T>(int level) where T : MonoBehaviour
+	/// <summary>Starts a board level with a saved profile (and what setup adds) and waits for the countdown and the full board.</summary>
+	public static T Play<T>(int level, Action setup = null) where T : MonoBehaviour
 	{
-		Start(level, Profile);
+		Start(level, () => { Profile(); if (setup != null) setup(); });
 		var controller = Find<T>("Controller");
 		Assert.True(Until(() => (bool)typeof(T).GetField("isStarted").GetValue(controller) && Board.Full(), 9));
 		return controller;

@@ -74,7 +74,8 @@ public class CreditsTests
 		Game.Start(7);
 		var names = GameObject.Find("names");
 		var logo = Game.Find<tk2dSprite>("logo");
-		Assert.True(Game.Until(() => names.transform.position.y >= 3.04f, 8));
+		Assert.True(names.transform.position.y < -1.5f);
+		Assert.True(Game.Until(() => names.transform.position.y >= 3.04f, 25));
 		Assert.True(Game.Until(() => logo.color.a == 1, 2));
 		Pointer.Tap("backButton");
 		Engine.Run(0.1f);

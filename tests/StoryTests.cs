@@ -8,10 +8,49 @@ public class StoryTests
 	public void ChainOfThreeScoresFiftyAndTheCellsRefill()
 	{
 		var controller = Game.Play<ControllerStoryMode>(4);
+		Assert.Equal("0", controller.scoreText.text);
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		Assert.True(Game.Until(Board.Full, 3));
 		Assert.Empty(Game.Exceptions());
+	}
+
+	[Fact]
+	public void ChainOfOneColourAddsItsLengthToTheObjectiveCountOnce()
+	{
+		Game.Play<ControllerStoryMode>(4, () =>
+		{
+			PlayerPrefsX.SetIntArray("ObjectivesNumber0", new[] { 5, 1, 2 });
+			PlayerPrefs.SetInt("objective5Y&RNum0", 40);
+		});
+		float[] chain;
+		while ((chain = Board.Chain(3, "RY")) == null)
+		{
+			Pointer.Shake();
+			Assert.True(Game.Until(Board.Full, 3));
+		}
+		Pointer.Drag(chain);
+		Engine.Run(1);
+		Assert.Equal(43, PlayerPrefs.GetInt("objective5Y&RNum0"));
+	}
+
+	[Fact]
+	public void FirstInstructionClosesOnATap()
+	{
+		Game.Play<ControllerStoryMode>(4, () => PlayerPrefsX.SetBoolArray("PlayersInstructions0", new bool[14]));
+		Assert.True(Game.Until(() => GameObject.Find("Instruction1sweep(Clone)") != null, 3));
+		Engine.Run(0.8f);
+		Pointer.Tap("Instruction1sweep(Clone)");
+		Assert.True(Game.Until(() => GameObject.Find("Instruction1sweep(Clone)") == null, 1.5f));
+	}
+
+	[Fact]
+	public void MascotSpeaksAgainOnceItsClipHasEnded()
+	{
+		Game.Play<ControllerStoryMode>(4);
+		Assert.True(Game.Until(() => GameObject.Find("bubble(Clone)") != null, 5));
+		Assert.True(Game.Until(() => GameObject.Find("bubble(Clone)") == null, 4));
+		Assert.True(Game.Until(() => GameObject.Find("bubble(Clone)") != null, 6));
 	}
 
 	[Fact]

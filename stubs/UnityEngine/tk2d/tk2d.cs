@@ -15,16 +15,21 @@ public class tk2dSlicedSprite : tk2dBaseSprite
 	public Vector2 dimensions = new Vector2(50, 50);
 }
 
-/// <summary>Play starts the clip clipId; it stays playing until Stop.</summary>
+/// <summary>
+/// Play starts the clip clipId. A clip that plays once (clipLength seconds) ends by itself after
+/// its length; a looping clip (clipLength 0) plays until Stop.
+/// </summary>
 public class tk2dAnimatedSprite : tk2dSprite
 {
 	public int clipId;
+	public float clipLength;
 	bool playing;
+	float startedAt;
 
-	public void Play() { playing = true; }
-	public void PlayFromFrame(int frame) { playing = true; }
+	public void Play() { playing = true; startedAt = Engine.time; }
+	public void PlayFromFrame(int frame) { Play(); }
 	public void Stop() { playing = false; }
-	public bool isPlaying() { return playing; }
+	public bool isPlaying() { return playing && (clipLength == 0 || Engine.time < startedAt + clipLength); }
 }
 
 public class tk2dTextMesh : MonoBehaviour
