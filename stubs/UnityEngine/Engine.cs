@@ -94,15 +94,11 @@ namespace UnityEngine
 			Call(behaviour, "Awake");
 		}
 
-		static void Call(MonoBehaviour behaviour, string method)
+		static void Call(MonoBehaviour behaviour, string method, params object[] args)
 		{
-			MethodInfo m = behaviour.FindMethod(method, 0);
+			MethodInfo m = behaviour.FindMethod(method, args.Length);
 			if (m == null) return;
-			try
-			{
-				object result = m.Invoke(behaviour, null);
-				if (result is IEnumerator) behaviour.StartCoroutine((IEnumerator)result, method);
-			}
+			try { behaviour.CallMethod(m, args); }
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 		}
 
@@ -119,13 +115,7 @@ namespace UnityEngine
 		/// <summary>Sends a message to every running behaviour, as the engine does with OnApplicationPause.</summary>
 		public static void Broadcast(string method, object value)
 		{
-			foreach (var b in Running())
-			{
-				MethodInfo m = b.FindMethod(method, 1);
-				if (m == null) continue;
-				try { m.Invoke(b, new[] { value }); }
-				catch (TargetInvocationException e) { LogException(e.InnerException); }
-			}
+			foreach (var b in Running()) Call(b, method, value);
 		}
 
 		/// <summary>Runs one frame at the wall clock's time.</summary>

@@ -176,8 +176,7 @@ namespace UnityEngine
 				MethodInfo method = behaviour.FindMethod(methodName, hasArgument ? 1 : 0);
 				if (method == null) continue;
 				received = true;
-				object result = method.Invoke(behaviour, hasArgument ? new[] { value } : null);
-				if (result is IEnumerator) behaviour.StartCoroutine((IEnumerator)result, methodName);
+				behaviour.CallMethod(method, hasArgument ? new[] { value } : null);
 			}
 			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
 		}
@@ -221,6 +220,13 @@ namespace UnityEngine
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == methodName && m.GetParameters().Length == parameters) return m;
 			return null;
+		}
+
+		/// <summary>Calls the method; one that returns an IEnumerator runs on as a coroutine under its name.</summary>
+		internal void CallMethod(MethodInfo method, object[] args)
+		{
+			object result = method.Invoke(this, args);
+			if (result is IEnumerator) StartCoroutine((IEnumerator)result, method.Name);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
