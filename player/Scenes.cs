@@ -32,7 +32,7 @@ public static class Scenes
 
 	public static void Register()
 	{
-		Engine.Scenes[0] = () => Add<LoadingScript>(Obj("Loading"));
+		Engine.Scenes[0] = () => Add<LoadingScript>(Obj("Loading")).loading = Obj("loading");
 		Engine.Scenes[1] = MainMenu;
 		Engine.Scenes[2] = Profiles;
 		Engine.Scenes[3] = () => MainCamera();

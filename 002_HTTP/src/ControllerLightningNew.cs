@@ -387,10 +387,8 @@ public class ControllerLightningNew : MonoBehaviour
         }
         s = satisDecreaseSpeed.ToString();
 
-        // Every 30 seconds of play, the drain speeds up by 0.1. This compares only the Seconds
-        // component (0-59), so once previousTime.Seconds is 30 or more the condition cannot hold
-        // until the minute wraps around.
-        if (passedTime.Seconds.CompareTo(previousTime.Seconds + 30) >= 0)
+        // Every 30 seconds of play, the drain speeds up by 0.1.
+        if (passedTime.TotalSeconds.CompareTo(previousTime.TotalSeconds + 30) >= 0)
         {
             previousTime = passedTime;
             satisDecreaseSpeed += 0.1f;
@@ -405,7 +403,7 @@ public class ControllerLightningNew : MonoBehaviour
 
         // Shifts the acceleration history left by one. The newest squared magnitude always goes at
         // the end.
-        for (int i = axelBufferLength-1; i >=1; i--)
+        for (int i = 1; i < axelBufferLength; i++)
         {
             axelBuffer[i-1]=axelBuffer[i];
         }
@@ -894,11 +892,10 @@ public class ControllerLightningNew : MonoBehaviour
         }
 
         // Indexes the combo text by run count: 2 runs show doublecombo, 3 triplecombo, 4
-        // ultracombo, and 5 to 10 runs show ownage. Eleven or more runs would index past the end
-        // of the array.
+        // ultracombo, and 5 or more runs show ownage.
         if(pathEn.Count>1){
         GameObject[] comboTexs = { doublecombo, triplecombo, ultracombo, ownage, ownage, ownage, ownage, ownage, ownage };
-        SendMessage("DisplayEncouragementText", comboTexs[pathEn.Count - 2]);
+        SendMessage("DisplayEncouragementText", comboTexs[Math.Min(pathEn.Count - 2, comboTexs.Length - 1)]);
 }
         
         
@@ -1114,9 +1111,9 @@ public class ControllerLightningNew : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every frame, so each call adds the handler again. Every press then calls the handler
-    /// once per frame it was added, and the musicButtonPressed and muteButtonPressed flags stop
-    /// repeated mute toggles within one menu.
+    /// Called every frame. Each handler is removed before it is added, so a press calls it once,
+    /// and the musicButtonPressed and muteButtonPressed flags stop repeated mute toggles within one
+    /// menu.
     /// </summary>
     public void menuFunctions()
     {
@@ -1124,22 +1121,28 @@ public class ControllerLightningNew : MonoBehaviour
         {
             if (!isPaused)
             {
+                PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonPauseHandlerDelegate;
                 PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonPauseHandlerDelegate;
             }
             else if (!isInstruction)
             {
                 newDetectHintNeedoff();
+                pauseMenuObject.transform.GetChild(3).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonResumeHandlerDelegate;
                 pauseMenuObject.transform.GetChild(3).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonResumeHandlerDelegate;
+                pauseMenuObject.transform.GetChild(2).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonRestartHandlerDelegate;
                 pauseMenuObject.transform.GetChild(2).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonRestartHandlerDelegate;
+                pauseMenuObject.transform.GetChild(5).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonBackHandlerDelegate;
                 pauseMenuObject.transform.GetChild(5).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonBackHandlerDelegate;
                 if (!(pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.active))
                 {
                     muteButtonPressed = false;
+                    pauseMenuObject.transform.GetChild(4).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonSFXHandlerDelegate;
                     pauseMenuObject.transform.GetChild(4).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonSFXHandlerDelegate;
                 }
                 else
                 {
                     musicButtonPressed = false;
+                    pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonMuteHandlerDelegate;
                     pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonMuteHandlerDelegate;
                 }
 
@@ -1899,7 +1902,7 @@ public class ControllerLightningNew : MonoBehaviour
         {
             if (selected.Count >= 3)
             {
-                while ((Input.GetMouseButton(0)) && (Input.touchCount == 0))
+                while ((Input.GetMouseButton(0)) || (Input.touchCount > 0))
                 {
                     yield return new WaitForSeconds(0.1f);
                 }
@@ -1954,12 +1957,12 @@ public class ControllerLightningNew : MonoBehaviour
 
     /// <summary>
     /// Pausing the app opens the pause menu unless the game is already paused; the same code runs
-    /// for the Android back key and the pause button.
+    /// for the Android back key and the pause button. Resuming the app leaves the menu as it is.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
         highScoreFunction();
-        if (!isPaused)
+        if (pauseStatus && !isPaused)
         {
             pauseMenuObject = Instantiate(pauseMenu) as GameObject;
             pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.active = AudioListener.pause;

@@ -570,7 +570,7 @@ public class ControllerStoryMode : MonoBehaviour
 		// Shifts the acceleration history one slot left and puts the newest squared magnitude at
 		// the end. With the device at rest each sample is about 1, so the 50 samples sum to about
 		// 50.
-		for (int i = axelBufferLength - 1; i >= 1; --i) {
+		for (int i = 1; i < axelBufferLength; ++i) {
 			axelBuffer [i - 1] = axelBuffer [i];
 		}
 		axelBuffer [axelBufferLength - 1] = Input.acceleration.sqrMagnitude;
@@ -866,7 +866,7 @@ public class ControllerStoryMode : MonoBehaviour
 							if (!thunderColor [j].Equals (squarLinker.GetComponent<colorID> ().color) && !thunderColor [j].Equals (squarThunder.GetComponent<colorID> ().color)) {
 								for (int k = 0; k < 7; k++) {
 									for (int l = 0; l < 8; l++) {
-										if (dummies [k, l].GetComponent<colorID> ().color.Equals (thunderColor [j])
+										if (dummies [k, l] != null && dummies [k, l].GetComponent<colorID> ().color.Equals (thunderColor [j])
 											&& dummies [k, l].GetComponent<colorID> ().isSelected == false
 											&& dummies [k, l].GetComponent<colorID> ().bossLock == false) {
 											Vector2 temp;
@@ -1021,7 +1021,7 @@ public class ControllerStoryMode : MonoBehaviour
 							   && !getDummy(TempB).GetComponent<colorID>().bossLock){
 								bombVictims.Add(TempB);
 							}
-							if(getDummy(TempB).GetComponent<colorID>().isBomb){
+							if(getDummy(TempB).GetComponent<colorID>().bossLock){
 								bossHit = true;
 							}
 						}
@@ -1163,10 +1163,10 @@ public class ControllerStoryMode : MonoBehaviour
 				yield return new WaitForSeconds (0.4f);		
 		}
 		if (pathEn.Count > 1) {
-			// Shows the combo text by chain count: 2 is double, 3 triple, 4 ultra, and 5 to 10 are
-			// ownage. Eleven or more chains would go past the end of the array.
+			// Shows the combo text by chain count: 2 is double, 3 triple, 4 ultra, and 5 or more are
+			// ownage.
 			GameObject[] comboTexs = new GameObject[]{doublecombo, triplecombo, ultracombo, ownage, ownage, ownage, ownage, ownage, ownage};		
-			SendMessage ("DisplayEncouragementText",comboTexs[pathEn.Count - 2]);
+			SendMessage ("DisplayEncouragementText",comboTexs[Math.Min(pathEn.Count - 2, comboTexs.Length - 1)]);
 		}
 		pathEn.Clear ();
 	}
@@ -1430,7 +1430,8 @@ public class ControllerStoryMode : MonoBehaviour
 						thunder3match = true;
 						for (int i = 0; i < 7; i++) {
 							for (int j = 0; j < 8; j++) {
-								getDummy (new Vector2 (i, j)).SendMessage ("thunderEffectOn");
+								if (getDummy (new Vector2 (i, j)) != null)
+									getDummy (new Vector2 (i, j)).SendMessage ("thunderEffectOn");
 							}
 						}
 						
@@ -1600,23 +1601,28 @@ public class ControllerStoryMode : MonoBehaviour
 	{
 		if (isStarted) {
 			if (!isPaused) {
-				// The handler is added again every frame. tk2d events do not remove duplicates, so
-				// one press may run the handler many times, and the isPaused and *Pressed guards
-				// in the handlers absorb the repeats.
+				// The handler is wired every frame. tk2d events keep duplicates, so it is removed
+				// first and each press runs it once.
+				PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonPauseHandlerDelegate;
 				PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonPauseHandlerDelegate;
 			} else {
 				if (!isInstruction) {
 					newDetectHintNeedoff ();
+					pauseMenuObject.transform.GetChild (7).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonResumeHandlerDelegate;
 					pauseMenuObject.transform.GetChild (7).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonResumeHandlerDelegate;
+					pauseMenuObject.transform.GetChild (6).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonRestartHandlerDelegate;
 					pauseMenuObject.transform.GetChild (6).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonRestartHandlerDelegate;
+					pauseMenuObject.transform.GetChild (12).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonBackHandlerDelegate;
 					pauseMenuObject.transform.GetChild (12).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonBackHandlerDelegate;
 					// The mute toggle wires only the handler for its current state. Resetting the
 					// other state's flag lets the next press toggle back.
 					if (!pauseMenuObject.transform.GetChild (5).GetChild (0).gameObject.active) {
 						muteButtonPressed = false;
+						pauseMenuObject.transform.GetChild (5).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonSFXHandlerDelegate;
 						pauseMenuObject.transform.GetChild (5).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonSFXHandlerDelegate;
 					} else {
 						musicButtonPressed = false;
+						pauseMenuObject.transform.GetChild (5).GetChild (0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonMuteHandlerDelegate;
 						pauseMenuObject.transform.GetChild (5).GetChild (0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonMuteHandlerDelegate;
 					}
 				}
@@ -2768,9 +2774,9 @@ public class ControllerStoryMode : MonoBehaviour
 		for (int i = 0; i < 3; i++) {
 			previusObjectiveNames [i] = objectiveNames [i];
 			objectivesState [i] = false;
-			levelController ();
-			objectivesController (true);
 		}
+		levelController ();
+		objectivesController (true);
 	}
 
 	bool isAnyAdjacentSelectedBefore (Vector2 atemp)
@@ -2930,7 +2936,7 @@ public class ControllerStoryMode : MonoBehaviour
 					if (playersObjectives [6])
 						return i;	
 				} else if (i == 8) {
-					if (playersObjectives [8])
+					if (playersObjectives [7])
 						return i;	
 				} else if (i == 12) {
 					if (playersObjectives [8] && playersObjectives [9])
@@ -3118,11 +3124,11 @@ public class ControllerStoryMode : MonoBehaviour
 			
 			yield return new WaitForSeconds (0.5f);
 			Destroy (instructionPic);
-			Camera.main.GetComponent<GrayscaleEffect>().enabled = false;
-			criticalRegion = false;
 		}
-		// The pause is always released, even when the tutorial was already seen and nothing was
-		// shown.
+		// The pause, the grey screen and the lock are always released, even when the tutorial was
+		// already seen and nothing was shown.
+		Camera.main.GetComponent<GrayscaleEffect>().enabled = false;
+		criticalRegion = false;
 		isInstruction = false;
 		isPaused = false;
 		PlayerPrefsX.SetBoolArray ("PlayersInstructions" + playerNumber.ToString (), playersInstructions);
@@ -3182,11 +3188,11 @@ public class ControllerStoryMode : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unity calls this both when the app goes to the background and when it returns. It opens the
-	/// pause menu unless the game is already paused.
+	/// Unity calls this both when the app goes to the background and when it returns. Going to the
+	/// background opens the pause menu unless the game is already paused.
 	/// </summary>
 	void OnApplicationPause(bool pauseStatus){
-		if (!isPaused) {
+		if (pauseStatus && !isPaused) {
 			if (fever_sound.GetComponent<AudioSource>().isPlaying)
 				fever_sound.GetComponent<AudioSource>().Stop();
 			pauseMenuObject = Instantiate (pauseMenu)as GameObject;	

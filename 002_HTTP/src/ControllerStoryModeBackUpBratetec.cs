@@ -239,9 +239,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         {
             for (int j = 0; j < 7; j++)
             {
-                // The integer overload of Random.Range excludes its upper bound. This always
-                // yields 0, so the first board is built entirely from squars[0].
-                rand = UnityEngine.Random.Range(0, 1);
+                rand = UnityEngine.Random.Range(0, 5);
                 Instantiate(squars[rand], axis, transform.rotation);
                 axis.x += xdistance;
             }
@@ -332,7 +330,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         setPosition();
         // The last 50 squared-acceleration samples are kept as a sliding window, oldest at index 0
         // and newest at index 49.
-        for (int i = 49; i >= 1; i--)
+        for (int i = 1; i <= 49; i++)
             axelBuffer[i - 1] = axelBuffer[i];
         axelBuffer[49] = Input.acceleration.sqrMagnitude;
         // A shake triggers when the summed window exceeds 150 and at least 3 seconds have passed
@@ -600,7 +598,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                         {
                             for (int k = 0; k < 8; k++)
                             {
-                                if (dummies[j, k].GetComponent<colorID>().color.Equals(thunderColor[i]) && !dummies[j, k].GetComponent<colorID>().isSelected && !dummies[j, k].GetComponent<colorID>().bossLock)
+                                if (dummies[j, k] != null && dummies[j, k].GetComponent<colorID>().color.Equals(thunderColor[i]) && !dummies[j, k].GetComponent<colorID>().isSelected && !dummies[j, k].GetComponent<colorID>().bossLock)
                                 {
                                     Vector2 temp5 = new Vector2();
                                     temp5.x = dummies[j, k].GetComponent<colorID>().col;
@@ -754,7 +752,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                                         bombVictims.Add(tempB);
                                     }
                                 }
-                                if (this.getDummy(tempB).GetComponent<colorID>().isBomb)
+                                if (this.getDummy(tempB).GetComponent<colorID>().bossLock)
                                 {
                                     this.bossHit = true;
                                 }
@@ -888,7 +886,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         GameObject[] comboTexs = new GameObject[] { doublecombo, triplecombo, ultracombo, ownage, ownage, ownage, ownage, ownage, ownage };
         if (pad.Length > 1)
         {
-            base.StartCoroutine(DisplayEncouragementText(comboTexs[pad.Length - 2]));
+            base.StartCoroutine(DisplayEncouragementText(comboTexs[Math.Min(pad.Length - 2, comboTexs.Length - 1)]));
         }
     }
     IEnumerator DisplayEncouragementText(GameObject tempText)
@@ -1118,7 +1116,8 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                         {
                             // Dropping from 5 back to 4 without a linker turns the pending bomb
                             // back into a pending linker at the previous tile.
-                            this.bombSpecialDummy.RemoveAt(this.bombSpecialDummy.Count - 1);
+                            if (this.bombSpecialDummy.Count > 0)
+                                this.bombSpecialDummy.RemoveAt(this.bombSpecialDummy.Count - 1);
                             this.isInCurrentBombColor = false;
                             this.isInCurrentColor = true;
                             this.linkerSpecialDummy.Add(this.pcoditionTemp);
@@ -1128,7 +1127,8 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                     if (!pathDitcsn && this.lastSelectedDummyColorNo == 3)
                     {
                         this.isInCurrentColor = false;
-                        this.linkerSpecialDummy.RemoveAt(this.linkerSpecialDummy.Count - 1);
+                        if (this.linkerSpecialDummy.Count > 0)
+                            this.linkerSpecialDummy.RemoveAt(this.linkerSpecialDummy.Count - 1);
                     }
                     if (this.lastSelectedDummyColorNo < 4)
                     {
@@ -1344,7 +1344,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         }
     }
     /// <summary>
-    /// Runs every frame, so each call adds the handlers again.
+    /// Runs every frame; each handler is removed before it is added, so it is wired once.
     /// </summary>
     public void menuFunctions()
     {
@@ -1352,6 +1352,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         {
             if (!isPaused)
             {
+                PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonPauseHandlerDelegate;
                 PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonPauseHandlerDelegate;
             }
             else
@@ -1361,8 +1362,11 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                     newDetectHintNeedoff();
                     pauseMenuObject.transform.GetChild(13).gameObject.GetComponent<tk2dTextMesh>().text = levelNum.ToString();
                     pauseMenuObject.transform.GetChild(13).gameObject.GetComponent<tk2dTextMesh>().Commit();
+                    pauseMenuObject.transform.GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonResumeHandlerDelegate;
                     pauseMenuObject.transform.GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonResumeHandlerDelegate;
+                    pauseMenuObject.transform.GetChild(1).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonRestartHandlerDelegate;
                     pauseMenuObject.transform.GetChild(1).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonRestartHandlerDelegate;
+                    pauseMenuObject.transform.GetChild(12).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonBackHandlerDelegate;
                     pauseMenuObject.transform.GetChild(12).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonBackHandlerDelegate;
                 }
             }
@@ -1428,7 +1432,8 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
     }
     void ButtonPauseHandlerDelegate(tk2dButton source)
     {
-        if (!isPaused)
+        if (isPaused)
+            return;
         pauseMenuObject = Instantiate(pauseMenu) as GameObject;
         ((GrayscaleEffect)Camera.main.GetComponent("GrayscaleEffect")).enabled = true;
         for (int i = 0; i < 3; i++)
@@ -2753,9 +2758,9 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
             iTween.ScaleTo(instructionPic, new Vector3(0.01f, 0.01f, 0.01f), 0.5f);
             yield return new WaitForSeconds(0.5f);
             Destroy(instructionPic);
-            ((GrayscaleEffect)Camera.main.GetComponent("GrayscaleEffect")).enabled = false;
-            criticalRegion = false;
         }
+        ((GrayscaleEffect)Camera.main.GetComponent("GrayscaleEffect")).enabled = false;
+        criticalRegion = false;
         isInstruction = false;
         isPaused = false;
         PlayerPrefsX.SetBoolArray("PlayersInstructions" + playerNumber.ToString(), playersInstructions);
@@ -2765,7 +2770,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         {
             if (selected.Count >= 3)
             {
-                while (Input.GetMouseButton(0) && Input.touchCount == 0)
+                while (Input.GetMouseButton(0) || Input.touchCount > 0)
                 {
                     yield return new WaitForSeconds(.1f);
                 }

@@ -314,7 +314,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
 
         // Shift the buffer one place toward index 0, dropping the oldest sample, and store the
         // newest at the end.
-        for (int k = axelBufferLength - 1; k >= 1; k--)
+        for (int k = 1; k < axelBufferLength; k++)
         {
             axelBuffer[k - 1] = axelBuffer[k];
         }
@@ -374,7 +374,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     int randing = UnityEngine.Random.Range(0, tempDummies.Count);
                     Rigidbody q;
                     // Map a saved colour back to its prefab. Any colour other than the five plain
-                    // ones and Black gets the linker prefab.
+                    // ones, Black and White gets the linker prefab.
                     if (tempDummies[randing].Equals(Red))
                     {
                         q = squarR;
@@ -398,6 +398,10 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     else if (tempDummies[randing].Equals(Black))
                     {
                         q = squarThunder;
+                    }
+                    else if (tempDummies[randing].Equals(White))
+                    {
+                        q = squarBomb;
                     }
                     else
                     {
@@ -730,7 +734,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                                 {
                                     for (int g3 = 0; g3 < 8; g3++)
                                     {
-                                        if (dummies[g2, g3].GetComponent<colorID>().color.Equals(thunderColor[g1]))
+                                        if (dummies[g2, g3] != null && dummies[g2, g3].GetComponent<colorID>().color.Equals(thunderColor[g1]))
                                         {
                                             if (!dummies[g2, g3].GetComponent<colorID>().isSelected)
                                             {
@@ -1055,12 +1059,11 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 yield return new WaitForSeconds(0.4f);
             }
         }
-        // Combo label by segment count: 2 is double, 3 triple, 4 ultra, 5–10 ownage. The array
-        // covers up to 10 segments.
+        // Combo label by segment count: 2 is double, 3 triple, 4 ultra, 5 or more ownage.
         if (pathEn.Count > 1)
         {
             GameObject[] comboTexs = { doublecombo, triplecombo, ultracombo, ownage, ownage, ownage, ownage, ownage, ownage };
-            SendMessage("DisplayEncouragementText", comboTexs[pathEn.Count - 2]);
+            SendMessage("DisplayEncouragementText", comboTexs[Math.Min(pathEn.Count - 2, comboTexs.Length - 1)]);
         }
 
         pathEn.Clear();
@@ -1643,24 +1646,30 @@ public class ControllerTimeTrialNew : MonoBehaviour
         {
             if (!isPaused)
             {
+                PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonPauseHandlerDelegate;
                 PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonPauseHandlerDelegate;
             }
             else if (!isInstruction)
             {
                 newDetectHintNeedoff();
+                pauseMenuObject.transform.GetChild(3).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonResumeHandlerDelegate;
                 pauseMenuObject.transform.GetChild(3).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonResumeHandlerDelegate;
+                pauseMenuObject.transform.GetChild(2).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonRestartHandlerDelegate;
                 pauseMenuObject.transform.GetChild(2).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonRestartHandlerDelegate;
+                pauseMenuObject.transform.GetChild(5).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonBackHandlerDelegate;
                 pauseMenuObject.transform.GetChild(5).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonBackHandlerDelegate;
                 // The mute toggle shows one of two buttons by state. Each handler runs once per
                 // menu visit, guarded by its pressed flag.
                 if (!pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.active)
                 {
                     muteButtonPressed = false;
+                    pauseMenuObject.transform.GetChild(4).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonSFXHandlerDelegate;
                     pauseMenuObject.transform.GetChild(4).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonSFXHandlerDelegate;
                 }
                 else
                 {
                     musicButtonPressed = false;
+                    pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonMuteHandlerDelegate;
                     pauseMenuObject.transform.GetChild(4).GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonMuteHandlerDelegate;
                 }
 
@@ -2122,7 +2131,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
     {
         hintDetectStartTime = DateTime.Now;
     }
-    private bool sedadad;
+    private bool sedadad = true;
     /// <summary>
     /// Fades the ice overlays in or out over 10 steps of 0.1 alpha, 0.03 s apart, then sets the end
     /// value exactly.
@@ -2145,7 +2154,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         else
         {
             Camera.main.backgroundColor = Color.black;
-            // The first exit call is silent, so no exit sound plays without an earlier freeze.
+            // Exit is only sent after a freeze, so each exit plays its sound.
             if (!sedadad)
             {
                 sedadad = true;
@@ -2353,11 +2362,11 @@ public class ControllerTimeTrialNew : MonoBehaviour
             iTween.ScaleTo(instructionPic, new Vector3(0.01f, 0.01f, 0.01f), 0.5f);
             yield return new WaitForSeconds(0.5f);
             Destroy(instructionPic);
-            Camera.main.GetComponent<GrayscaleEffect>().enabled = false;
-            criticalRegion = false;
         }
 
         // The game resumes even when i was already seen and nothing was shown.
+        Camera.main.GetComponent<GrayscaleEffect>().enabled = false;
+        criticalRegion = false;
         isInstruction = false;
         isPaused = false;
         PlayerPrefsX.SetBoolArray("PlayersInstructions" + playerNumber, playersInstructions);
@@ -2490,11 +2499,12 @@ public class ControllerTimeTrialNew : MonoBehaviour
 
     }
     /// <summary>
-    /// Unity calls this when the app is suspended and when it resumes. Both open the pause menu
-    /// unless the game is already paused.
+    /// Unity calls this when the app is suspended and when it resumes. Suspending opens the pause
+    /// menu unless the game is already paused.
     /// </summary>
     private void OnApplicationPause(bool pauseStatus)
     {
-        ButtonPauseHandlerDelegate(null);
+        if (pauseStatus)
+            ButtonPauseHandlerDelegate(null);
     }
 }

@@ -12,6 +12,7 @@ public class CreditsScript : MonoBehaviour {
 	void Start () {
     }
     void Update() {
+        backButton.ButtonPressedEvent -= backButtonDelegate;
         backButton.ButtonPressedEvent += backButtonDelegate;
     }
     public void backButtonDelegate(tk2dButton source)

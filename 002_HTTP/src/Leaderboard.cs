@@ -36,7 +36,7 @@ public class Leaderboard : MonoBehaviour {
 			UserName = PlayerPrefs.GetString("username"+PlayerPrefs.GetInt("PlayersNumber").ToString());
 			Password = PlayerPrefs.GetString("password"+PlayerPrefs.GetInt("PlayersNumber").ToString());
 			userTextMesh.GetComponent<TextMesh>().text = UserName;
-			passTextMesh.GetComponent<TextMesh>().text = Password;
+			passTextMesh.GetComponent<TextMesh>().text = new string('*', Password.Length);
 			SignIn();
 		}
 	}
@@ -48,7 +48,7 @@ public class Leaderboard : MonoBehaviour {
         }
         else
         {
-	        string url = "http://gamecenter.example/users?HashPassword="+MD5Hash(Password)+"&Username="+UserName+"";
+	        string url = "http://gamecenter.example/users?HashPassword="+MD5Hash(Password)+"&Username="+Uri.EscapeDataString(UserName)+"";
             HTTP.Request theRequest = new HTTP.Request("get", url);
             theRequest.protocol = "HTTP/1.1";
             theRequest.AddHeader("Host", "gamecenter.example");
@@ -189,7 +189,9 @@ public class Leaderboard : MonoBehaviour {
             TouchPos(touchpoint);
         }
         
+        usernameTextButton.ButtonPressedEvent -= usernameDelegate;
         usernameTextButton.ButtonPressedEvent += usernameDelegate;
+        passwordTextButton.ButtonPressedEvent -= passwordDelegate;
         passwordTextButton.ButtonPressedEvent += passwordDelegate;
 
         if (keyboard != null)
@@ -235,7 +237,7 @@ public class Leaderboard : MonoBehaviour {
         {
             keyboardOn = true;
 			keyboardIsForUserName = false;
-			input = passTextMesh.GetComponent<TextMesh>().text;
+			input = Password;
 			keyboard = TouchScreenKeyboard.Open(input, TouchScreenKeyboardType.URL, false, false, true);
         }
     }

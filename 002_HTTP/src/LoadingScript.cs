@@ -11,7 +11,7 @@ public class LoadingScript : MonoBehaviour {
 	{
        if (Application.isLoadingLevel==false)
         {
-            Application.Quit();
+            Destroy(loading);
         }   
     }
 }

@@ -82,18 +82,23 @@ public class MainMenuScript : MonoBehaviour
                 Application.Quit();
             }
         }
+        resetButton.ButtonPressedEvent -= resetButtonDelegate;
         resetButton.ButtonPressedEvent += resetButtonDelegate;
+        creditsButton.ButtonPressedEvent -= creditsButtonDelegate;
         creditsButton.ButtonPressedEvent += creditsButtonDelegate;
+        leaderboardButton.ButtonPressedEvent -= leaderboardButtonDelegate;
         leaderboardButton.ButtonPressedEvent += leaderboardButtonDelegate;
 		
         if (musicButton.transform.GetChild(0).gameObject.active == false)
         {
             muteButtonPressed = false;
+            musicButton.ButtonPressedEvent -= ButtonSFXHandlerDelegate;
             musicButton.ButtonPressedEvent += ButtonSFXHandlerDelegate;
         }
         else
         {
             musicButtonPressed = false;
+            musicButton.transform.GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonMuteHandlerDelegate;
             musicButton.transform.GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonMuteHandlerDelegate;
         }
         if (Input.touchCount > 0)

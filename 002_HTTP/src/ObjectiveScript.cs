@@ -92,7 +92,7 @@ public class ObjectiveScript : MonoBehaviour {
 
     public void unshowTimePassed() {
         // Clears timeshown so a later showTimePassed creates a fresh timer.
-        Destroy(timer);
+        Destroy(timer.gameObject);
         timeshown = false;
     }
 
@@ -673,7 +673,7 @@ public class ObjectiveScript : MonoBehaviour {
         tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "10 blue Goos in row";
         int blueNum = 0;
 
-        while (blueNum < 8 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        while (blueNum < 10 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             int i = 0;
             while (i < tempArray.Count) {
                 if (tempArray[i].Equals(new Color(0, 0, 1, 0))) {
@@ -690,7 +690,7 @@ public class ObjectiveScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(0.01f);
         }
-        if (blueNum >= 8 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        if (blueNum >= 10 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
             tempController.GetComponent<ControllerStoryMode>().playersObjectives[19] = true;
@@ -1081,12 +1081,12 @@ public class ObjectiveScript : MonoBehaviour {
         tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = false;
         tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "25000 in one game";
 
-        // Finishes once Score is above 2500, polled every second.
-        while (tempController.GetComponent<ControllerStoryMode>().Score <= 2500 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        // Finishes once Score is above 25000, polled every second.
+        while (tempController.GetComponent<ControllerStoryMode>().Score <= 25000 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             yield return new WaitForSeconds(1);
         }
 
-        if (tempController.GetComponent<ControllerStoryMode>().Score >= 2500 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        if (tempController.GetComponent<ControllerStoryMode>().Score >= 25000 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
             tempController.GetComponent<ControllerStoryMode>().playersObjectives[33] = true;
@@ -2053,6 +2053,7 @@ public class ObjectiveScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(0.01f);
         }
+        greenNum = 0;
         while (greenNum < 8 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             int i = 0;
             while (i < tempArray.Count) {
@@ -2070,8 +2071,8 @@ public class ObjectiveScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(0.01f);
         }
-        // The completion check needs 16 entries in a row.
-        if (greenNum >= 16 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        // The second run of 8 in a row completes it.
+        if (greenNum >= 8 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
             tempController.GetComponent<ControllerStoryMode>().playersObjectives[65] = true;
@@ -2424,7 +2425,7 @@ public class ObjectiveScript : MonoBehaviour {
         tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = false;
         tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "Destroy 15 Yellow dummies";
 
-        while (yellowNum < 10 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        while (yellowNum < 15 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             if (tempArray.Count > 0) {
                 int i = 0;
                 while (i < tempArray.Count) {
@@ -2441,7 +2442,7 @@ public class ObjectiveScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(0.01f);
         }
-        if (yellowNum >= 10 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        if (yellowNum >= 15 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
             tempController.GetComponent<ControllerStoryMode>().playersObjectives[3] = true;
@@ -2626,8 +2627,8 @@ public class ObjectiveScript : MonoBehaviour {
         tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = false;
         tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "Reach Score 10000";
 
-        // Finishes once Score is above 1000.
-        while (tempController.GetComponent<ControllerStoryMode>().Score <= 1000 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        // Finishes once Score is above 10000.
+        while (tempController.GetComponent<ControllerStoryMode>().Score <= 10000 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             yield return new WaitForSeconds(1);
         }
         if (!tempController.GetComponent<ControllerStoryMode>().Designer && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
@@ -2653,8 +2654,8 @@ public class ObjectiveScript : MonoBehaviour {
             pScore = PlayerPrefs.GetInt("score1");
         }
 
-        // Also stops while the game is paused, and in that case it still goes on to the notify
-        // check.
+        // Also stops while the game is paused; the objective then completes only if the total is
+        // above 500.
         while (pScore <= 500 && !tempController.GetComponent<ControllerStoryMode>().isPaused && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             int score = tempController.GetComponent<ControllerStoryMode>().Score;
             pScore += score - score1;
@@ -2663,11 +2664,11 @@ public class ObjectiveScript : MonoBehaviour {
             PlayerPrefs.SetInt("score1", pScore);
         }
 
-        if (!tempController.GetComponent<ControllerStoryMode>().Designer && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        if (!tempController.GetComponent<ControllerStoryMode>().Designer && pScore > 500 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
             tempController.GetComponent<ControllerStoryMode>().playersObjectives[12] = true;
-        } else if (!bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
+        } else if (pScore > 500 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "DONE";
         }
     }
@@ -2732,7 +2733,7 @@ public class ObjectiveScript : MonoBehaviour {
         if (!tempController.GetComponent<ControllerStoryMode>().Designer && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
-            tempController.GetComponent<ControllerStoryMode>().playersObjectives[14] = true;
+            tempController.GetComponent<ControllerStoryMode>().playersObjectives[15] = true;
         } else if (!bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "DONE";
         }
@@ -2779,8 +2780,8 @@ public class ObjectiveScript : MonoBehaviour {
         tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "Reach Level 2";
         bool levelPassFlag = false;
         while (!levelPassFlag && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
-            // Done as soon as levelNum reaches 1.
-            if (tempController.GetComponent<ControllerStoryMode>().levelNum >= 1) {
+            // Done as soon as levelNum reaches 2.
+            if (tempController.GetComponent<ControllerStoryMode>().levelNum >= 2) {
                 levelPassFlag = true;
             } else {
                 yield return new WaitForSeconds(1);
@@ -2870,7 +2871,7 @@ public class ObjectiveScript : MonoBehaviour {
         if (!tempController.GetComponent<ControllerStoryMode>().Designer && flag && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
-            tempController.GetComponent<ControllerStoryMode>().playersObjectives[19] = true;
+            tempController.GetComponent<ControllerStoryMode>().playersObjectives[20] = true;
         } else if (flag && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "DONE";
         }
@@ -2988,8 +2989,8 @@ public class ObjectiveScript : MonoBehaviour {
         } else {
             numberOfCombos = PlayerPrefs.GetInt("NumberOfCombos");
         }
-        // A stored value of 5 or more restarts the combo count from zero.
-        if (numberOfCombos >= 5) {
+        // A stored value of 15 or more restarts the combo count from zero.
+        if (numberOfCombos >= 15) {
             numberOfCombos = 0;
             PlayerPrefs.SetInt("NumberOfCombos", numberOfCombos);
         }
@@ -3163,7 +3164,7 @@ public class ObjectiveScript : MonoBehaviour {
         if (!tempController.GetComponent<ControllerStoryMode>().Designer && DeadEndCounter > 3 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             notificationBar.SendMessage("notify", tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet]);
             tempController.GetComponent<ControllerStoryMode>().objectivesState[textToSet] = true;
-            tempController.GetComponent<ControllerStoryMode>().playersObjectives[26] = true;
+            tempController.GetComponent<ControllerStoryMode>().playersObjectives[5] = true;
         } else if (DeadEndCounter > 3 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             tempController.GetComponent<ControllerStoryMode>().objectiveNames[textToSet] = "DONE";
         }

@@ -198,7 +198,7 @@ public class TimeTrialController : MonoBehaviour
 
 		// Shifts the buffer one slot toward index 0, dropping the oldest sample, so the newest can
 		// go in the last slot.
-		for (int i = axelBufferLength - 1; i >= 1; i--) {
+		for (int i = 1; i < axelBufferLength; i++) {
 			axelBuffer[i - 1] = axelBuffer[i];
 		}
 
@@ -251,7 +251,8 @@ public class TimeTrialController : MonoBehaviour
 					else if(tempDummies[index].Equals(Yellow)){chosen= squarY;}
 					else if (tempDummies[index].Equals(Blue)){chosen = squarB;}
 					else if (tempDummies[index].Equals(Magenta)){chosen = squarP;} 	
-					else if (tempDummies[index].Equals(Black)){chosen= squarThunder;} else {chosen= squarLinker;}
+					else if (tempDummies[index].Equals(Black)){chosen= squarThunder;}
+					else if (tempDummies[index].Equals(White)){chosen= squarBomb;} else {chosen= squarLinker;}
 
 					tempDummies.RemoveAt(index);
                                         Rigidbody clone= Instantiate(chosen, axis, transform.rotation) as Rigidbody;
@@ -394,7 +395,8 @@ public class TimeTrialController : MonoBehaviour
                                                 && !thunderColor[i].Equals(squarThunder.GetComponent<colorID>().color)){
                                                 for(int j= 0; j<7; j++){
                                                         for(int k= 0; k<8; k++){
-                                                                if(dummies[j, k].GetComponent<colorID>().color.Equals(thunderColor[i])){
+                                                                if(dummies[j, k] != null && dummies[j, k].GetComponent<colorID>().color.Equals(thunderColor[i])
+                                                                        && !dummies[j, k].GetComponent<colorID>().isSelected){
                                                                         Vector2 temp1= new Vector2();
                                                                         temp1.x= dummies[j, k].GetComponent<colorID>().col;
                                                                         temp1.y= dummies[j, k].GetComponent<colorID>().row;
@@ -562,8 +564,8 @@ public class TimeTrialController : MonoBehaviour
 		
 		if(pad.Length > 1){
 		// The combo message follows the number of runs: 2 shows doublecombo, 3 triplecombo, 4
-		// ultracombo and 5 ownage.
-		StartCoroutine(DisplayEncouragementText(comboTexs[pad.Length-2]));
+		// ultracombo and 5 or more ownage.
+		StartCoroutine(DisplayEncouragementText(comboTexs[System.Math.Min(pad.Length-2, 3)]));
 		}
 		
 	}
@@ -782,7 +784,8 @@ public class TimeTrialController : MonoBehaviour
                                                         }else{//if not new color
                                                                 bombSpecialDummy.Add(coditionTemp);
                                                                 isInCurrentBombColor= true;
-                                                                linkerSpecialDummy.RemoveAt(linkerSpecialDummy.Count-1);
+                                                                if(path.Count < 3)
+                                                                    linkerSpecialDummy.RemoveAt(linkerSpecialDummy.Count-1);
                                                                 isInCurrentColor= false;
                                                         }
                                                         }
@@ -832,13 +835,17 @@ public class TimeTrialController : MonoBehaviour
 		if(!isPaused){
 		// Pause and menu handlers are attached here rather than once, because pauseMenuObject is
 		// recreated each time the game is paused.
+		PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonPauseHandlerDelegate;
 		PauseButton.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonPauseHandlerDelegate;
 		}else{
                         newDetectHintNeedoff();
+			pauseMenuObject.transform.GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonResumeHandlerDelegate;
 			pauseMenuObject.transform.GetChild(0).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonResumeHandlerDelegate;
+			pauseMenuObject.transform.GetChild(1).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonRestartHandlerDelegate;
 			pauseMenuObject.transform.GetChild(1).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonRestartHandlerDelegate;
 			// Child 12 of the pause menu prefab is the back button; the code depends on that child
 			// order.
+			pauseMenuObject.transform.GetChild(12).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent -= ButtonBackHandlerDelegate;
 			pauseMenuObject.transform.GetChild(12).gameObject.GetComponent<tk2dButton>().ButtonPressedEvent += ButtonBackHandlerDelegate;
 		}}
 	}

@@ -126,6 +126,7 @@ public class profilesScript : MonoBehaviour {
 				}
 				PlayerPrefsX.SetIntArray("ObjectivesNumber"+j.ToString(), objectivesNumber);
 			}
+			playersName = playerNames[playerNumber];
 		}
 	}
 	
@@ -139,15 +140,25 @@ public class profilesScript : MonoBehaviour {
 		nametext3.text = playerNames[2];
 		nametext3.Commit();
 	// Делегаты событий для разных кнопок
+		cup1Button.ButtonPressedEvent -= cup1ButtonDelegate;
 		cup1Button.ButtonPressedEvent += cup1ButtonDelegate;
+		cup2Button.ButtonPressedEvent -= cup2ButtonDelegate;
 		cup2Button.ButtonPressedEvent += cup2ButtonDelegate;
+		cup3Button.ButtonPressedEvent -= cup3ButtonDelegate;
 		cup3Button.ButtonPressedEvent += cup3ButtonDelegate;
+		backButton.ButtonPressedEvent -= backButtonDelegate;
 		backButton.ButtonPressedEvent += backButtonDelegate;
+		textField1.ButtonPressedEvent -= textField1Delegate;
 		textField1.ButtonPressedEvent += textField1Delegate;
+		textField2.ButtonPressedEvent -= textField2Delegate;
 		textField2.ButtonPressedEvent += textField2Delegate;
+		textField3.ButtonPressedEvent -= textField3Delegate;
 		textField3.ButtonPressedEvent += textField3Delegate;
+		removeButton1.ButtonPressedEvent -= removeButton1Delegate;
 		removeButton1.ButtonPressedEvent += removeButton1Delegate;
+		removeButton2.ButtonPressedEvent -= removeButton2Delegate;
 		removeButton2.ButtonPressedEvent += removeButton2Delegate;
+		removeButton3.ButtonPressedEvent -= removeButton3Delegate;
 		removeButton3.ButtonPressedEvent += removeButton3Delegate;
 	// если клавиатура не null
 		if(keyboard!=null){
@@ -208,6 +219,8 @@ public class profilesScript : MonoBehaviour {
 			else{
 				tik1Obj = Instantiate (tik1, new Vector3 (textField1.transform.position.x + 0.6f, textField1.transform.position.y, -2.0f), transform.rotation)as GameObject; 
 				removeButton1.GetComponent<tk2dSprite>().spriteId = 4;
+				removeButton2.GetComponent<tk2dSprite>().spriteId = 0;
+				removeButton3.GetComponent<tk2dSprite>().spriteId = 0;
 				isActive = true;
 			}
 			playerNumber = 0;
@@ -241,6 +254,8 @@ public class profilesScript : MonoBehaviour {
 			else{
 				tik1Obj = Instantiate (tik1, new Vector3 (textField2.transform.position.x + 0.6f, textField2.transform.position.y, -2.0f), transform.rotation)as GameObject; 
 				removeButton2.GetComponent<tk2dSprite>().spriteId = 4;
+				removeButton1.GetComponent<tk2dSprite>().spriteId = 0;
+				removeButton3.GetComponent<tk2dSprite>().spriteId = 0;
 				isActive = true;
 			}
 			playerNumber = 1;
@@ -272,6 +287,8 @@ public class profilesScript : MonoBehaviour {
 			else{
 				tik1Obj = Instantiate (tik1, new Vector3 (textField3.transform.position.x + 0.6f, textField3.transform.position.y, -2.0f), transform.rotation)as GameObject; 
 				removeButton3.GetComponent<tk2dSprite>().spriteId = 4;
+				removeButton1.GetComponent<tk2dSprite>().spriteId = 0;
+				removeButton2.GetComponent<tk2dSprite>().spriteId = 0;
 				isActive = true;
 			}
 			playerNumber = 2;
@@ -282,8 +299,7 @@ public class profilesScript : MonoBehaviour {
 	}
 	// Эта кнопка нажимается если нужно сбросить имя и начать игру в лице игрока первого имени "NewPlayer"(первого).
 	public void removeButton1Delegate(tk2dButton source){
-		// Name and progress arrays are reset only when this slot is the selected one. The key
-		// deletions below always use the selected slot's index.
+		// Name, progress arrays and saved keys are reset only when this slot is the selected one.
 		if(playerNumber == 0){
 			isActive = false;
 			Destroy(tik1Obj);
@@ -292,6 +308,7 @@ public class profilesScript : MonoBehaviour {
 			// fieldNumber still points at it.
 			input = "NewPlayer";
 			playerNames[0] = "NewPlayer";
+			playersName = playerNames[0];
 			PlayerPrefsX.SetStringArray("PlayerNames", playerNames);
 			for(i = 0; i<75; i++){
 				playersObjectives[i] = false;
@@ -312,7 +329,6 @@ public class profilesScript : MonoBehaviour {
 			}
 			PlayerPrefsX.SetIntArray("ObjectivesNumber"+playerNumber.ToString(), objectivesNumber);
 			
-		}
 		// Обнуление всех ключей и значений(очков) игрока с именем "New Player"(первый), таблица лидеров забудет об этом имени, но при этом сохранит остальные, не обращая внимание
 		// обнуляются задачи, выполненные инструкции и т.д.
 //Fish!
@@ -342,6 +358,7 @@ public class profilesScript : MonoBehaviour {
 		PlayerPrefs.DeleteKey("objective69Y&RNum" + playerNumber.ToString());
 		PlayerPrefs.DeleteKey("score3" + playerNumber.ToString());	
 		PlayerPrefs.DeleteKey("dummyNumber3" + playerNumber.ToString());
+		}
 			
 
 }
@@ -355,6 +372,7 @@ public class profilesScript : MonoBehaviour {
 			int i = 0;
 			input = "NewPlayer";
 			playerNames[1] = "NewPlayer";
+			playersName = playerNames[1];
 			PlayerPrefsX.SetStringArray("PlayerNames", playerNames);
 			for(i = 0; i<75; i++){
 				playersObjectives[i] = false;
@@ -372,7 +390,6 @@ public class profilesScript : MonoBehaviour {
 				objectivesNumber[i] = i;
 			}
 			PlayerPrefsX.SetIntArray("ObjectivesNumber"+playerNumber.ToString(), objectivesNumber);
-		}
 		// Обнуление всех ключей и значений(очков) игрока с именем "New Player"(второй), таблица лидеров забудет об этом имени, но при этом сохранит остальные, не обращая внимание
 		// обнуляются задачи, выполненные инструкции и т.д.
 //Fish!
@@ -402,6 +419,7 @@ public class profilesScript : MonoBehaviour {
 		PlayerPrefs.DeleteKey("objective69Y&RNum" + playerNumber.ToString());
 		PlayerPrefs.DeleteKey("score3" + playerNumber.ToString());	
 		PlayerPrefs.DeleteKey("dummyNumber3" + playerNumber.ToString());
+		}
 			
 		
 	}
@@ -414,6 +432,7 @@ public class profilesScript : MonoBehaviour {
 			int i = 0;
 			input = "NewPlayer";
 			playerNames[2] = "NewPlayer";
+			playersName = playerNames[2];
 			PlayerPrefsX.SetStringArray("PlayerNames", playerNames);
 			for(i = 0; i<75; i++){
 				playersObjectives[i] = false;
@@ -431,7 +450,6 @@ public class profilesScript : MonoBehaviour {
 				objectivesNumber[i] = i;
 			}
 			PlayerPrefsX.SetIntArray("ObjectivesNumber"+playerNumber.ToString(), objectivesNumber);
-		}
 		// Обнуление всех ключей и значений(очков) игрока с именем "New Player"(третий), таблица лидеров забудет об этом имени, но при этом сохранит остальные, не обращая внимание
 		// обнуляются задачи, выполненные инструкции и т.д.
 //Fish!
@@ -461,6 +479,7 @@ public class profilesScript : MonoBehaviour {
 		PlayerPrefs.DeleteKey("objective69Y&RNum" + playerNumber.ToString());
 		PlayerPrefs.DeleteKey("score3" + playerNumber.ToString());	
 		PlayerPrefs.DeleteKey("dummyNumber3" + playerNumber.ToString());
+		}
 			
 		
 	}

@@ -10,7 +10,7 @@ namespace HTTP
 	/// <summary>
 	/// One HTTP/1.1 exchange: the request line, the added headers and the body go to the URI's host,
 	/// or to the proxy that http_proxy names; Send() returns once the response is read or the
-	/// connection failed (response stays null).
+	/// connection failed or timed out (response stays null).
 	/// </summary>
 	public class Request
 	{
@@ -20,6 +20,8 @@ namespace HTTP
 		public byte[] bytes;
 		public Response response;
 		public bool isDone;
+		/// <summary>A server that sends nothing for this long counts as a failed connection.</summary>
+		public const int TimeoutMilliseconds = 10000;
 		List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
 
 		public Request(string method, string uri)
@@ -39,7 +41,7 @@ namespace HTTP
 			{
 				string proxy = Environment.GetEnvironmentVariable("http_proxy");
 				Uri server = string.IsNullOrEmpty(proxy) ? uri : new Uri(proxy);
-				using (var client = new TcpClient(server.Host, server.Port))
+				using (var client = new TcpClient(server.Host, server.Port) { ReceiveTimeout = TimeoutMilliseconds })
 				using (var stream = client.GetStream())
 				{
 					var head = new StringBuilder();
