@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +61,22 @@ public static class Game
 		float end = Engine.time + seconds;
 		while (!condition() && Engine.time < end) Engine.Step();
 		return condition();
+	}
+
+	/// <summary>How many handlers the press event of the named button holds.</summary>
+	public static int Handlers(string name)
+	{
+		var handlers = (Delegate)typeof(tk2dButton).GetField("ButtonPressedEvent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Find<tk2dButton>(name));
+		return handlers == null ? 0 : handlers.GetInvocationList().Length;
+	}
+
+	/// <summary>The device is jolted for a moment, far shorter than a shake, then rests.</summary>
+	public static void Jolt()
+	{
+		Input.acceleration = new Vector3(2, 2, 2);
+		Engine.Run(0.05f);
+		Input.acceleration = new Vector3(0, -1, 0);
+		Engine.Run(0.5f);
 	}
 
 	public static bool Printed(string line) { lock (Output) return Output.Contains(line); }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -34,6 +36,10 @@ public class LeaderboardTests : IDisposable
 		TouchScreenKeyboard.Current.text = password;
 		Engine.Run(0.1f);
 		TouchScreenKeyboard.Current.active = false;
+		Pointer.Tap("passwordTextButton");
+		Assert.Equal(password, TouchScreenKeyboard.Current.text);
+		Engine.Run(0.1f);
+		TouchScreenKeyboard.Current.active = false;
 		Pointer.Tap("loginButton");
 		Engine.Run(0.1f);
 	}
@@ -47,6 +53,27 @@ public class LeaderboardTests : IDisposable
 		Assert.True(Game.Printed("LoadLevel 1"));
 		Assert.Equal("1", PlayerPrefs.GetString("user_id0"));
 		Assert.Equal("secret", PlayerPrefs.GetString("password0"));
+	}
+
+	[Fact]
+	public void AStoredSignInShowsThePasswordMasked()
+	{
+		Game.Start(8, () => { Game.Profile(); PlayerPrefs.SetString("username0", "alice"); PlayerPrefs.SetString("password0", "wrong"); });
+		Engine.Run(0.1f);
+		Assert.Equal("*****", Game.Find<TextMesh>("passTextMesh").text);
+		Assert.Equal("The username or password is incorrect.", Game.Find<TextMesh>("logTextMesh").text);
+		Assert.Equal(1, Game.Handlers("usernameTextButton"));
+	}
+
+	[Fact]
+	public void SignInGivesUpOnAServerThatNeverAnswers()
+	{
+		var silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+		SignIn("secret");
+		silent.Stop();
+		Assert.Equal("Check your Internet connection and try again.", Game.Find<TextMesh>("logTextMesh").text);
 	}
 
 	[Fact]

@@ -12,10 +12,12 @@ public class MenuTests
 	[Fact]
 	public void LoadingScreenLoadsTheMenuBesideIt()
 	{
-		Game.Start(0);
+		Game.Start(0, () => Application.platform = RuntimePlatform.Android);
 		Engine.Run(0.2f);
 		Assert.Equal(1, Engine.LastLevel);
+		Assert.False(Game.Printed("Quit"));
 		Assert.NotNull(GameObject.Find("Loading"));
+		Assert.Null(GameObject.Find("loading"));
 		Assert.True(Game.Find<MainMenuScript>("MainMenu").enabled);
 		Assert.Empty(Game.Exceptions());
 	}
@@ -78,6 +80,7 @@ public class MenuTests
 		{
 			Game.Start(1, Game.Profile);
 			Engine.Run(0.2f);
+			Assert.Equal(1, Game.Handlers(button));
 			Pointer.Tap(button);
 			Engine.Run(0.1f);
 			Assert.True(Game.Printed("LoadLevel " + level), button);

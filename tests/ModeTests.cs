@@ -9,10 +9,52 @@ public class TimeTrialTests
 	{
 		var controller = Game.Play<ControllerTimeTrialNew>(5);
 		Assert.True(Game.Until(() => controller.timerText.text == "59", 1.5f));
+		string before = Screenshot.Board();
+		Game.Jolt();
+		Assert.Equal(before, Screenshot.Board());
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		Assert.True(Game.Until(Board.Full, 3));
 		Assert.Empty(Game.Exceptions());
+	}
+
+	[Fact]
+	public void AShakeDealsABombAgainAsABomb()
+	{
+		var controller = Game.Play<ControllerTimeTrialNew>(5);
+		var tile = controller.dummies[3, 3].GetComponent<colorID>();
+		tile.color = new Color(1, 1, 1, 0);
+		tile.isBomb = true;
+		Pointer.Shake();
+		Assert.True(Game.Until(Board.Full, 4));
+		Assert.Contains("W", Screenshot.Board());
+		Assert.DoesNotContain("L", Screenshot.Board());
+	}
+
+	[Fact]
+	public void LeavingTheAppPausesAndComingBackDoesNot()
+	{
+		var controller = Game.Play<ControllerTimeTrialNew>(5);
+		Engine.Run(0.1f);
+		Assert.Equal(1, Game.Handlers("PauseButton"));
+		Engine.Broadcast("OnApplicationPause", false);
+		Engine.Run(0.1f);
+		Assert.False(controller.isPaused);
+		Engine.Broadcast("OnApplicationPause", true);
+		Engine.Run(0.1f);
+		Assert.True(controller.isPaused);
+		Assert.Equal(1, Game.Handlers("resume"));
+	}
+
+	[Fact]
+	public void ASeenCardAskedForAgainReleasesTheGame()
+	{
+		var controller = Game.Play<ControllerTimeTrialNew>(5);
+		controller.SendMessage("instructionAnimate", 6);
+		Engine.Run(0.3f);
+		Assert.False(controller.criticalRegion);
+		Assert.False(controller.isPaused);
+		Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
 	}
 
 	[Fact]
@@ -56,12 +98,44 @@ public class LightningTests
 	public void ChainOfThreeScoresAndTheBarDrains()
 	{
 		var controller = Game.Play<ControllerLightningNew>(6);
+		string before = Screenshot.Board();
+		Game.Jolt();
+		Assert.Equal(before, Screenshot.Board());
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		float bar = controller.satisfactionBarLength;
 		Engine.Run(0.5f);
 		Assert.True(controller.satisfactionBarLength < bar);
 		Assert.Empty(Game.Exceptions());
+	}
+
+	[Fact]
+	public void TheDrainSpeedsUpEveryThirtySeconds()
+	{
+		var controller = Game.Play<ControllerLightningNew>(6);
+		float speed = controller.satisDecreaseSpeed;
+		Engine.Run(0.1f);
+		controller.startTime = DateTime.Now.AddSeconds(-35);
+		Engine.Run(0.1f);
+		Assert.Equal(speed + 0.1f, controller.satisDecreaseSpeed, 3);
+		controller.startTime = DateTime.Now.AddSeconds(-66);
+		Engine.Run(0.1f);
+		Assert.Equal(speed + 0.2f, controller.satisDecreaseSpeed, 3);
+	}
+
+	[Fact]
+	public void LeavingTheAppPausesAndComingBackDoesNot()
+	{
+		var controller = Game.Play<ControllerLightningNew>(6);
+		Engine.Run(0.1f);
+		Assert.Equal(1, Game.Handlers("PauseButton"));
+		Engine.Broadcast("OnApplicationPause", false);
+		Engine.Run(0.1f);
+		Assert.False(controller.isPaused);
+		Engine.Broadcast("OnApplicationPause", true);
+		Engine.Run(0.1f);
+		Assert.True(controller.isPaused);
+		Assert.Equal(1, Game.Handlers("resume"));
 	}
 
 	[Fact]

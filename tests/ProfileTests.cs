@@ -45,9 +45,15 @@ public class ProfileTests
 		TouchScreenKeyboard.Current.text = "Bob";
 		Engine.Run(0.1f);
 		TouchScreenKeyboard.Current.active = false;
+		PlayerPrefs.SetInt("objective5Y&RNum0", 40);
+		Pointer.Tap("removeButton2");
+		Engine.Run(0.1f);
+		Assert.Equal(40, PlayerPrefs.GetInt("objective5Y&RNum0"));
 		Pointer.Tap("removeButton1");
 		Engine.Run(0.1f);
+		Assert.False(PlayerPrefs.HasKey("objective5Y&RNum0"));
 		Assert.Equal("NewPlayer", Game.Find<tk2dTextMesh>("nametext1").text);
+		Assert.Equal(1, Game.Handlers("backButton"));
 		Assert.Null(GameObject.Find("tik1(Clone)"));
 		Pointer.Tap("backButton");
 		Engine.Run(0.1f);
@@ -77,6 +83,7 @@ public class CreditsTests
 		Assert.True(names.transform.position.y < -1.5f);
 		Assert.True(Game.Until(() => names.transform.position.y >= 3.04f, 25));
 		Assert.True(Game.Until(() => logo.color.a == 1, 2));
+		Assert.Equal(1, Game.Handlers("backButton"));
 		Pointer.Tap("backButton");
 		Engine.Run(0.1f);
 		Assert.True(Game.Printed("LoadLevel 1"));

@@ -9,6 +9,10 @@ public class StoryTests
 	{
 		var controller = Game.Play<ControllerStoryMode>(4);
 		Assert.Equal("0", controller.scoreText.text);
+		string before = Screenshot.Board();
+		Game.Jolt();
+		Assert.Equal(0, controller.shuffleCounter);
+		Assert.Equal(before, Screenshot.Board());
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		Assert.True(Game.Until(Board.Full, 3));
@@ -32,6 +36,72 @@ public class StoryTests
 		Pointer.Drag(chain);
 		Engine.Run(1);
 		Assert.Equal(43, PlayerPrefs.GetInt("objective5Y&RNum0"));
+	}
+
+	[Fact]
+	public void AShakeShufflesTheBoard()
+	{
+		var controller = Game.Play<ControllerStoryMode>(4);
+		Pointer.Shake();
+		Assert.Equal(1, controller.shuffleCounter);
+		Assert.True(Game.Until(Board.Full, 4));
+	}
+
+	[Fact]
+	public void ObjectivesCountToTheirStatedGoals()
+	{
+		var controller = Game.Play<ControllerStoryMode>(4, () => PlayerPrefsX.SetIntArray("ObjectivesNumber0", new[] { 33, 65, 2 }));
+		controller.Score = 3000;
+		Engine.Run(1.5f);
+		Assert.False(controller.playersObjectives[33]);
+		controller.Score = 25050;
+		Assert.True(Game.Until(() => controller.playersObjectives[33], 1.5f));
+
+		var green = new Color(0, 1, 0, 0);
+		for (int run = 0; run < 2; run++)
+		{
+			Assert.False(controller.playersObjectives[65]);
+			var points = new System.Collections.Generic.List<float>();
+			foreach (var (col, row) in new[] { (0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0), (6, 1) }.Select(c => (c.Item1, c.Item2 + 3 * run)))
+			{
+				controller.dummies[col, row].GetComponent<colorID>().color = green;
+				points.Add(Board.Centre(col, row).x);
+				points.Add(Board.Centre(col, row).y);
+			}
+			Pointer.Drag(points.ToArray());
+			Engine.Run(0.5f);
+			Assert.True(Game.Until(Board.Full, 4));
+			Engine.Run(1.2f);
+		}
+		Pointer.Drag(Board.Centre(3, 7).x, Board.Centre(3, 7).y);
+		Assert.True(Game.Until(() => controller.playersObjectives[65], 1));
+
+		for (int i = 0; i < 8; i++) controller.playersObjectives[i] = true;
+		Assert.Equal(8, controller.findNext());
+	}
+
+	[Fact]
+	public void TheObjectiveTimerGoesWhenItIsHidden()
+	{
+		Game.Play<ControllerStoryMode>(4);
+		var objectives = GameObject.Find("ObjectivesObject");
+		objectives.SendMessage("showTimePassed");
+		Engine.Run(0.1f);
+		Assert.NotNull(GameObject.Find("ObjectiveTimer(Clone)"));
+		objectives.SendMessage("unshowTimePassed");
+		Engine.Run(0.1f);
+		Assert.Null(GameObject.Find("ObjectiveTimer(Clone)"));
+	}
+
+	[Fact]
+	public void ASeenCardAskedForAgainReleasesTheGame()
+	{
+		var controller = Game.Play<ControllerStoryMode>(4);
+		controller.SendMessage("instructionAnimate", 6);
+		Engine.Run(0.3f);
+		Assert.False(controller.criticalRegion);
+		Assert.False(controller.isPaused);
+		Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
 	}
 
 	[Fact]
@@ -68,9 +138,14 @@ public class StoryTests
 	public void PauseMenuResumesMutesRestartsAndGoesBack()
 	{
 		var controller = Game.Play<ControllerStoryMode>(4);
+		Engine.Broadcast("OnApplicationPause", false);
+		Engine.Run(0.1f);
+		Assert.Null(GameObject.Find("pauseMenu(Clone)"));
+		Assert.Equal(1, Game.Handlers("PauseButton"));
 		Pointer.Tap("PauseButton");
 		Engine.Run(0.6f);
 		Assert.True(controller.isPaused);
+		Assert.Equal(1, Game.Handlers("resume"));
 		var menu = GameObject.Find("pauseMenu(Clone)");
 		Assert.Equal("Match Your first 3", menu.transform.GetChild(9).GetComponent<TextMesh>().text);
 		Assert.Equal(52, menu.transform.GetChild(8).GetComponent<tk2dSlicedSprite>().dimensions.x);
