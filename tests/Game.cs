@@ -46,9 +46,37 @@ public static class Game
 	{
 		Start(level, () => { Profile(); if (setup != null) setup(); });
 		var controller = Find<T>("Controller");
-		Assert.True(Until(() => (bool)typeof(T).GetField("isStarted").GetValue(controller) && Board.Full(), 9));
+		Assert.True(Until(() => Flag(controller, "isStarted") && Board.Full(), 9));
 		return controller;
 	}
+
+	/// <summary>Leaving the app opens the board level's pause menu, coming back does not; each button holds one handler.</summary>
+	public static void PausesOnlyWhenTheAppLeaves<T>(int level) where T : MonoBehaviour
+	{
+		var controller = Play<T>(level);
+		Engine.Run(0.1f);
+		Assert.Equal(1, Handlers("PauseButton"));
+		Engine.Broadcast("OnApplicationPause", false);
+		Engine.Run(0.1f);
+		Assert.False(Flag(controller, "isPaused"));
+		Engine.Broadcast("OnApplicationPause", true);
+		Engine.Run(0.1f);
+		Assert.True(Flag(controller, "isPaused"));
+		Assert.Equal(1, Handlers("resume"));
+	}
+
+	/// <summary>A tutorial card that was seen already, asked for again, leaves the game running and in colour.</summary>
+	public static void ASeenCardReleasesTheGame<T>(int level) where T : MonoBehaviour
+	{
+		var controller = Play<T>(level);
+		controller.SendMessage("instructionAnimate", 6);
+		Engine.Run(0.3f);
+		Assert.False(Flag(controller, "criticalRegion"));
+		Assert.False(Flag(controller, "isPaused"));
+		Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
+	}
+
+	static bool Flag(object controller, string name) { return (bool)controller.GetType().GetField(name).GetValue(controller); }
 
 	public static T Find<T>(string name) where T : Component
 	{

@@ -34,27 +34,13 @@ public class TimeTrialTests
 	[Fact]
 	public void LeavingTheAppPausesAndComingBackDoesNot()
 	{
-		var controller = Game.Play<ControllerTimeTrialNew>(5);
-		Engine.Run(0.1f);
-		Assert.Equal(1, Game.Handlers("PauseButton"));
-		Engine.Broadcast("OnApplicationPause", false);
-		Engine.Run(0.1f);
-		Assert.False(controller.isPaused);
-		Engine.Broadcast("OnApplicationPause", true);
-		Engine.Run(0.1f);
-		Assert.True(controller.isPaused);
-		Assert.Equal(1, Game.Handlers("resume"));
+		Game.PausesOnlyWhenTheAppLeaves<ControllerTimeTrialNew>(5);
 	}
 
 	[Fact]
 	public void ASeenCardAskedForAgainReleasesTheGame()
 	{
-		var controller = Game.Play<ControllerTimeTrialNew>(5);
-		controller.SendMessage("instructionAnimate", 6);
-		Engine.Run(0.3f);
-		Assert.False(controller.criticalRegion);
-		Assert.False(controller.isPaused);
-		Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
+		Game.ASeenCardReleasesTheGame<ControllerTimeTrialNew>(5);
 	}
 
 	[Fact]
@@ -126,16 +112,7 @@ public class LightningTests
 	[Fact]
 	public void LeavingTheAppPausesAndComingBackDoesNot()
 	{
-		var controller = Game.Play<ControllerLightningNew>(6);
-		Engine.Run(0.1f);
-		Assert.Equal(1, Game.Handlers("PauseButton"));
-		Engine.Broadcast("OnApplicationPause", false);
-		Engine.Run(0.1f);
-		Assert.False(controller.isPaused);
-		Engine.Broadcast("OnApplicationPause", true);
-		Engine.Run(0.1f);
-		Assert.True(controller.isPaused);
-		Assert.Equal(1, Game.Handlers("resume"));
+		Game.PausesOnlyWhenTheAppLeaves<ControllerLightningNew>(6);
 	}
 
 	[Fact]

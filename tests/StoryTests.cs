@@ -96,12 +96,7 @@ public class StoryTests
 	[Fact]
 	public void ASeenCardAskedForAgainReleasesTheGame()
 	{
-		var controller = Game.Play<ControllerStoryMode>(4);
-		controller.SendMessage("instructionAnimate", 6);
-		Engine.Run(0.3f);
-		Assert.False(controller.criticalRegion);
-		Assert.False(controller.isPaused);
-		Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
+		Game.ASeenCardReleasesTheGame<ControllerStoryMode>(4);
 	}
 
 	[Fact]
