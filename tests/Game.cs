@@ -98,13 +98,15 @@ public static class Game
 		return handlers == null ? 0 : handlers.GetInvocationList().Length;
 	}
 
-	/// <summary>The device is jolted for a moment, far shorter than a shake, then rests.</summary>
-	public static void Jolt()
+	/// <summary>The device is jolted for a moment, far shorter than a shake, then rests: the board stays as it was.</summary>
+	public static void JoltLeavesTheBoard()
 	{
+		string before = Screenshot.Board();
 		Input.acceleration = new Vector3(2, 2, 2);
 		Engine.Run(0.05f);
 		Input.acceleration = new Vector3(0, -1, 0);
 		Engine.Run(0.5f);
+		Assert.Equal(before, Screenshot.Board());
 	}
 
 	public static bool Printed(string line) { lock (Output) return Output.Contains(line); }

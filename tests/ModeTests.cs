@@ -9,9 +9,7 @@ public class TimeTrialTests
 	{
 		var controller = Game.Play<ControllerTimeTrialNew>(5);
 		Assert.True(Game.Until(() => controller.timerText.text == "59", 1.5f));
-		string before = Screenshot.Board();
-		Game.Jolt();
-		Assert.Equal(before, Screenshot.Board());
+		Game.JoltLeavesTheBoard();
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		Assert.True(Game.Until(Board.Full, 3));
@@ -84,9 +82,7 @@ public class LightningTests
 	public void ChainOfThreeScoresAndTheBarDrains()
 	{
 		var controller = Game.Play<ControllerLightningNew>(6);
-		string before = Screenshot.Board();
-		Game.Jolt();
-		Assert.Equal(before, Screenshot.Board());
+		Game.JoltLeavesTheBoard();
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		float bar = controller.satisfactionBarLength;

@@ -9,10 +9,8 @@ public class StoryTests
 	{
 		var controller = Game.Play<ControllerStoryMode>(4);
 		Assert.Equal("0", controller.scoreText.text);
-		string before = Screenshot.Board();
-		Game.Jolt();
+		Game.JoltLeavesTheBoard();
 		Assert.Equal(0, controller.shuffleCounter);
-		Assert.Equal(before, Screenshot.Board());
 		Pointer.Drag(Board.Chain(3));
 		Assert.True(Game.Until(() => controller.scoreText.text == "50", 1));
 		Assert.True(Game.Until(Board.Full, 3));
