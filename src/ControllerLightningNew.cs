@@ -200,7 +200,7 @@ public class ControllerLightningNew : MonoBehaviour
 
         // The orthographic size follows the height/width ratio, with a floor of 1.42. Example:
         // 1920x1080 gives 1.78, while wider screens are clamped to 1.42.
-        float aspect = (float)Screen.height/(float)Screen.width;
+        float aspect = (float)Screen.height / Screen.width;
         if (aspect< 1.42F)
         {
             aspect = 1.42F;
@@ -1027,10 +1027,10 @@ public class ControllerLightningNew : MonoBehaviour
 
                 // The colour test is done before the isSelected test, so moving onto a tile that
                 // is already selected does nothing except possibly close a run.
-                bool a = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
-                if (a || (lastSelectedDummyColorNo >= 3))
+                bool sameColor = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                if (sameColor || (lastSelectedDummyColorNo >= 3))
                 {
-                    if (!a)
+                    if (!sameColor)
                     {
                         path.Add(lastSelectedDummyColorNo);
                         lastSelectedDummyColorNo = 0;
@@ -1366,7 +1366,7 @@ public class ControllerLightningNew : MonoBehaviour
             toponColor = topon.GetComponent<colorID>().color;
             // A Black neighbour takes on the centre tile's colour, so it can complete any pattern
             // as if it matched.
-            if ((toponColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((toponColor.Equals(Black)))
             {
                 toponColor = tempColorNow;
             }
@@ -1380,7 +1380,7 @@ public class ControllerLightningNew : MonoBehaviour
         if (below)
         {
             belowColor = below.GetComponent<colorID>().color;
-            if ((belowColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((belowColor.Equals(Black)))
             {
                 belowColor = tempColorNow;
             }
@@ -1394,7 +1394,7 @@ public class ControllerLightningNew : MonoBehaviour
         if (sameRow)
         {
             sameRowColor = sameRow.GetComponent<colorID>().color;
-            if ((sameRowColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((sameRowColor.Equals(Black)))
             {
                 sameRowColor = tempColorNow;
             }
@@ -1408,7 +1408,7 @@ public class ControllerLightningNew : MonoBehaviour
         if (OneTop)
         {
             oneTopColor = OneTop.GetComponent<colorID>().color;
-            if ((oneTopColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((oneTopColor.Equals(Black)))
             {
                 oneTopColor = tempColorNow;
             }
@@ -1422,7 +1422,7 @@ public class ControllerLightningNew : MonoBehaviour
         if (oneSideOtherRow)
         {
             oneSideOtherRowColor = oneSideOtherRow.GetComponent<colorID>().color;
-            if ((oneSideOtherRowColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((oneSideOtherRowColor.Equals(Black)))
             {
                 oneSideOtherRowColor = tempColorNow;
             }
@@ -1436,7 +1436,7 @@ public class ControllerLightningNew : MonoBehaviour
         if (diagonalOther)
         {
             diagonalOtherColor = diagonalOther.GetComponent<colorID>().color;
-            if ((diagonalOtherColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((diagonalOtherColor.Equals(Black)))
             {
                 diagonalOtherColor = tempColorNow;
             }
@@ -1450,7 +1450,7 @@ public class ControllerLightningNew : MonoBehaviour
         if (diagonalThis)
         {
             diagonalThisColor = diagonalThis.GetComponent<colorID>().color;
-            if ((diagonalThisColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((diagonalThisColor.Equals(Black)))
             {
                 diagonalThisColor = tempColorNow;
             }
@@ -1468,17 +1468,17 @@ public class ControllerLightningNew : MonoBehaviour
         // A Black centre is a move when any of the seven neighbours is Black. Because Black
         // neighbours were already given the centre's colour above, this fires whenever at least
         // one neighbour is present and not locked.
-        if (tempColorNow.Equals(new Color(0f, 0f, 0f, 0f)))
+        if (tempColorNow.Equals(Black))
         {
 
-            if ((toponColor.Equals(new Color(0f, 0f, 0f, 0f))) || (belowColor.Equals(new Color(0f, 0f, 0f, 0f))) || (sameRowColor.Equals(new Color(0f, 0f, 0f, 0f))) || (oneTopColor.Equals(new Color(0f, 0f, 0f, 0f))) || (oneSideOtherRowColor.Equals(new Color(0f, 0f, 0f, 0f))) || (diagonalOtherColor.Equals(new Color(0f, 0f, 0f, 0f))) || (diagonalThisColor.Equals(new Color(0f, 0f, 0f, 0f))))
+            if ((toponColor.Equals(Black)) || (belowColor.Equals(Black)) || (sameRowColor.Equals(Black)) || (oneTopColor.Equals(Black)) || (oneSideOtherRowColor.Equals(Black)) || (diagonalOtherColor.Equals(Black)) || (diagonalThisColor.Equals(Black)))
             {
 
                 return true;
             }
         }
         //                                                         group 1
-        if ((tempColorNow.Equals(new Color(0f, 0f, 0f, 0f))) || (tempColorNow.Equals(toponColor)))
+        if ((tempColorNow.Equals(Black)) || (tempColorNow.Equals(toponColor)))
         {
             if ((oneTopColor.Equals(toponColor)))
             {
@@ -1486,7 +1486,7 @@ public class ControllerLightningNew : MonoBehaviour
             }
         }
         //                                                         group 2
-        if ((tempColorNow.Equals(new Color(0f, 0f, 0f, 0f))) || (tempColorNow.Equals(sameRowColor)))
+        if ((tempColorNow.Equals(Black)) || (tempColorNow.Equals(sameRowColor)))
         {
             if ((sameRowColor.Equals(oneSideOtherRowColor)))
             {
@@ -1496,7 +1496,7 @@ public class ControllerLightningNew : MonoBehaviour
 
         }
         //                                                        group 3
-        if ((tempColorNow.Equals(new Color(0f, 0f, 0f, 0f))) || (tempColorNow.Equals(belowColor)))
+        if ((tempColorNow.Equals(Black)) || (tempColorNow.Equals(belowColor)))
         {
 
             if ((belowColor.Equals(diagonalThisColor)))
@@ -1506,7 +1506,7 @@ public class ControllerLightningNew : MonoBehaviour
             }
         }
         //                                                        group 4
-        if ((tempColorNow.Equals(new Color(0f, 0f, 0f, 0f))) || (tempColorNow.Equals(toponColor)))
+        if ((tempColorNow.Equals(Black)) || (tempColorNow.Equals(toponColor)))
         {
             if ((toponColor.Equals(diagonalOtherColor)))
             {
@@ -1514,7 +1514,7 @@ public class ControllerLightningNew : MonoBehaviour
             }
         }
         //                                                       group 5
-        if ((tempColorNow.Equals(new Color(0f, 0f, 0f, 0f))) || (tempColorNow.Equals(sameRowColor)))
+        if ((tempColorNow.Equals(Black)) || (tempColorNow.Equals(sameRowColor)))
         {
 
             if ((sameRowColor.Equals(diagonalOtherColor)))
@@ -1523,7 +1523,7 @@ public class ControllerLightningNew : MonoBehaviour
             }
         }
         //                                                       group 6        
-        if ((tempColorNow.Equals(new Color(0f, 0f, 0f, 0f))) || (tempColorNow.Equals(sameRowColor)))
+        if ((tempColorNow.Equals(Black)) || (tempColorNow.Equals(sameRowColor)))
         {
             if ((sameRowColor.Equals(diagonalThisColor)))
             {
@@ -1678,31 +1678,31 @@ public class ControllerLightningNew : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts selected orthogonal neighbours of atemp. Row and column 0 are skipped by the &gt; 1
+    /// Counts selected orthogonal neighbours of cell. Row and column 0 are skipped by the &gt; 1
     /// tests.
     /// </summary>
-    bool isAnyAdjacentSelectedBefore(Vector2 atemp)
+    bool isAnyAdjacentSelectedBefore(Vector2 cell)
     {
         int counter = 0;
-        upAdjacent = new Vector2(atemp.x, atemp.y + 1);
-        downAdjacent = new Vector2(atemp.x, atemp.y - 1);
-        leftAdjacent = new Vector2(atemp.x - 1, atemp.y);
-        rightAdjacent = new Vector2(atemp.x + 1, atemp.y);
+        upAdjacent = new Vector2(cell.x, cell.y + 1);
+        downAdjacent = new Vector2(cell.x, cell.y - 1);
+        leftAdjacent = new Vector2(cell.x - 1, cell.y);
+        rightAdjacent = new Vector2(cell.x + 1, cell.y);
 
 
-        if ((atemp.y < 7) && getDummy(upAdjacent).GetComponent<colorID>().isSelected)
+        if ((cell.y < 7) && getDummy(upAdjacent).GetComponent<colorID>().isSelected)
         {
             counter++;
         }
-        if ((atemp.y > 1) && getDummy(downAdjacent).GetComponent<colorID>().isSelected)
+        if ((cell.y > 1) && getDummy(downAdjacent).GetComponent<colorID>().isSelected)
         {
             counter++;
         }
-        if ((atemp.x < 6) && getDummy(rightAdjacent).GetComponent<colorID>().isSelected)
+        if ((cell.x < 6) && getDummy(rightAdjacent).GetComponent<colorID>().isSelected)
         {
             counter++;
         }
-        if ((atemp.x > 1) && getDummy(leftAdjacent).GetComponent<colorID>().isSelected)
+        if ((cell.x > 1) && getDummy(leftAdjacent).GetComponent<colorID>().isSelected)
         {
             counter++;
         }

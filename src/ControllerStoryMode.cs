@@ -277,7 +277,7 @@ public class ControllerStoryMode : MonoBehaviour
 		float ratio;
 		// Sets orthographic size from the aspect ratio, with 1.42 as the lower limit, so the
 		// 7-wide board stays fully visible on wide screens.
-		ratio = (float)Screen.height / (float)Screen.width;
+		ratio = (float)Screen.height / Screen.width;
 		if(ratio<1.42f)
 			ratio = 1.42f;
 		Camera.main.orthographicSize = ratio;
@@ -650,8 +650,8 @@ public class ControllerStoryMode : MonoBehaviour
 					}
 					tempDummies.RemoveAt (randomIndex);
 
-					Rigidbody dumm = Instantiate (squar, axis, transform.rotation) as Rigidbody;
-					iTween.MoveAdd(dumm.gameObject, new Vector3(0,UnityEngine.Random.Range(2f,4f),0),1);
+					Rigidbody clone = Instantiate (squar, axis, transform.rotation) as Rigidbody;
+					iTween.MoveAdd(clone.gameObject, new Vector3(0,UnityEngine.Random.Range(2f,4f),0),1);
 
 					axis.x += xdistance;
 					
@@ -1272,7 +1272,7 @@ public class ControllerStoryMode : MonoBehaviour
 				if (getDummy (coditionTemp).GetComponent<colorID> ().isSelected
 					&& getDummy (coditionTemp).Equals (getDummy ((Vector2)selected [selected.Count - 2]))
 				) {										
-					bool bomb = false;
+					bool popPath = false;
 					// Undoes thunder effects. A full three-thunder match is cancelled when all
 					// three thunder tiles are involved, and a single thunder color is dropped when
 					// no other selected thunder tile still has it.
@@ -1325,16 +1325,16 @@ public class ControllerStoryMode : MonoBehaviour
 						if (lastSelectedDummyColorNo == 0 || lastSelectedDummyColorNo == -1) {
 							lastSelectedDummyColorNo = (int)path [path.Count - 1] + lastSelectedDummyColorNo;						
 							path.RemoveAt (path.Count - 1);
-							bomb = true;
+							popPath = true;
 							if (lastSelectedDummyColorNo >= 6) {
-								bool islinkerIs = false;
+								bool linkerExist = false;
 								for (int i = selected.Count - lastSelectedDummyColorNo; i < selected.Count; i++) {
 									if (getDummy((Vector2)selected[i]).GetComponent<colorID>().isLinker) {
-										islinkerIs = true;
+										linkerExist = true;
 										break;
 									}
 								}
-								if(!islinkerIs){
+								if(!linkerExist){
 									isInCurrentBombColor = true;
 									isInCurrentColor = false;
 								}
@@ -1351,31 +1351,31 @@ public class ControllerStoryMode : MonoBehaviour
 					// Recomputes the special-spawn state for the reduced run. Five tiles with a
 					// linker count as a linker run, and five without one count as a bomb run.
 					if (lastSelectedDummyColorNo == 5) {
-						bool lisS = false;
+						bool linkerExist = false;
 						for (int i = selected.Count - 1; i >= selected.Count - lastSelectedDummyColorNo; i--) {
 							if (getDummy((Vector2)selected[i]).GetComponent<colorID>().isLinker) {
-								lisS = true;										
+								linkerExist = true;										
 								break;
 							}
 						}
-						if (lisS) {
+						if (linkerExist) {
 							isInCurrentColor = true;
 							isInCurrentBombColor = false;
 						} else {
 							isInCurrentColor = false;
 							isInCurrentBombColor = true;
 						}
-						linkerIsSelected = lisS;
+						linkerIsSelected = linkerExist;
 					}
-					if (!bomb && lastSelectedDummyColorNo == 4) {
-						bool lisS = false;
+					if (!popPath && lastSelectedDummyColorNo == 4) {
+						bool linkerExist = false;
 						for (int i = selected.Count - 1; i >= selected.Count - lastSelectedDummyColorNo; i--) {
 							if (getDummy((Vector2)selected[i]).GetComponent<colorID>().isLinker) {
-								lisS = true;										
+								linkerExist = true;										
 								break;
 							}
 						}
-						if (!lisS) {
+						if (!linkerExist) {
 							if (bombSpecialDummy.Count > 0) {
 								bombSpecialDummy.RemoveAt (bombSpecialDummy.Count - 1);
 							}
@@ -1383,16 +1383,16 @@ public class ControllerStoryMode : MonoBehaviour
 							isInCurrentColor = true;
 							linkerSpecialDummy.Add (pcoditionTemp);
 						}
-						linkerIsSelected = lisS;
+						linkerIsSelected = linkerExist;
 					}
-					if (bomb && lastSelectedDummyColorNo == 4) {
+					if (popPath && lastSelectedDummyColorNo == 4) {
 						isInCurrentColor = false;
 						if (linkerSpecialDummy.Count > 0) {
 							
 							linkerSpecialDummy.RemoveAt (linkerSpecialDummy.Count - 1);
 						}
 					}
-					if (!bomb && lastSelectedDummyColorNo == 3) {
+					if (!popPath && lastSelectedDummyColorNo == 3) {
 						isInCurrentColor = false;
 						
 						if (linkerSpecialDummy.Count > 0) {
@@ -1400,26 +1400,26 @@ public class ControllerStoryMode : MonoBehaviour
 						}
 					}
 					if (lastSelectedDummyColorNo < 4) {
-						bool lisS = false;
+						bool linkerExist = false;
 						for (int i = selected.Count - 1; i >= selected.Count - lastSelectedDummyColorNo; i--) {
 							if (getDummy((Vector2)selected[i]).GetComponent<colorID>().isLinker) {
-								lisS = true;										
+								linkerExist = true;										
 								break;
 							}
 						}
-						linkerIsSelected = lisS;
+						linkerIsSelected = linkerExist;
 					}
 				}
-				// b and a are true when the touched tile or the previous tile is thunder (Black).
-				// p and c are the same test for linker (Pink).
-				bool b = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (Black);
-				bool a = getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (Black);
-				bool p = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (Pink);
-				bool c = getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (Pink);
-				if (a || b || p || c) {
+				// isBlack and previousIsBlack are true when the touched tile or the previous tile is
+				// thunder (Black). isPink and previousIsPink are the same test for linker (Pink).
+				bool isBlack = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (Black);
+				bool previousIsBlack = getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (Black);
+				bool isPink = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (Pink);
+				bool previousIsPink = getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (Pink);
+				if (previousIsBlack || isBlack || isPink || previousIsPink) {
 					// Two thunder tiles in a row, after an earlier thunder tile, mark all five
 					// colors, so every normal tile on the board will be cleared.
-					if (a && b && selected.Count >= 2
+					if (previousIsBlack && isBlack && selected.Count >= 2
 						&& getDummy ((Vector2)selected [selected.Count - 2]).GetComponent<colorID> ().isThunderSpecial
 					) {
 						thunderColor.Add (Red);
@@ -1438,10 +1438,10 @@ public class ControllerStoryMode : MonoBehaviour
 					}
 					// Stepping onto a thunder or linker tile takes on the run's color, so the
 					// chain continues in that color.
-					if (b || p) {
+					if (isBlack || isPink) {
 						if(lastSelectedDummyColorNo > 0){
 							getDummy (coditionTemp).GetComponent<colorID> ().color = getDummy (pcoditionTemp).GetComponent<colorID> ().color;	
-							if (b && !thunderColor.Contains (getDummy (coditionTemp).GetComponent<colorID> ().color)) {
+							if (isBlack && !thunderColor.Contains (getDummy (coditionTemp).GetComponent<colorID> ().color)) {
 								thunderColor.Add (getDummy (coditionTemp).GetComponent<colorID> ().color);
 								dunder.GetComponent<AudioSource>().Play();
 								for (int i = 0; i < 7; i++) {
@@ -1457,11 +1457,11 @@ public class ControllerStoryMode : MonoBehaviour
 					}
 					// Stepping off a thunder or linker tile repaints the whole selection to the
 					// new tile's color. The special tile then matches whatever color follows it.
-					if (a || c) {							
+					if (previousIsBlack || previousIsPink) {							
 						for (int i = 0; i < selected.Count; i++) {							
 							getDummy ((Vector2)selected [i]).GetComponent<colorID> ().color = getDummy (coditionTemp).GetComponent<colorID> ().color;
 						}
-						if (a && !thunderColor.Contains (getDummy (coditionTemp).GetComponent<colorID> ().color)) {
+						if (previousIsBlack && !thunderColor.Contains (getDummy (coditionTemp).GetComponent<colorID> ().color)) {
 							thunderColor.Add (getDummy (coditionTemp).GetComponent<colorID> ().color);
 							for (int i = 0; i < 7; i++) {
 								for (int j = 0; j < 8; j++) {
@@ -1915,7 +1915,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color a1;
 		if(tempdummya)	{
 			a1 = tempdummya.GetComponent<colorID> ().color;
-			if(a1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(a1.Equals(Black)){
 				a1 = tempColor;
 			}
 		} else {
@@ -1925,7 +1925,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color b1;
 		if(tempdummyb){
 			b1 = tempdummyb.GetComponent<colorID> ().color;
-			if(b1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(b1.Equals(Black)){
 				b1 = tempColor;
 			}
 		} else {
@@ -1935,7 +1935,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color c1;
 		if(tempdummyc){
 			c1 = tempdummyc.GetComponent<colorID> ().color;
-			if(c1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(c1.Equals(Black)){
 				c1 = tempColor;
 			}
 		} else {
@@ -1945,7 +1945,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color d1;
 		if(tempdummyd){
 			d1 = tempdummyd.GetComponent<colorID> ().color;
-			if(d1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(d1.Equals(Black)){
 				d1 = tempColor;
 			}
 		} else {
@@ -1955,7 +1955,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color e1;
 		if(tempdummye){
 			e1 = tempdummye.GetComponent<colorID> ().color;
-			if(e1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(e1.Equals(Black)){
 				e1 = tempColor;
 			}
 		} else {
@@ -1965,7 +1965,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color f1;
 		if(tempdummyf){
 			f1 = tempdummyf.GetComponent<colorID> ().color;
-			if(f1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(f1.Equals(Black)){
 				f1 = tempColor;
 			}
 		} else {
@@ -1975,7 +1975,7 @@ public class ControllerStoryMode : MonoBehaviour
 		Color g1;
 		if(tempdummyg){
 			g1 = tempdummyg.GetComponent<colorID> ().color;
-			if(g1.Equals(new Color (0, 0, 0, 0))){ //black
+			if(g1.Equals(Black)){
 				g1 = tempColor;
 			}
 		} else {
@@ -1988,44 +1988,44 @@ public class ControllerStoryMode : MonoBehaviour
 		    || c1.Equals (Pink)) {
 			return true;
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0))) {
+		if (tempColor.Equals (Black)) {
 
-			if (a1.Equals (new Color (0, 0, 0, 0))
-			    || b1.Equals (new Color (0, 0, 0, 0))
-			    || c1.Equals (new Color (0, 0, 0, 0))
-			    || d1.Equals (new Color (0, 0, 0, 0))
-			    || e1.Equals (new Color (0, 0, 0, 0))
-			    || f1.Equals (new Color (0, 0, 0, 0))
-			    || g1.Equals (new Color (0, 0, 0, 0))) {
+			if (a1.Equals (Black)
+			    || b1.Equals (Black)
+			    || c1.Equals (Black)
+			    || d1.Equals (Black)
+			    || e1.Equals (Black)
+			    || f1.Equals (Black)
+			    || g1.Equals (Black)) {
 				return true;
 			}
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0)) || tempColor.Equals (a1)) {
+		if (tempColor.Equals (Black) || tempColor.Equals (a1)) {
 			if (d1.Equals (a1)) {
 				return true;
 			}
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0)) || tempColor.Equals (c1)) {
+		if (tempColor.Equals (Black) || tempColor.Equals (c1)) {
 			if (c1.Equals (e1)) {
 				return true;
 			}
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0)) || tempColor.Equals (b1)) {
+		if (tempColor.Equals (Black) || tempColor.Equals (b1)) {
 			if (b1.Equals (g1)) {
 				return true;
 			}
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0)) || tempColor.Equals (a1)) {
+		if (tempColor.Equals (Black) || tempColor.Equals (a1)) {
 			if (a1.Equals (f1)) {
 				return true;
 			}
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0)) || tempColor.Equals (c1)) {
+		if (tempColor.Equals (Black) || tempColor.Equals (c1)) {
 			if (c1.Equals (f1)) {
 				return true;
 			}
 		}
-		if (tempColor.Equals (new Color (0, 0, 0, 0)) || tempColor.Equals (c1)) {
+		if (tempColor.Equals (Black) || tempColor.Equals (c1)) {
 			if (c1.Equals (g1)) {
 				return true;
 			}
@@ -2779,20 +2779,20 @@ public class ControllerStoryMode : MonoBehaviour
 		objectivesController (true);
 	}
 
-	bool isAnyAdjacentSelectedBefore (Vector2 atemp)
+	bool isAnyAdjacentSelectedBefore (Vector2 cell)
 	{
 		int a = 0;
-		upAdjacent = new Vector2 (atemp.x, atemp.y + 1);
-		downAdjacent = new Vector2 (atemp.x, atemp.y - 1);
-		leftAdjacent = new Vector2 (atemp.x - 1, atemp.y);
-		rightAdjacent = new Vector2 (atemp.x + 1, atemp.y);
-		if (atemp.y < 7 && getDummy (upAdjacent).GetComponent<colorID> ().isSelected)
+		upAdjacent = new Vector2 (cell.x, cell.y + 1);
+		downAdjacent = new Vector2 (cell.x, cell.y - 1);
+		leftAdjacent = new Vector2 (cell.x - 1, cell.y);
+		rightAdjacent = new Vector2 (cell.x + 1, cell.y);
+		if (cell.y < 7 && getDummy (upAdjacent).GetComponent<colorID> ().isSelected)
 			a++;
-		if (atemp.y > 1 && getDummy (downAdjacent).GetComponent<colorID> ().isSelected)
+		if (cell.y > 1 && getDummy (downAdjacent).GetComponent<colorID> ().isSelected)
 			a++;
-		if (atemp.x < 6 && getDummy (rightAdjacent).GetComponent<colorID> ().isSelected)
+		if (cell.x < 6 && getDummy (rightAdjacent).GetComponent<colorID> ().isSelected)
 			a++;
-		if (atemp.x > 1 && getDummy (leftAdjacent).GetComponent<colorID> ().isSelected)
+		if (cell.x > 1 && getDummy (leftAdjacent).GetComponent<colorID> ().isSelected)
 			a++;
 		if (a >= 2) {
 			return true;

@@ -982,7 +982,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                 // is re-added below, so the net effect is one step back.
                 if (this.getDummy(coditionTemp).GetComponent<colorID>().isSelected && this.getDummy(coditionTemp).Equals(this.getDummy((Vector2)this.selected[this.selected.Count - 2])))
                 {
-                    bool pathDitcsn = false;
+                    bool popPath = false;
                     if(this.getDummy(pcoditionTemp).GetComponent<colorID>().isThunderSpecial)
                     {
                         // Backing out of a three-thunder chain cancels the all-colour effect. Only
@@ -1048,19 +1048,19 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                         {
                             lastSelectedDummyColorNo = (int)path[path.Count - 1]+this.lastSelectedDummyColorNo;
                             path.RemoveAt(path.Count - 1);
-                            pathDitcsn = true;
+                            popPath = true;
                             if (this.lastSelectedDummyColorNo >= 6)
                             {
-                                bool hasLinkerInPath = false;
+                                bool linkerExist = false;
                                 for (int i = this.selected.Count - this.lastSelectedDummyColorNo; i < this.selected.Count; i++)
                                 {
                                     if (this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().isLinker)
                                     {
-                                        hasLinkerInPath = true;
+                                        linkerExist = true;
                                         break;
                                     }
                                 }
-                                if (!hasLinkerInPath)
+                                if (!linkerExist)
                                 {
                                     this.isInCurrentBombColor = true;
                                     this.isInCurrentColor = false;
@@ -1080,16 +1080,16 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                     }
                     if (lastSelectedDummyColorNo == 5)
                     {
-                        bool linkerIsSelecrted = false;
+                        bool linkerExist = false;
                         for (int i = this.selected.Count - 1; i >= this.selected.Count - this.lastSelectedDummyColorNo; i--)
                         {
                             if (this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().isLinker)
                             {
-                                linkerIsSelecrted = true;
+                                linkerExist = true;
                                 break;
                             }
                         }
-                        if(linkerIsSelecrted)
+                        if(linkerExist)
                         {
                             this.isInCurrentColor = true;
                             this.isInCurrentBombColor = false;
@@ -1099,20 +1099,20 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                             this.isInCurrentColor = false;
                             this.isInCurrentBombColor = true;
                         }
-                        this.linkerIsSelected = linkerIsSelecrted;
+                        this.linkerIsSelected = linkerExist;
                     }
-                    if (!pathDitcsn && this.lastSelectedDummyColorNo == 4)
+                    if (!popPath && this.lastSelectedDummyColorNo == 4)
                     {
-                        bool linkerIsSelected = false;
+                        bool linkerExist = false;
                         for (int i = this.selected.Count - 1; i >= this.selected.Count - this.lastSelectedDummyColorNo; i--)
                         {
                             if (this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().isLinker)
                             {
-                                linkerIsSelected = true;
+                                linkerExist = true;
                                 break;
                             }
                         }
-                        if (!linkerIsSelected)
+                        if (!linkerExist)
                         {
                             // Dropping from 5 back to 4 without a linker turns the pending bomb
                             // back into a pending linker at the previous tile.
@@ -1122,9 +1122,9 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                             this.isInCurrentColor = true;
                             this.linkerSpecialDummy.Add(this.pcoditionTemp);
                         }
-                        this.linkerIsSelected = linkerIsSelected;
+                        this.linkerIsSelected = linkerExist;
                     }
-                    if (!pathDitcsn && this.lastSelectedDummyColorNo == 3)
+                    if (!popPath && this.lastSelectedDummyColorNo == 3)
                     {
                         this.isInCurrentColor = false;
                         if (this.linkerSpecialDummy.Count > 0)
@@ -1132,31 +1132,31 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                     }
                     if (this.lastSelectedDummyColorNo < 4)
                     {
-                        bool linkerIsSelecrted = false;
+                        bool linkerExist = false;
                         for (int i = this.selected.Count - 1; i >= this.selected.Count - this.lastSelectedDummyColorNo; i--)
                         {
                             if (this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().isLinker)
                             {
-                                linkerIsSelecrted = true;
+                                linkerExist = true;
                                 break;
                             }
                         }
-                        this.linkerIsSelected = linkerIsSelecrted;
+                        this.linkerIsSelected = linkerExist;
                     }
                 }
                 
                 bool isBlack = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool isBlack2 = this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
+                bool previousIsBlack = this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
                 bool isPink = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                bool isPink2 = this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
+                bool previousIsPink = this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
                 // Black tiles (thunder) and Pink tiles (linkers) take on the colour of the tile
                 // they connect to. Thunder also registers that colour for a board-wide clear on
                 // release.
-                if (isBlack || isBlack2 || isPink || isPink2)
+                if (isBlack || previousIsBlack || isPink || previousIsPink)
                 {
                     // Three thunder tiles in a row queue all five plain colours and light every
                     // tile on the board.
-                    if (isBlack && isBlack2 && this.selected.Count >= 2 && this.getDummy((Vector2)this.selected[this.selected.Count - 2]).GetComponent<colorID>().isThunderSpecial)
+                    if (isBlack && previousIsBlack && this.selected.Count >= 2 && this.getDummy((Vector2)this.selected[this.selected.Count - 2]).GetComponent<colorID>().isThunderSpecial)
                     {
                         this.thunderColor.Add(Red);
                         this.thunderColor.Add(Magenta);
@@ -1197,7 +1197,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                             }
                         }
                     }
-                    if (isBlack2 || isPink2)
+                    if (previousIsBlack || previousIsPink)
                     {
                         // Leaving a thunder or linker recolours the whole selected path to the new
                         // tile's colour.
@@ -1205,7 +1205,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                         {
                             this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().color = this.getDummy(coditionTemp).GetComponent<colorID>().color;
                         }
-                        if (isBlack2 && !this.thunderColor.Contains(this.getDummy(coditionTemp).GetComponent<colorID>().color))
+                        if (previousIsBlack && !this.thunderColor.Contains(this.getDummy(coditionTemp).GetComponent<colorID>().color))
                         {
                             this.thunderColor.Add(this.getDummy(coditionTemp).GetComponent<colorID>().color);
                             for (int i = 0; i < 7; i++)
@@ -1222,22 +1222,22 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                         }
                     }
                 }
-                // iff is recomputed after any recolouring above, so a thunder or linker counts as
-                // the same colour as its neighbour.
-                bool iff = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(this.getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                // sameColor is recomputed after any recolouring above, so a thunder or linker counts
+                // as the same colour as its neighbour.
+                bool sameColor = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(this.getDummy(pcoditionTemp).GetComponent<colorID>().color);
                 // Bombs can only start a path, never extend one.
                 if (!this.getDummy(coditionTemp).GetComponent<colorID>().isBomb)
                 {
                     // A step is accepted if either tile is a linker, the colours match, or the
                     // current segment already has 3+ tiles. In that last case a colour change
                     // closes the segment.
-                    if (this.getDummy(coditionTemp).GetComponent<colorID>().isLinker || this.getDummy(pcoditionTemp).GetComponent<colorID>().isLinker || iff || this.lastSelectedDummyColorNo >= 3)
+                    if (this.getDummy(coditionTemp).GetComponent<colorID>().isLinker || this.getDummy(pcoditionTemp).GetComponent<colorID>().isLinker || sameColor || this.lastSelectedDummyColorNo >= 3)
                     {
                         if (this.getDummy(coditionTemp).GetComponent<colorID>().isLinker)
                         {
                             this.linkerIsSelected = true;
                         }
-                        if (!iff && !this.getDummy(coditionTemp).GetComponent<colorID>().isLinker && !this.getDummy(pcoditionTemp).GetComponent<colorID>().isLinker)
+                        if (!sameColor && !this.getDummy(coditionTemp).GetComponent<colorID>().isLinker && !this.getDummy(pcoditionTemp).GetComponent<colorID>().isLinker)
                         {
                             
                             // A colour change closes the current segment and stores its length in
@@ -1610,7 +1610,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (upObj)
         {
             upC = upObj.GetComponent<colorID>().color;
-            if (upC.Equals(new Color(0, 0, 0, 0)))
+            if (upC.Equals(Black))
             {
                 upC = tempc;
             }
@@ -1623,7 +1623,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (downObj)
         {
             downC = downObj.GetComponent<colorID>().color;
-            if (downC.Equals(new Color(0, 0, 0, 0)))
+            if (downC.Equals(Black))
             {
                 downC = tempc;
             }
@@ -1636,7 +1636,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (rightObj)
         {
             rightC = rightObj.GetComponent<colorID>().color;
-            if (rightC.Equals(new Color(0, 0, 0, 0)))
+            if (rightC.Equals(Black))
             {
                 rightC = tempc;
             }
@@ -1649,7 +1649,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (rightupObj)
         {
             rightupC = rightupObj.GetComponent<colorID>().color;
-            if (rightupC.Equals(new Color(0, 0, 0, 0)))
+            if (rightupC.Equals(Black))
             {
                 rightupC = tempc;
             }
@@ -1662,7 +1662,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (rdrightObj)
         {
             rdrightC = rdrightObj.GetComponent<colorID>().color;
-            if (rdrightC.Equals(new Color(0, 0, 0, 0)))
+            if (rdrightC.Equals(Black))
             {
                 rdrightC = tempc;
             }
@@ -1675,7 +1675,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (slanted1Obj)
         {
             slanted1C = slanted1Obj.GetComponent<colorID>().color;
-            if (slanted1C.Equals(new Color(0, 0, 0, 0)))
+            if (slanted1C.Equals(Black))
             {
                 slanted1C = tempc;
             }
@@ -1688,7 +1688,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         if (slanted2Obj)
         {
             slanted2C = slanted2Obj.GetComponent<colorID>().color;
-            if (slanted2C.Equals(new Color(0, 0, 0, 0)))
+            if (slanted2C.Equals(Black))
             {
                 slanted2C = tempc;
             }
@@ -1702,47 +1702,47 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
         {
             return true;
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)))
+        if (tempc.Equals(Black))
         {
-            if (upC.Equals(new Color(0, 0, 0, 0)) || downC.Equals(new Color(0, 0, 0, 0)) || rightC.Equals(new Color(0, 0, 0, 0)) || rightupC.Equals(new Color(0, 0, 0, 0)) || rdrightC.Equals(new Color(0, 0, 0, 0)) || slanted1C.Equals(new Color(0, 0, 0, 0)) || slanted2C.Equals(new Color(0, 0, 0, 0)))
+            if (upC.Equals(Black) || downC.Equals(Black) || rightC.Equals(Black) || rightupC.Equals(Black) || rdrightC.Equals(Black) || slanted1C.Equals(Black) || slanted2C.Equals(Black))
             {
                 return true;
             }
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)) || tempc.Equals(upC))
+        if (tempc.Equals(Black) || tempc.Equals(upC))
         {
             if (rightupC.Equals(upC))
                 return true;
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)) || tempc.Equals(rightC))
+        if (tempc.Equals(Black) || tempc.Equals(rightC))
         {
             if (rightC.Equals(rdrightC))
             {
                 return true;
             }
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)) || tempc.Equals(downC))
+        if (tempc.Equals(Black) || tempc.Equals(downC))
         {
             if (downC.Equals(slanted2C))
             {
                 return true;
             }
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)) || tempc.Equals(upC))
+        if (tempc.Equals(Black) || tempc.Equals(upC))
         {
             if (upC.Equals(slanted1C))
             {
                 return true;
             }
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)) || tempc.Equals(rightC))
+        if (tempc.Equals(Black) || tempc.Equals(rightC))
         {
             if (rightC.Equals(slanted1C))
             {
                 return true;
             }
         }
-        if (tempc.Equals(new Color(0, 0, 0, 0)) || tempc.Equals(rightC))
+        if (tempc.Equals(Black) || tempc.Equals(rightC))
         {
             if (rightC.Equals(slanted2C))
             {
@@ -2462,35 +2462,35 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
     /// True when at least two orthogonal neighbours are selected. The down and left checks skip row
     /// 1 and col 1.
     /// </summary>
-    private bool isAnyAdjacentSelectedBefore(Vector2 atemp)
+    private bool isAnyAdjacentSelectedBefore(Vector2 cell)
     {
         int count = 0;
-        upAdjacent = new Vector2(atemp.x, atemp.y + 1);
-        downAdjacent = new Vector2(atemp.x, atemp.y - 1);
-        leftAdjacent = new Vector2(atemp.x - 1, atemp.y);
-        rightAdjacent = new Vector2(atemp.x + 1, atemp.y);
-        if (atemp.y < 7)
+        upAdjacent = new Vector2(cell.x, cell.y + 1);
+        downAdjacent = new Vector2(cell.x, cell.y - 1);
+        leftAdjacent = new Vector2(cell.x - 1, cell.y);
+        rightAdjacent = new Vector2(cell.x + 1, cell.y);
+        if (cell.y < 7)
         {
             if (getDummy(upAdjacent).GetComponent<colorID>().isSelected)
             {
                 count++;
             }
         }
-        if (atemp.y > 1)
+        if (cell.y > 1)
         {
             if (getDummy(downAdjacent).GetComponent<colorID>().isSelected)
             {
                 count++;
             }
         }
-        if (atemp.x < 6)
+        if (cell.x < 6)
         {
             if (getDummy(rightAdjacent).GetComponent<colorID>().isSelected)
             {
                 count++;
             }
         }
-        if (atemp.x > 1)
+        if (cell.x > 1)
         {
             if (getDummy(leftAdjacent).GetComponent<colorID>().isSelected)
             {

@@ -204,7 +204,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
     {
         // Height-to-width ratio of the screen, floored at 1.42 so short, wide screens are not
         // fitted tighter than a 1.42 ratio.
-        float ratio = (float)Screen.height / (float)Screen.width;
+        float ratio = (float)Screen.height / Screen.width;
         if (ratio < 1.42f)
         {
             ratio = 1.42f;
@@ -270,13 +270,13 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 // 1 in 10 chance of a frozen tile. The ice sprite is parented to the tile at z =
                 // -1 so it draws in front and travels with it.
                 int iceRand = UnityEngine.Random.Range(0, 10);
-                Rigidbody q = Instantiate(squars[rand], axis, transform.rotation) as Rigidbody;
+                Rigidbody clone = Instantiate(squars[rand], axis, transform.rotation) as Rigidbody;
                 if (iceRand == 0)
                 {
                     Vector3 posIce = new Vector3(axis.x, axis.y, -1);
                     GameObject ice = Instantiate(IceForeground, posIce, transform.rotation) as GameObject;
-                    ice.transform.parent = q.transform;
-                    q.gameObject.GetComponent<colorID>().isFrozen = true;
+                    ice.transform.parent = clone.transform;
+                    clone.gameObject.GetComponent<colorID>().isFrozen = true;
                 }
                 axis.x += xdistance;
             }
@@ -371,55 +371,55 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 {
                     // Draw without replacement. Each saved colour is used exactly once, so the
                     // board keeps the same mix of colours.
-                    int randing = UnityEngine.Random.Range(0, tempDummies.Count);
-                    Rigidbody q;
+                    int randomIndex = UnityEngine.Random.Range(0, tempDummies.Count);
+                    Rigidbody chosen;
                     // Map a saved colour back to its prefab. Any colour other than the five plain
                     // ones, Black and White gets the linker prefab.
-                    if (tempDummies[randing].Equals(Red))
+                    if (tempDummies[randomIndex].Equals(Red))
                     {
-                        q = squarR;
+                        chosen = squarR;
                     }
-                    else if (tempDummies[randing].Equals(Green))
+                    else if (tempDummies[randomIndex].Equals(Green))
                     {
-                        q = squarG;
+                        chosen = squarG;
                     }
-                    else if (tempDummies[randing].Equals(Yellow))
+                    else if (tempDummies[randomIndex].Equals(Yellow))
                     {
-                        q = squarY;
+                        chosen = squarY;
                     }
-                    else if (tempDummies[randing].Equals(Blue))
+                    else if (tempDummies[randomIndex].Equals(Blue))
                     {
-                        q = squarB;
+                        chosen = squarB;
                     }
-                    else if (tempDummies[randing].Equals(Magenta))
+                    else if (tempDummies[randomIndex].Equals(Magenta))
                     {
-                        q = squarP;
+                        chosen = squarP;
                     }
-                    else if (tempDummies[randing].Equals(Black))
+                    else if (tempDummies[randomIndex].Equals(Black))
                     {
-                        q = squarThunder;
+                        chosen = squarThunder;
                     }
-                    else if (tempDummies[randing].Equals(White))
+                    else if (tempDummies[randomIndex].Equals(White))
                     {
-                        q = squarBomb;
+                        chosen = squarBomb;
                     }
                     else
                     {
-                        q = squarLinker;
+                        chosen = squarLinker;
                     }
                     // The tile's frozen flag is read at the same index before that entry is
                     // removed, which keeps the two lists aligned.
-                    tempDummies.RemoveAt(randing);
-                    Rigidbody b = Instantiate(q, axis, transform.rotation) as Rigidbody;
-                    if ((bool)tempDummiesFrozen[randing])
+                    tempDummies.RemoveAt(randomIndex);
+                    Rigidbody clone = Instantiate(chosen, axis, transform.rotation) as Rigidbody;
+                    if ((bool)tempDummiesFrozen[randomIndex])
                     {
                         Vector3 posIce = new Vector3(axis.x, axis.y, -1);
                         GameObject ice = Instantiate(IceForeground, posIce, transform.rotation) as GameObject;
-                        ice.transform.parent = b.transform;
-                        b.gameObject.GetComponent<colorID>().isFrozen = true;
+                        ice.transform.parent = clone.transform;
+                        clone.gameObject.GetComponent<colorID>().isFrozen = true;
                     }
-                    tempDummiesFrozen.RemoveAt(randing);
-                    iTween.MoveAdd(b.gameObject, new Vector3(0f, UnityEngine.Random.Range(2f, 4f), 0.0f), 1f);
+                    tempDummiesFrozen.RemoveAt(randomIndex);
+                    iTween.MoveAdd(clone.gameObject, new Vector3(0f, UnityEngine.Random.Range(2f, 4f), 0.0f), 1f);
                     axis.x += xdistance;
                 }
                 // Rows are spaced by the resting pitch plus 0.05, so the tiles have a small gap to
@@ -603,8 +603,8 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     {
                         linkerIsSelected = false;
                         // 1 in 20 chance of a 3-second time bonus on each release.
-                        int rrand = UnityEngine.Random.Range(0, 20);
-                        if (rrand == 1)
+                        int bonusRand = UnityEngine.Random.Range(0, 20);
+                        if (bonusRand == 1)
                         {
                             dedicatedTime = dedicatedTime.Add(TimeSpan.FromSeconds(3));
                         }
@@ -823,15 +823,15 @@ public class ControllerTimeTrialNew : MonoBehaviour
                             axis.y = startY + 0.3f * colNo[(int)temp.x];
                             axis.x = startX + xdistance * (int)temp.x;
                             axis.z = 0;
-                            Rigidbody tempSqure = Instantiate(squars[rand], axis, transform.rotation) as Rigidbody;
+                            Rigidbody clone = Instantiate(squars[rand], axis, transform.rotation) as Rigidbody;
                             // Refill tiles get the same 1-in-10 ice chance as the starting board.
-                            int rrIce = UnityEngine.Random.Range(0, 10);
-                            if (rrIce == 0)
+                            int iceRand = UnityEngine.Random.Range(0, 10);
+                            if (iceRand == 0)
                             {
                                 Vector3 posIce = new Vector3(axis.x, axis.y, -1);
                                 GameObject ice = Instantiate(IceForeground, posIce, transform.rotation) as GameObject;
-                                ice.transform.parent = tempSqure.transform;
-                                tempSqure.gameObject.GetComponent<colorID>().isFrozen = true;
+                                ice.transform.parent = clone.transform;
+                                clone.gameObject.GetComponent<colorID>().isFrozen = true;
                             }
                             colNo[(int)temp.x]++;
                             axis.x += xdistance;
@@ -1086,19 +1086,19 @@ public class ControllerTimeTrialNew : MonoBehaviour
     /// </summary>
     private void setPosition()
     {
-        Vector3 axe = new Vector3();
-        axe.z = -1;
+        Vector3 pos = new Vector3();
+        pos.z = -1;
         for (int i = 0; i < 8; i++)
         {
             for (int j = 0; j < 7; j++)
             {
-                axe.x = j * xdistance + startX;
+                pos.x = j * xdistance + startX;
                 // Resting rows are spaced 0.2488 apart from y = -0.8854; this must match the
                 // positions used when special tiles are placed.
-                axe.y = i * ydistance - 0.8853626f;
+                pos.y = i * ydistance - 0.8853626f;
                 RaycastHit hit;
                 // Empty cells keep their old entry. Only a tile hit in that cell replaces it.
-                if (Physics.Linecast(axe, new Vector3(axe.x, axe.y, 1), out hit) && hit.transform.tag == "dummy")
+                if (Physics.Linecast(pos, new Vector3(pos.x, pos.y, 1), out hit) && hit.transform.tag == "dummy")
                 {
                     (hit.transform).gameObject.GetComponent<colorID>().col = j;
                     (hit.transform).gameObject.GetComponent<colorID>().row = i;
@@ -1375,15 +1375,15 @@ public class ControllerTimeTrialNew : MonoBehaviour
 
                 // Black marks a thunder tile and Pink a linker tile. Either takes on the colour of
                 // the tile it is linked to, so it matches both neighbours.
-                bool blackEarlier = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool blackNow = getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool pinkEarlier = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                bool pinkNow = getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                if (blackEarlier || blackNow || pinkEarlier || pinkNow)
+                bool isBlack = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
+                bool previousIsBlack = getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
+                bool isPink = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
+                bool previousIsPink = getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
+                if (isBlack || previousIsBlack || isPink || previousIsPink)
                 {
                     // Two thunder tiles in a row straight after a third makes three in a row. All
                     // five colours are then set to clear, and every tile shows the thunder effect.
-                    if (blackEarlier && blackNow && selected.Count >= 2 && getDummy((Vector2)selected[selected.Count - 2]).GetComponent<colorID>().isThunderSpecial)
+                    if (isBlack && previousIsBlack && selected.Count >= 2 && getDummy((Vector2)selected[selected.Count - 2]).GetComponent<colorID>().isThunderSpecial)
                     {
                         thunderColor.Add(Red);
                         thunderColor.Add(Magenta);
@@ -1400,14 +1400,14 @@ public class ControllerTimeTrialNew : MonoBehaviour
                         }
                     }
 
-                    if (blackEarlier || pinkEarlier)
+                    if (isBlack || isPink)
                     {
                         // A wild tile entered mid-run takes the previous tile's colour. A thunder
                         // tile also adds that colour to the set cleared on release.
                         if (lastSelectedDummyColorNo > 0)
                         {
                             getDummy(coditionTemp).GetComponent<colorID>().color = getDummy(pcoditionTemp).GetComponent<colorID>().color;
-                            if (blackEarlier)
+                            if (isBlack)
                             {
                                 if (!thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color))
                                 {
@@ -1432,13 +1432,13 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     }
                     // Leaving a wild tile onto a coloured one recolours the whole selection to the
                     // new colour.
-                    if (blackNow || pinkNow)
+                    if (previousIsBlack || previousIsPink)
                     {
                         for (int i = 0; i < selected.Count; i++)
                         {
                             getDummy((Vector2)selected[i]).GetComponent<colorID>().color = getDummy(coditionTemp).GetComponent<colorID>().color;
                         }
-                        if (blackNow)
+                        if (previousIsBlack)
                         {
                             if (!thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color))
                             {
@@ -1462,7 +1462,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 }
 
                 // Compared after any recolouring above, so a wild tile now matches.
-                bool coloringNow = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                bool sameColor = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
 
 
 
@@ -1471,17 +1471,17 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 {
                     if (getDummy(coditionTemp).GetComponent<colorID>().isLinker
                         || getDummy(pcoditionTemp).GetComponent<colorID>().isLinker
-                        || coloringNow || lastSelectedDummyColorNo >= 3)
+                        || sameColor || lastSelectedDummyColorNo >= 3)
                     {
                         if (getDummy(coditionTemp).GetComponent<colorID>().isLinker)
                         {
                             linkerIsSelected = true;
                         }
-                        bool templi = getDummy(coditionTemp).GetComponent<colorID>().isLinker;
-                        bool temppli = getDummy(pcoditionTemp).GetComponent<colorID>().isLinker;
+                        bool isLinker = getDummy(coditionTemp).GetComponent<colorID>().isLinker;
+                        bool previousIsLinker = getDummy(pcoditionTemp).GetComponent<colorID>().isLinker;
                         // A colour change after a run of 3 or more closes that run as a path
                         // segment and starts a new run.
-                        if (!coloringNow && !templi && !temppli)
+                        if (!sameColor && !isLinker && !previousIsLinker)
                         {
                             path.Add(lastSelectedDummyColorNo);
                             lastSelectedDummyColorNo = 0;
@@ -1892,7 +1892,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempUp)
         {
             subColor = tempUp.GetComponent<colorID>().color;
-            if (subColor.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor.Equals(Black))
             {
                 subColor = tempColor;
             }
@@ -1905,7 +1905,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempDown)
         {
             subColor2 = tempDown.GetComponent<colorID>().color;
-            if (subColor2.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor2.Equals(Black))
             {
                 subColor2 = tempColor;
             }
@@ -1918,7 +1918,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempRight)
         {
             subColor3 = tempRight.GetComponent<colorID>().color;
-            if (subColor3.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor3.Equals(Black))
             {
                 subColor3 = tempColor;
             }
@@ -1931,7 +1931,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempDownTwo)
         {
             subColor4 = tempDownTwo.GetComponent<colorID>().color;
-            if (subColor4.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor4.Equals(Black))
             {
                 subColor4 = tempColor;
             }
@@ -1944,7 +1944,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempRightTwo)
         {
             subColor5 = tempRightTwo.GetComponent<colorID>().color;
-            if (subColor5.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor5.Equals(Black))
             {
                 subColor5 = tempColor;
             }
@@ -1957,7 +1957,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempURight)
         {
             subColor6 = tempURight.GetComponent<colorID>().color;
-            if (subColor6.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor6.Equals(Black))
             {
                 subColor6 = tempColor;
             }
@@ -1970,7 +1970,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         if (tempDRight)
         {
             subColor7 = tempDRight.GetComponent<colorID>().color;
-            if (subColor7.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor7.Equals(Black))
             {
                 subColor7 = tempColor;
             }
@@ -1986,15 +1986,15 @@ public class ControllerTimeTrialNew : MonoBehaviour
         }
 
         // Thunder tile: any other thunder within reach counts as a move.
-        if (tempColor.Equals(new Color(0, 0, 0, 0)))
+        if (tempColor.Equals(Black))
         {
-            if (subColor.Equals(new Color(0f, 0f, 0f, 0f)) || subColor2.Equals(new Color(0f, 0f, 0f, 0f)) || subColor5.Equals(new Color(0f, 0f, 0f, 0f)) || subColor3.Equals(new Color(0f, 0f, 0f, 0f)) || subColor4.Equals(new Color(0f, 0f, 0f, 0f)) || subColor6.Equals(new Color(0f, 0f, 0f, 0f)) || subColor7.Equals(new Color(0f, 0f, 0f, 0f)))
+            if (subColor.Equals(Black) || subColor2.Equals(Black) || subColor5.Equals(Black) || subColor3.Equals(Black) || subColor4.Equals(Black) || subColor6.Equals(Black) || subColor7.Equals(Black))
             {
                 return true;
             }
         }
         // Three in a line up: this tile, up and two up.
-        if (tempColor.Equals(new Color(0, 0, 0, 0)) || tempColor.Equals(subColor))
+        if (tempColor.Equals(Black) || tempColor.Equals(subColor))
         {
 
             if (subColor4.Equals(subColor))
@@ -2003,7 +2003,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
             }
         }
         // Three in a line to the right: this tile, right and two to the right.
-        if (tempColor.Equals(new Color(0, 0, 0, 0)) || tempColor.Equals(subColor3))
+        if (tempColor.Equals(Black) || tempColor.Equals(subColor3))
         {
             if (subColor3.Equals(subColor5))
             {
@@ -2011,7 +2011,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
             }
         }
         // The down neighbour and the tile down-right share a colour with this tile: an L bend.
-        if (tempColor.Equals(new Color(0, 0, 0, 0)) || tempColor.Equals(subColor2))
+        if (tempColor.Equals(Black) || tempColor.Equals(subColor2))
         {
             if (subColor2.Equals(subColor7))
             {
@@ -2019,21 +2019,21 @@ public class ControllerTimeTrialNew : MonoBehaviour
             }
         }
         // Up, then right: an L bend.
-        if (tempColor.Equals(new Color(0, 0, 0, 0)) || tempColor.Equals(subColor))
+        if (tempColor.Equals(Black) || tempColor.Equals(subColor))
         {
             if (subColor.Equals(subColor6))
             {
                 return true;
             }
         }
-        if (tempColor.Equals(new Color(0, 0, 0, 0)) || tempColor.Equals(subColor3))
+        if (tempColor.Equals(Black) || tempColor.Equals(subColor3))
         {
             if (subColor3.Equals(subColor6))
             {
                 return true;
             }
         }
-        if (tempColor.Equals(new Color(0, 0, 0, 0)) || tempColor.Equals(subColor3))
+        if (tempColor.Equals(Black) || tempColor.Equals(subColor3))
         {
             if (subColor3.Equals(subColor7))
             {
@@ -2131,7 +2131,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
     {
         hintDetectStartTime = DateTime.Now;
     }
-    private bool sedadad = true;
+    private bool playIcyExitSound = true;
     /// <summary>
     /// Fades the ice overlays in or out over 10 steps of 0.1 alpha, 0.03 s apart, then sets the end
     /// value exactly.
@@ -2155,9 +2155,9 @@ public class ControllerTimeTrialNew : MonoBehaviour
         {
             Camera.main.backgroundColor = Color.black;
             // Exit is only sent after a freeze, so each exit plays its sound.
-            if (!sedadad)
+            if (!playIcyExitSound)
             {
-                sedadad = true;
+                playIcyExitSound = true;
             }
             else
             {
@@ -2185,35 +2185,35 @@ public class ControllerTimeTrialNew : MonoBehaviour
     private Vector2 downAdjacent;
     private Vector2 leftAdjacent;
     private Vector2 rightAdjacent;
-    private bool isAnyAdjacentSelectedBefore(Vector2 atemp)
+    private bool isAnyAdjacentSelectedBefore(Vector2 cell)
     {
         int noOfAdjacentSelected = 0;
-        upAdjacent = new Vector2(atemp.x, atemp.y + 1);
-        downAdjacent = new Vector2(atemp.x, atemp.y - 1);
-        leftAdjacent = new Vector2(atemp.x - 1, atemp.y);
-        rightAdjacent = new Vector2(atemp.x + 1, atemp.y);
-        if (atemp.y < 7)
+        upAdjacent = new Vector2(cell.x, cell.y + 1);
+        downAdjacent = new Vector2(cell.x, cell.y - 1);
+        leftAdjacent = new Vector2(cell.x - 1, cell.y);
+        rightAdjacent = new Vector2(cell.x + 1, cell.y);
+        if (cell.y < 7)
         {
             if (getDummy(upAdjacent).GetComponent<colorID>().isSelected)
             {
                 noOfAdjacentSelected++;
             }
         }
-        if (atemp.y > 1)
+        if (cell.y > 1)
         {
             if (getDummy(downAdjacent).GetComponent<colorID>().isSelected)
             {
                 noOfAdjacentSelected++;
             }
         }
-        if (atemp.x < 6)
+        if (cell.x < 6)
         {
             if (getDummy(rightAdjacent).GetComponent<colorID>().isSelected)
             {
                 noOfAdjacentSelected++;
             }
         }
-        if (atemp.x > 1)
+        if (cell.x > 1)
         {
             if (getDummy(leftAdjacent).GetComponent<colorID>().isSelected)
             {

@@ -3,7 +3,7 @@ public class CreditsScript : MonoBehaviour {
     public tk2dButton backButton;
 
 	void Awake() {
-        float size = ((float)(Screen.height)) / (float)(Screen.width);
+        float size = (float)Screen.height / Screen.width;
         if (size < 1.43f)
             size = 1.43f;
 

@@ -24,7 +24,7 @@ public class Leaderboard : MonoBehaviour {
     private static string user_id = string.Empty;
     private static string game_id = "<GAME_ID>";
     void Awake() {
-        float size = ((float)(Screen.height)) / (float)(Screen.width);
+        float size = (float)Screen.height / Screen.width;
         if (size < 1.46f)
             size = 1.46f;
 
@@ -90,13 +90,13 @@ public class Leaderboard : MonoBehaviour {
             }
         }
     }
-    private string Extract_UserID(string signin_reposne)
+    private string Extract_UserID(string signin_response)
     {
-        string[] spliter = signin_reposne.Split(':'); ;
-        string uid_ragx = spliter[spliter.Length - 1];
+        string[] parts = signin_response.Split(':');
+        string lastPart = parts[parts.Length - 1];
         string uid=string.Empty;
-        if (uid_ragx.Length >= 2)
-            uid = uid_ragx.Substring(0, uid_ragx.Length - 2);
+        if (lastPart.Length >= 2)
+            uid = lastPart.Substring(0, lastPart.Length - 2);
         Debug.Log("Extracted UserID:" + uid);
         return uid;
     }
@@ -127,8 +127,7 @@ public class Leaderboard : MonoBehaviour {
         Debug.Log("send ScorePost request");
 		string score = "{\"UserId\":" + PlayerPrefs.GetString("user_id"+PlayerPrefs.GetInt("PlayersNumber").ToString()) + ",\"Score\":\"" + PlayerPrefs.GetInt("LightningModeHighScore"+PlayerPrefs.GetInt("PlayersNumber").ToString()) + "\",\"GameId\":\"" + game_id + "\"}";
         Debug.Log("Payload:" + score);
-        byte[] mybytes = ASCIIEncoding.ASCII.GetBytes(score);
-        theRequest.bytes = mybytes;
+        theRequest.bytes = ASCIIEncoding.ASCII.GetBytes(score);
         theRequest.Send();
         while (!theRequest.isDone)
         {

@@ -30,7 +30,7 @@ public class MainMenuScript : MonoBehaviour
     public bool muteButtonPressed = false;
 
     void Awake() {
-        float size = ((float)(Screen.height)) / (float)(Screen.width);
+        float size = (float)Screen.height / Screen.width;
         if (size < 1.46f)
             size = 1.46f;
 
@@ -138,15 +138,15 @@ public class MainMenuScript : MonoBehaviour
                     Application.LoadLevel(4);
                     }
                 }
-                bool testTT = true;
+                bool testTimeTrial = true;
                 for (int i = 0; i < objects.Count; i++)
                 {
                     if ((objects[i] as GameObject).transform.parent.Equals(TimeTrial.transform))
-                        testTT = testTT && true;
+                        testTimeTrial = testTimeTrial && true;
                     else
-                        testTT = false;
+                        testTimeTrial = false;
                 }
-                if (testTT == true && objects.Count >= 3)
+                if (testTimeTrial == true && objects.Count >= 3)
                 {
                     if (!PlayerPrefs.HasKey("firstTime"))
                     {
@@ -160,16 +160,16 @@ public class MainMenuScript : MonoBehaviour
                         Application.LoadLevel(5);
                     }
                 }
-                bool testL = true;
+                bool testLightning = true;
                 for (int i = 0; i < objects.Count; i++)
                 {
                     if ((objects[i] as GameObject).transform.parent.Equals(Lightning.transform))
-                        testL = testL && true;
+                        testLightning = testLightning && true;
                     else
-                        testL = false;
+                        testLightning = false;
                 }
                 //lightning state
-                if (testL == true && objects.Count >= 2)
+                if (testLightning == true && objects.Count >= 2)
                 {
                     if (!PlayerPrefs.HasKey("firstTime"))
                     {

@@ -709,14 +709,14 @@ public class TimeTrialController : MonoBehaviour
                                                 }
                                         }
 
-					bool chkT= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
-                                        bool chkT2= getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
-                                        bool chkT3= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                                        bool chkT4= getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
+					bool isBlack= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
+                                        bool previousIsBlack= getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
+                                        bool isPink= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
+                                        bool previousIsPink= getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
 					// If either end of this step is a thunder (Black) or linker (Pink) tile,
 					// colours are propagated so the chain can continue.
-					if (chkT || chkT2 || chkT3 || chkT4){//if Thunder dummny is selected
-                                                if(chkT || chkT3)
+					if (isBlack || previousIsBlack || isPink || previousIsPink){//if Thunder dummny is selected
+                                                if(isBlack || isPink)
                                                 {
 							if(lastSelectedDummyColorNo > 0){
                                                         // A wildcard being entered takes the colour of the
@@ -726,7 +726,7 @@ public class TimeTrialController : MonoBehaviour
                                                         // The first time a thunder tile takes a colour, that
                                                         // colour is recorded for the release and all
                                                         // unselected tiles of it are highlighted.
-                                                        if(chkT && !thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color)){
+                                                        if(isBlack && !thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color)){
                                                                 thunderColor.Add(getDummy(coditionTemp).GetComponent<colorID>().color);
 								for (int i = 0; i < 7; i++) {
                                 					for (int j = 0; j < 8 ; j++){
@@ -738,13 +738,13 @@ public class TimeTrialController : MonoBehaviour
 								}
                                                         }
 							}
-						}if(chkT2 || chkT4) {
+						}if(previousIsBlack || previousIsPink) {
 							// Leaving a wildcard recolours the whole selection to the newly
 							// reached colour.
 							for(int i= 0; i< selected.Count; i++){
 								getDummy((Vector2)selected[i]).GetComponent<colorID>().color= getDummy(coditionTemp).GetComponent<colorID>().color;
 							}
-                                                        if(chkT2 && !thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color)){
+                                                        if(previousIsBlack && !thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color)){
                                                                 thunderColor.Add(getDummy(coditionTemp).GetComponent<colorID>().color);
 								for (int i = 0; i < 7; i++) {
                                 					for (int j = 0; j < 8 ; j++){
@@ -758,19 +758,18 @@ public class TimeTrialController : MonoBehaviour
 						
 						}
                                         }
-					// chkT is reused here as "same colour as the previous tile".
-					chkT= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
+					bool sameColor= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
                                         if(!getDummy(coditionTemp).GetComponent<colorID>().isBomb){ //if hit dummy is not bomb
                                         if (getDummy(coditionTemp).GetComponent<colorID>().isLinker || 
                                                         getDummy(pcoditionTemp).GetComponent<colorID>().isLinker
-                                                        || chkT || lastSelectedDummyColorNo >= 3) { //the color is same
+                                                        || sameColor || lastSelectedDummyColorNo >= 3) { //the color is same
                                                 if(getDummy(coditionTemp).GetComponent<colorID>().isLinker){//if the current hit dummy is linker
                                                         linkerIsSelected= true;//set linkerIsSelected value to true
                                                 }
                                                 // A colour change with no linker ends the current
                                                 // run. It is stored in path and the counters restart
                                                 // for the new colour.
-                                                if(!chkT && !getDummy(coditionTemp).GetComponent<colorID>().isLinker && !getDummy(pcoditionTemp).GetComponent<colorID>().isLinker){//if not same color and not linker
+                                                if(!sameColor && !getDummy(coditionTemp).GetComponent<colorID>().isLinker && !getDummy(pcoditionTemp).GetComponent<colorID>().isLinker){//if not same color and not linker
                                                         path.Add(lastSelectedDummyColorNo);
                                                         lastSelectedDummyColorNo= 0;
                                                         linkerIsSelected= false;
@@ -972,7 +971,7 @@ public class TimeTrialController : MonoBehaviour
 		if (G1) {
 			C1 = G1.GetComponent<colorID>().color;
 			// A Black (thunder) neighbour counts as the same colour as this tile.
-			if(C1.Equals(new Color(0,0,0,0))){C1=SC;}
+			if(C1.Equals(Black)){C1=SC;}
 		} else {
 			// Grey with alpha 0.5 marks a missing or locked neighbour. It never equals a tile
 			// colour, all of which have alpha 0.
@@ -981,64 +980,64 @@ public class TimeTrialController : MonoBehaviour
 		Color C2;
 		if (G2) {
 			C2 = G2.GetComponent<colorID>().color;
-			if(C2.Equals(new Color(0,0,0,0))){C2=SC;}
+			if(C2.Equals(Black)){C2=SC;}
 		} else {
 			C2=new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 		Color C3;
 		if (G3) {
 			C3 = G3.GetComponent<colorID>().color;
-			if(C3.Equals(new Color(0,0,0,0))){C3=SC;}
+			if(C3.Equals(Black)){C3=SC;}
 		} else {
 			C3=new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 		Color C4;
 		if (G4) {
 			C4 = G4.GetComponent<colorID>().color;
-			if(C4.Equals(new Color(0,0,0,0))){C4=SC;}
+			if(C4.Equals(Black)){C4=SC;}
 		} else {
 			C4=new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 		Color C5;
 		if (G5) {
 			C5 = G5.GetComponent<colorID>().color;
-			if(C5.Equals(new Color(0,0,0,0))){C5=SC;}
+			if(C5.Equals(Black)){C5=SC;}
 		} else {
 			C5=new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 		Color C6;
 		if (G6) {
 			C6 = G6.GetComponent<colorID>().color;
-			if(C6.Equals(new Color(0,0,0,0))){C6=SC;}
+			if(C6.Equals(Black)){C6=SC;}
 		} else {
 			C6=new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 		Color C7;
 		if (G7) {
 			C7 = G7.GetComponent<colorID>().color;
-			if(C7.Equals(new Color(0,0,0,0))){C7=SC;}
+			if(C7.Equals(Black)){C7=SC;}
 		} else {
 			C7=new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 
 		// Any adjacent Pink (linker) can join any colour, so a move exists.
 		if (C1.Equals(Pink) || C2.Equals(Pink) || C3.Equals(Pink)){return true;}
-		if(SC.Equals(new Color(0,0,0,0))){
-                        if(C1.Equals(new Color(0,0,0,0)) || C2.Equals(new Color(0,0,0,0)) || C3.Equals(new Color(0,0,0,0)) ||
-                           C4.Equals(new Color(0,0,0,0)) || C5.Equals(new Color(0,0,0,0)) || C6.Equals(new Color(0,0,0,0)) || 
-                           C7.Equals(new Color(0,0,0,0)))
+		if(SC.Equals(Black)){
+                        if(C1.Equals(Black) || C2.Equals(Black) || C3.Equals(Black) ||
+                           C4.Equals(Black) || C5.Equals(Black) || C6.Equals(Black) || 
+                           C7.Equals(Black))
                            {return true;}
 		}
 		// Three in a column: this tile, the one above and the one two above.
-		if(SC.Equals(new Color(0,0,0,0)) || SC.Equals(C1)) if(C4.Equals(C1)){return true;}
+		if(SC.Equals(Black) || SC.Equals(C1)) if(C4.Equals(C1)){return true;}
 		// Three in a row to the right.
-		if(SC.Equals(new Color(0,0,0,0))|| SC.Equals(C3)) if(C3.Equals(C5)){return true;}
+		if(SC.Equals(Black)|| SC.Equals(C3)) if(C3.Equals(C5)){return true;}
 		// An L shape: below, then below-right.
-		if(SC.Equals(new Color(0,0,0,0)) || SC.Equals(C2)) if(C2.Equals(C7)){return true;}
+		if(SC.Equals(Black) || SC.Equals(C2)) if(C2.Equals(C7)){return true;}
 		// An L shape: above, then above-right.
-		if(SC.Equals(new Color(0,0,0,0)) || SC.Equals(C1)) if(C1.Equals(C6)){return true;}
-		if(SC.Equals(new Color(0,0,0,0)) || SC.Equals(C3)) if(C3.Equals(C6)){return true;}
-		if(SC.Equals(new Color(0,0,0,0)) || SC.Equals(C3)) if(C3.Equals(C7)){return true;}
+		if(SC.Equals(Black) || SC.Equals(C1)) if(C1.Equals(C6)){return true;}
+		if(SC.Equals(Black) || SC.Equals(C3)) if(C3.Equals(C6)){return true;}
+		if(SC.Equals(Black) || SC.Equals(C3)) if(C3.Equals(C7)){return true;}
 		return false;
 	}
 

@@ -39,7 +39,7 @@ public class profilesScript : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 	// фиксирует ширину игрового поля, дизайн рассчитан на экран с соотношением сторон 1:1,46
-		float cameraratio = (float)Screen.height/(float)Screen.width;
+		float cameraratio = (float)Screen.height / Screen.width;
 		// With orthographicSize equal to height/width, the visible width is always 2 world units.
 		// For example, 1920x1080 portrait gives 1.78 and a width of 2. Screens wider than 1:1.46,
 		// such as 1024x768 at 1.33, are clamped to 1.46, so the height stays at 2.92 units
