@@ -106,9 +106,9 @@ public class ObjectiveScript : MonoBehaviour {
         while (counter < 2 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             // Waits for isPressed to change from the value saved here, which is one press or one
             // release edge. This way each match is read only once, not once per poll.
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             // Every entry in tempArray counts, whatever its colour.
@@ -142,9 +142,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 // Publishes the running count to the controller's field s.
                 tempController.GetComponent<ControllerStoryMode>().s = redNum.ToString();
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -171,9 +171,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -200,9 +200,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -256,9 +256,9 @@ public class ObjectiveScript : MonoBehaviour {
                 tempController.GetComponent<ControllerStoryMode>().h = YRNum.ToString();
                 // Saved after every counted move, so progress survives quitting mid-game.
                 PlayerPrefs.SetInt("objective5Y&RNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YRNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -292,9 +292,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective6Y&BNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YBNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -328,9 +328,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective7B&RNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), BRNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -357,9 +357,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -386,9 +386,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -417,9 +417,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -482,9 +482,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                 }
                 PlayerPrefs.SetInt("objective12RGBNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), RGBNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -563,9 +563,9 @@ public class ObjectiveScript : MonoBehaviour {
         while (num < 500 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             num += tempArray.Count;
             PlayerPrefs.SetInt("dummyNumber" + PlayerPrefs.GetInt("PlayersNumber").ToString(), num);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -593,9 +593,9 @@ public class ObjectiveScript : MonoBehaviour {
             // Adds the controller's bombVictimsCounter once per press edge, to a per-player total.
             bombNum += tempController.GetComponent<ControllerStoryMode>().bombVictimsCounter;
             PlayerPrefs.SetInt("bomb10" + PlayerPrefs.GetInt("PlayersNumber").ToString(), bombNum);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -625,9 +625,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -654,9 +654,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -683,9 +683,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -712,9 +712,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -873,9 +873,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -943,9 +943,9 @@ public class ObjectiveScript : MonoBehaviour {
         while (bombNum < 15 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             bombNum += tempController.GetComponent<ControllerStoryMode>().bombVictimsCounter;
             PlayerPrefs.SetInt("bomb15" + PlayerPrefs.GetInt("PlayersNumber").ToString(), bombNum);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -972,9 +972,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1008,9 +1008,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective30P&YNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), PYNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1033,9 +1033,9 @@ public class ObjectiveScript : MonoBehaviour {
             if (tempController.GetComponent<ControllerStoryMode>().blockaded) {
                 flag = false;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -1063,9 +1063,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -1107,9 +1107,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1143,9 +1143,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective35Y&RNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YRNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1240,9 +1240,9 @@ public class ObjectiveScript : MonoBehaviour {
         while (bombNum < 10 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             // Kept only for this run and never saved, so progress is lost when the routine ends.
             bombNum += tempController.GetComponent<ControllerStoryMode>().bombVictimsCounter;
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -1270,9 +1270,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -1358,9 +1358,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1394,9 +1394,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective44B&RNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), BRNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1430,9 +1430,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective45Y&BNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YBNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1451,9 +1451,9 @@ public class ObjectiveScript : MonoBehaviour {
         int bombNum = 0;
         while (bombNum < 10 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             bombNum += tempController.GetComponent<ControllerStoryMode>().bombVictimsCounter;
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -1481,9 +1481,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -1509,9 +1509,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1580,9 +1580,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1640,9 +1640,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                 }
                 PlayerPrefs.SetInt("objective52RGBNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), RGBNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1669,9 +1669,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1699,9 +1699,9 @@ public class ObjectiveScript : MonoBehaviour {
                     i++;
                 }
                 tempController.GetComponent<ControllerStoryMode>().s = redNum.ToString();
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1729,9 +1729,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -1792,9 +1792,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective57Y&PNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YPNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1821,9 +1821,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1879,9 +1879,9 @@ public class ObjectiveScript : MonoBehaviour {
             tempController.GetComponent<ControllerStoryMode>().h = bombNum.ToString();
             bombNum += tempController.GetComponent<ControllerStoryMode>().bombVictimsCounter;
             PlayerPrefs.SetInt("bomb40" + PlayerPrefs.GetInt("PlayersNumber").ToString(), bombNum);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -1916,9 +1916,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective61B&RNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), BRNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -1946,9 +1946,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -1981,9 +1981,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
 
                 PlayerPrefs.SetInt("objective63Y&BNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YBNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2016,9 +2016,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                 }
                 PlayerPrefs.SetInt("objective64RGBNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), RGBNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2046,9 +2046,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -2064,9 +2064,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -2093,9 +2093,9 @@ public class ObjectiveScript : MonoBehaviour {
         while (num < 1000 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             num += tempArray.Count;
             PlayerPrefs.SetInt("dummyNumber2" + PlayerPrefs.GetInt("PlayersNumber").ToString(), num);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -2122,9 +2122,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2174,9 +2174,9 @@ public class ObjectiveScript : MonoBehaviour {
                 tempController.GetComponent<ControllerStoryMode>().h = YRNum.ToString();
 
                 PlayerPrefs.SetInt("objective69Y&RNum" + PlayerPrefs.GetInt("PlayersNumber").ToString(), YRNum);
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2203,9 +2203,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2258,9 +2258,9 @@ public class ObjectiveScript : MonoBehaviour {
         while (num < 2000 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             num += tempArray.Count;
             PlayerPrefs.SetInt("dummyNumber3" + PlayerPrefs.GetInt("PlayersNumber").ToString(), num);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -2289,9 +2289,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
                 i++;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -2347,9 +2347,9 @@ public class ObjectiveScript : MonoBehaviour {
                     i++;
                 }
                 tempController.GetComponent<ControllerStoryMode>().s = redNum.ToString();
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2376,9 +2376,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2405,9 +2405,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2434,9 +2434,9 @@ public class ObjectiveScript : MonoBehaviour {
                     }
                     i++;
                 }
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2485,9 +2485,9 @@ public class ObjectiveScript : MonoBehaviour {
             // edge.
             if (isPressed && tempPath.Count >= 2) {
                 ++comboCounter;
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                while (isPressed == ptemp) {
+                while (isPressed == wasPressed) {
                     yield return new WaitForSeconds(0.01f);
                 }
             }
@@ -2518,9 +2518,9 @@ public class ObjectiveScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(0.01f);
 
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -2541,9 +2541,9 @@ public class ObjectiveScript : MonoBehaviour {
             if (tempPath.Count >= 2) {
                 flag = false;
             }
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -2581,9 +2581,9 @@ public class ObjectiveScript : MonoBehaviour {
             tempController.GetComponent<ControllerStoryMode>().s = numberOfBombs.ToString();
             yield return new WaitForSeconds(0.01f);
 
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             PlayerPrefs.SetInt("NumberOfBombs", numberOfBombs);
@@ -2608,9 +2608,9 @@ public class ObjectiveScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(0.01f);
 
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -2758,9 +2758,9 @@ public class ObjectiveScript : MonoBehaviour {
             // Polls until a press edge or until time runs out, then the outer loop checks the
             // colours again.
             while (passedTime < System.TimeSpan.FromSeconds(30) && noGreenDummy) {
-                bool ptemp = isPressed;
+                bool wasPressed = isPressed;
                 yield return new WaitForSeconds(0.01f);
-                if (isPressed != ptemp) {
+                if (isPressed != wasPressed) {
                     break;
                 }
             }
@@ -2802,9 +2802,9 @@ public class ObjectiveScript : MonoBehaviour {
         int num = 0;
         while (num < 100 && !bossfightOn && !tempController.GetComponent<ControllerStoryMode>().objJustText[textToSet]) {
             num += tempArray.Count;
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             tempController.GetComponent<ControllerStoryMode>().s = num.ToString();
@@ -2835,9 +2835,9 @@ public class ObjectiveScript : MonoBehaviour {
                 i++;
             }
             tempController.GetComponent<ControllerStoryMode>().s = redNum.ToString();
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             yield return new WaitForSeconds(0.01f);
@@ -2890,9 +2890,9 @@ public class ObjectiveScript : MonoBehaviour {
             }
             flag.ToString();
             yield return new WaitForSeconds(0.01f);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -2930,9 +2930,9 @@ public class ObjectiveScript : MonoBehaviour {
                 }
             }
             yield return new WaitForSeconds(0.01f);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -2965,9 +2965,9 @@ public class ObjectiveScript : MonoBehaviour {
                 i++;
             }
             yield return new WaitForSeconds(0.01f);
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
         }
@@ -3003,9 +3003,9 @@ public class ObjectiveScript : MonoBehaviour {
             tempController.GetComponent<ControllerStoryMode>().s = numberOfCombos.ToString();
             yield return new WaitForSeconds(0.01f);
 
-            bool ptemp = isPressed;
+            bool wasPressed = isPressed;
             yield return new WaitForSeconds(0.01f);
-            while (isPressed == ptemp) {
+            while (isPressed == wasPressed) {
                 yield return new WaitForSeconds(0.01f);
             }
             PlayerPrefs.SetInt("NumberOfCombos", numberOfCombos);
