@@ -184,8 +184,8 @@ public class ControllerLightningNew : MonoBehaviour
     public static float ydistance = 0.2487881F;
     public static float startX = -0.76f;
     public static float startY = 1.5f;
-    private Vector2 coditionTemp = new Vector2();
-    private Vector2 pcoditionTemp = new Vector2();
+    private Vector2 touchedCell = new Vector2();
+    private Vector2 previousCell = new Vector2();
     public System.Collections.ArrayList path = new System.Collections.ArrayList();
     public bool musicButtonPressed = false;
     public bool muteButtonPressed = false;
@@ -968,14 +968,14 @@ public class ControllerLightningNew : MonoBehaviour
     {
 
 
-        coditionTemp.x = hit.GetComponent<colorID>().col;
-        coditionTemp.y = hit.GetComponent<colorID>().row;
+        touchedCell.x = hit.GetComponent<colorID>().col;
+        touchedCell.y = hit.GetComponent<colorID>().row;
 
 
         if (selected.Count == 0)
         {
             lastSelectedDummyColorNo = 0;
-            selected.Add(coditionTemp);
+            selected.Add(touchedCell);
             hit.SendMessage("highlightOn");
             hit.SendMessage("highlightAnimation");
             lastSelectedDummyColorNo++;
@@ -983,9 +983,9 @@ public class ControllerLightningNew : MonoBehaviour
         }
         else
         {
-            pcoditionTemp = (Vector2)selected[selected.Count - 1];
+            previousCell = (Vector2)selected[selected.Count - 1];
 
-            if (((pcoditionTemp.x == (coditionTemp.x + 1)) || (pcoditionTemp.x == (coditionTemp.x - 1))) && pcoditionTemp.y == coditionTemp.y || ((pcoditionTemp.x == coditionTemp.x) && ((pcoditionTemp.y == (coditionTemp.y + 1)) || (pcoditionTemp.y == (coditionTemp.y - 1)))))
+            if (((previousCell.x == (touchedCell.x + 1)) || (previousCell.x == (touchedCell.x - 1))) && previousCell.y == touchedCell.y || ((previousCell.x == touchedCell.x) && ((previousCell.y == (touchedCell.y + 1)) || (previousCell.y == (touchedCell.y - 1)))))
             {
 
                 // Dragging back onto the tile just before the last one undoes one step. Both the
@@ -993,7 +993,7 @@ public class ControllerLightningNew : MonoBehaviour
                 // added again below, which leaves the chain one tile shorter. Needs at least two
                 // entries in selected; the adjacency test above guarantees the revisited tile is
                 // already part of the chain.
-                if ((getDummy(coditionTemp).GetComponent<colorID>().isSelected) && (getDummy(coditionTemp).Equals(getDummy((Vector2)selected[selected.Count - 2]))))
+                if ((getDummy(touchedCell).GetComponent<colorID>().isSelected) && (getDummy(touchedCell).Equals(getDummy((Vector2)selected[selected.Count - 2]))))
                 {
                     getDummy((Vector2)selected[selected.Count - 1]).GetComponent<colorID>().isSelected = false;
                     selected.RemoveAt(selected.Count - 1);
@@ -1002,7 +1002,7 @@ public class ControllerLightningNew : MonoBehaviour
 
                     if (selected.Count >= 1)
                     {
-                        pcoditionTemp = (Vector2)selected[selected.Count - 1];
+                        previousCell = (Vector2)selected[selected.Count - 1];
                         lastSelectedDummyColorNo -= 2;
                     }
                     else if (selected.Count == 0)
@@ -1027,7 +1027,7 @@ public class ControllerLightningNew : MonoBehaviour
 
                 // The colour test is done before the isSelected test, so moving onto a tile that
                 // is already selected does nothing except possibly close a run.
-                bool sameColor = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                bool sameColor = getDummy(touchedCell).GetComponent<colorID>().color.Equals(getDummy(previousCell).GetComponent<colorID>().color);
                 if (sameColor || (lastSelectedDummyColorNo >= 3))
                 {
                     if (!sameColor)
@@ -1036,9 +1036,9 @@ public class ControllerLightningNew : MonoBehaviour
                         lastSelectedDummyColorNo = 0;
                     }
 
-                    if ((!getDummy(coditionTemp).GetComponent<colorID>().isSelected))
+                    if ((!getDummy(touchedCell).GetComponent<colorID>().isSelected))
                     {
-                        selected.Add(coditionTemp);
+                        selected.Add(touchedCell);
                         lastSelectedDummyColorNo++;
                         hit.SendMessage("highlightOn");
                         hit.SendMessage("highlightAnimation");

@@ -238,8 +238,8 @@ public class ControllerStoryMode : MonoBehaviour
 	private bool shuffleLock = false;
 	Vector3 touchpoint;
 	RaycastHit touchHit;
-	Vector2 coditionTemp;
-	Vector2 pcoditionTemp;
+	Vector2 touchedCell;
+	Vector2 previousCell;
 	bool thunder3match = false;
 
 	public int previousLN = 1;
@@ -1230,55 +1230,55 @@ public class ControllerStoryMode : MonoBehaviour
 	/// </summary>
 	private void Coditions (GameObject hit)
 	{
-		coditionTemp.x = hit.GetComponent<colorID> ().col;
-		coditionTemp.y = hit.GetComponent<colorID> ().row;
+		touchedCell.x = hit.GetComponent<colorID> ().col;
+		touchedCell.y = hit.GetComponent<colorID> ().row;
 		// The first tile starts the drag. A white (bomb) start turns the drag into a bomb trigger,
 		// which accepts no further tiles.
 		if (selected.Count == 0) {
 			lastSelectedDummyColorNo = 0;
-			selected.Add (coditionTemp);
+			selected.Add (touchedCell);
 			hit.SendMessage ("highlightOn");
 			hit.SendMessage ("highlightAnimation");
 			lastSelectedDummyColorNo ++;
-			if (getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (White)) {
+			if (getDummy (touchedCell).GetComponent<colorID> ().color.Equals (White)) {
 				firstIsBomb = true;
 			} else {
 				sel1.GetComponent<AudioSource>().Play();
 			}
 		} else if (!firstIsBomb) {
 
-			pcoditionTemp = (Vector2)selected [selected.Count - 1];
+			previousCell = (Vector2)selected [selected.Count - 1];
 			// Only the four orthogonal neighbors of the last tile can extend or undo the path.
 			if (
 				(
 					(
-						pcoditionTemp.x == coditionTemp.x + 1
+						previousCell.x == touchedCell.x + 1
 						||
-						pcoditionTemp.x == coditionTemp.x - 1
-					) && pcoditionTemp.y == coditionTemp.y
+						previousCell.x == touchedCell.x - 1
+					) && previousCell.y == touchedCell.y
 				)
 				||
 				(
-					pcoditionTemp.x == coditionTemp.x 
+					previousCell.x == touchedCell.x 
 					&& 
 					(
-						pcoditionTemp.y == coditionTemp.y + 1 
+						previousCell.y == touchedCell.y + 1 
 						||
-						pcoditionTemp.y == coditionTemp.y - 1
+						previousCell.y == touchedCell.y - 1
 					)
 				)
 			) {
 				// Backtracking: the finger returns to the tile before the last one.
-				if (getDummy (coditionTemp).GetComponent<colorID> ().isSelected
-					&& getDummy (coditionTemp).Equals (getDummy ((Vector2)selected [selected.Count - 2]))
+				if (getDummy (touchedCell).GetComponent<colorID> ().isSelected
+					&& getDummy (touchedCell).Equals (getDummy ((Vector2)selected [selected.Count - 2]))
 				) {										
 					bool popPath = false;
 					// Undoes thunder effects. A full three-thunder match is cancelled when all
 					// three thunder tiles are involved, and a single thunder color is dropped when
 					// no other selected thunder tile still has it.
-					if (getDummy (pcoditionTemp).GetComponent<colorID> ().isThunderSpecial) {
+					if (getDummy (previousCell).GetComponent<colorID> ().isThunderSpecial) {
 						if (thunder3match) {
-							if (getDummy (coditionTemp).GetComponent<colorID> ().isThunderSpecial
+							if (getDummy (touchedCell).GetComponent<colorID> ().isThunderSpecial
 								&& getDummy ((Vector2)selected [selected.Count - 3]).GetComponent<colorID> ().isThunderSpecial
 							) {
 								thunder3match = false;
@@ -1295,14 +1295,14 @@ public class ControllerStoryMode : MonoBehaviour
 							bool same = false;
 							for (int i = 0; i < (selected.Count - 1); i++) {
 								if (getDummy ((Vector2)selected [i]).GetComponent<colorID> ().isThunderSpecial
-									&& getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (getDummy ((Vector2)selected [i]).GetComponent<colorID> ().color)
+									&& getDummy (previousCell).GetComponent<colorID> ().color.Equals (getDummy ((Vector2)selected [i]).GetComponent<colorID> ().color)
 								) {
 									same = true;
 									break;
 								}
 							}
 							if (!same) {
-								thunderColor.Remove (getDummy (pcoditionTemp).GetComponent<colorID> ().color);
+								thunderColor.Remove (getDummy (previousCell).GetComponent<colorID> ().color);
 							}
 						}
 					}
@@ -1312,7 +1312,7 @@ public class ControllerStoryMode : MonoBehaviour
 					getDummy ((Vector2)selected [selected.Count - 1]).GetComponent<colorID> ().isSelected = false;
 					selected.RemoveAt (selected.Count - 1);
 					if (selected.Count >= 1) {
-						pcoditionTemp = (Vector2)selected [selected.Count - 1];
+						previousCell = (Vector2)selected [selected.Count - 1];
 						// Two entries were removed. A run count of 0 or -1 means the undo crossed
 						// back into the previous chain.
 						lastSelectedDummyColorNo -= 2;
@@ -1381,7 +1381,7 @@ public class ControllerStoryMode : MonoBehaviour
 							}
 							isInCurrentBombColor = false;
 							isInCurrentColor = true;
-							linkerSpecialDummy.Add (pcoditionTemp);
+							linkerSpecialDummy.Add (previousCell);
 						}
 						linkerIsSelected = linkerExist;
 					}
@@ -1412,10 +1412,10 @@ public class ControllerStoryMode : MonoBehaviour
 				}
 				// isBlack and previousIsBlack are true when the touched tile or the previous tile is
 				// thunder (Black). isPink and previousIsPink are the same test for linker (Pink).
-				bool isBlack = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (Black);
-				bool previousIsBlack = getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (Black);
-				bool isPink = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (Pink);
-				bool previousIsPink = getDummy (pcoditionTemp).GetComponent<colorID> ().color.Equals (Pink);
+				bool isBlack = getDummy (touchedCell).GetComponent<colorID> ().color.Equals (Black);
+				bool previousIsBlack = getDummy (previousCell).GetComponent<colorID> ().color.Equals (Black);
+				bool isPink = getDummy (touchedCell).GetComponent<colorID> ().color.Equals (Pink);
+				bool previousIsPink = getDummy (previousCell).GetComponent<colorID> ().color.Equals (Pink);
 				if (previousIsBlack || isBlack || isPink || previousIsPink) {
 					// Two thunder tiles in a row, after an earlier thunder tile, mark all five
 					// colors, so every normal tile on the board will be cleared.
@@ -1440,13 +1440,13 @@ public class ControllerStoryMode : MonoBehaviour
 					// chain continues in that color.
 					if (isBlack || isPink) {
 						if(lastSelectedDummyColorNo > 0){
-							getDummy (coditionTemp).GetComponent<colorID> ().color = getDummy (pcoditionTemp).GetComponent<colorID> ().color;	
-							if (isBlack && !thunderColor.Contains (getDummy (coditionTemp).GetComponent<colorID> ().color)) {
-								thunderColor.Add (getDummy (coditionTemp).GetComponent<colorID> ().color);
+							getDummy (touchedCell).GetComponent<colorID> ().color = getDummy (previousCell).GetComponent<colorID> ().color;	
+							if (isBlack && !thunderColor.Contains (getDummy (touchedCell).GetComponent<colorID> ().color)) {
+								thunderColor.Add (getDummy (touchedCell).GetComponent<colorID> ().color);
 								dunder.GetComponent<AudioSource>().Play();
 								for (int i = 0; i < 7; i++) {
 									for (int j = 0; j < 8; j++) {
-										if (dummies [i, j].GetComponent<colorID> ().color.Equals (getDummy (coditionTemp).GetComponent<colorID> ().color)
+										if (dummies [i, j].GetComponent<colorID> ().color.Equals (getDummy (touchedCell).GetComponent<colorID> ().color)
 											&& !dummies [i, j].GetComponent<colorID> ().isSelected) {
 											dummies [i, j].SendMessage ("thunderEffectOn");
 										}
@@ -1459,13 +1459,13 @@ public class ControllerStoryMode : MonoBehaviour
 					// new tile's color. The special tile then matches whatever color follows it.
 					if (previousIsBlack || previousIsPink) {							
 						for (int i = 0; i < selected.Count; i++) {							
-							getDummy ((Vector2)selected [i]).GetComponent<colorID> ().color = getDummy (coditionTemp).GetComponent<colorID> ().color;
+							getDummy ((Vector2)selected [i]).GetComponent<colorID> ().color = getDummy (touchedCell).GetComponent<colorID> ().color;
 						}
-						if (previousIsBlack && !thunderColor.Contains (getDummy (coditionTemp).GetComponent<colorID> ().color)) {
-							thunderColor.Add (getDummy (coditionTemp).GetComponent<colorID> ().color);
+						if (previousIsBlack && !thunderColor.Contains (getDummy (touchedCell).GetComponent<colorID> ().color)) {
+							thunderColor.Add (getDummy (touchedCell).GetComponent<colorID> ().color);
 							for (int i = 0; i < 7; i++) {
 								for (int j = 0; j < 8; j++) {
-									if (dummies [i, j].GetComponent<colorID> ().color.Equals (getDummy (coditionTemp).GetComponent<colorID> ().color)
+									if (dummies [i, j].GetComponent<colorID> ().color.Equals (getDummy (touchedCell).GetComponent<colorID> ().color)
 										&& !dummies [i, j].GetComponent<colorID> ().isSelected) {
 										dummies [i, j].SendMessage ("thunderEffectOn");
 									}
@@ -1474,20 +1474,20 @@ public class ControllerStoryMode : MonoBehaviour
 						}
 					}
 				}
-				bool sameColor = getDummy (coditionTemp).GetComponent<colorID> ().color.Equals (getDummy (pcoditionTemp).GetComponent<colorID> ().color);
+				bool sameColor = getDummy (touchedCell).GetComponent<colorID> ().color.Equals (getDummy (previousCell).GetComponent<colorID> ().color);
 				// A bomb cannot be added in the middle of a drag. Another tile joins when it
 				// matches in color, is next to a linker, or the current run is already three or
 				// more long, which starts a new chain.
-				if (!getDummy (coditionTemp).GetComponent<colorID> ().isBomb) {
-					if (getDummy (coditionTemp).GetComponent<colorID> ().isLinker
-						|| getDummy (pcoditionTemp).GetComponent<colorID> ().isLinker
+				if (!getDummy (touchedCell).GetComponent<colorID> ().isBomb) {
+					if (getDummy (touchedCell).GetComponent<colorID> ().isLinker
+						|| getDummy (previousCell).GetComponent<colorID> ().isLinker
 						|| sameColor || lastSelectedDummyColorNo >= 3) {
-						if (getDummy (coditionTemp).GetComponent<colorID> ().isLinker)
+						if (getDummy (touchedCell).GetComponent<colorID> ().isLinker)
 							linkerIsSelected = true;
 						
 						// A color change after a run of 3+ closes that run into path and starts a
 						// new count from 0.
-						if (!sameColor && !getDummy (coditionTemp).GetComponent<colorID> ().isLinker && !getDummy (pcoditionTemp).GetComponent<colorID> ().isLinker) {
+						if (!sameColor && !getDummy (touchedCell).GetComponent<colorID> ().isLinker && !getDummy (previousCell).GetComponent<colorID> ().isLinker) {
 							path.Add (lastSelectedDummyColorNo);
 							tempPath.Add (lastSelectedDummyColorNo);
 							lastSelectedDummyColorNo = 0;
@@ -1499,9 +1499,9 @@ public class ControllerStoryMode : MonoBehaviour
 								if (isInCurrentBombColor) {
 									
 									bombSpecialDummy.Remove (bombSpecialDummy [bombSpecialDummy.Count - 1]);
-									bombSpecialDummy.Add (coditionTemp);
+									bombSpecialDummy.Add (touchedCell);
 								} else {
-									bombSpecialDummy.Add (coditionTemp);
+									bombSpecialDummy.Add (touchedCell);
 									isInCurrentBombColor = true;
 									if (path.Count < 2) {
 										if (linkerSpecialDummy.Count > 0) {
@@ -1516,16 +1516,16 @@ public class ControllerStoryMode : MonoBehaviour
 								if (linkerSpecialDummy.Count > 0) {
 									linkerSpecialDummy.Remove (linkerSpecialDummy [linkerSpecialDummy.Count - 1]);
 								}
-								linkerSpecialDummy.Add (coditionTemp);
+								linkerSpecialDummy.Add (touchedCell);
 							} else {
-								linkerSpecialDummy.Add (coditionTemp);
+								linkerSpecialDummy.Add (touchedCell);
 								isInCurrentColor = true;
 							}
 						}
 						// A tile that is already selected is not added again. Reaching it in any
 						// other way than backtracking does nothing.
-						if (!getDummy (coditionTemp).GetComponent<colorID> ().isSelected) {
-							selected.Add (coditionTemp);
+						if (!getDummy (touchedCell).GetComponent<colorID> ().isSelected) {
+							selected.Add (touchedCell);
 							lastSelectedDummyColorNo ++;
 							hit.SendMessage ("highlightOn");
 							hit.SendMessage ("highlightAnimation");

@@ -146,8 +146,8 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
     private GameObject web;
     private Vector3 touchpoint;
     private RaycastHit touchHit;
-    private Vector2 coditionTemp;
-    private Vector2 pcoditionTemp;
+    private Vector2 touchedCell;
+    private Vector2 previousCell;
     private bool thunder3match;
     public int pPNum;
     private GameObject bosstemp, locked;
@@ -953,43 +953,43 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
     /// </summary>
     void Coditions(GameObject hit)
     {
-        this.coditionTemp.x = hit.GetComponent<colorID>().col;
-        this.coditionTemp.y = hit.GetComponent<colorID>().row;
+        this.touchedCell.x = hit.GetComponent<colorID>().col;
+        this.touchedCell.y = hit.GetComponent<colorID>().row;
         // The first tile starts a path with a segment length of 1. A White tile marks the drag as
         // a bomb tap rather than a path.
         if (selected.Count == 0)
         {
             this.lastSelectedDummyColorNo = 0;
-            selected.Add(coditionTemp);
+            selected.Add(touchedCell);
             hit.SendMessage("highlightOn");
             hit.SendMessage("highlightAnimation");
             this.lastSelectedDummyColorNo++;
-            if (this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(White))
+            if (this.getDummy(touchedCell).GetComponent<colorID>().color.Equals(White))
             {
                 this.firstIsBomb = true;
             }
         }
         else if (!firstIsBomb)
         {
-            pcoditionTemp = (Vector2)this.selected[this.selected.Count - 1];
+            previousCell = (Vector2)this.selected[this.selected.Count - 1];
             // Only an orthogonal neighbour of the last selected tile can extend or undo the path.
             // Diagonal or distant touches are ignored.
-            if (((pcoditionTemp.x == coditionTemp.x + 1 || pcoditionTemp.x == coditionTemp.x - 1) && pcoditionTemp.y == coditionTemp.y) || (pcoditionTemp.x == coditionTemp.x && (pcoditionTemp.y == coditionTemp.y + 1 || pcoditionTemp.y == coditionTemp.y - 1)))
+            if (((previousCell.x == touchedCell.x + 1 || previousCell.x == touchedCell.x - 1) && previousCell.y == touchedCell.y) || (previousCell.x == touchedCell.x && (previousCell.y == touchedCell.y + 1 || previousCell.y == touchedCell.y - 1)))
             {
 
                 // Touching the tile before the last one means the player dragged back. The last
                 // two entries are popped and the segment count is reduced by 2. The touched tile
                 // is re-added below, so the net effect is one step back.
-                if (this.getDummy(coditionTemp).GetComponent<colorID>().isSelected && this.getDummy(coditionTemp).Equals(this.getDummy((Vector2)this.selected[this.selected.Count - 2])))
+                if (this.getDummy(touchedCell).GetComponent<colorID>().isSelected && this.getDummy(touchedCell).Equals(this.getDummy((Vector2)this.selected[this.selected.Count - 2])))
                 {
                     bool popPath = false;
-                    if(this.getDummy(pcoditionTemp).GetComponent<colorID>().isThunderSpecial)
+                    if(this.getDummy(previousCell).GetComponent<colorID>().isThunderSpecial)
                     {
                         // Backing out of a three-thunder chain cancels the all-colour effect. Only
                         // the colours of thunder tiles still earlier in the path are restored.
                         if (this.thunder3match)
                         {
-                            if (this.getDummy(coditionTemp).GetComponent<colorID>().isThunderSpecial && this.getDummy((Vector2)this.selected[this.selected.Count - 3]).GetComponent<colorID>().isThunderSpecial)
+                            if (this.getDummy(touchedCell).GetComponent<colorID>().isThunderSpecial && this.getDummy((Vector2)this.selected[this.selected.Count - 3]).GetComponent<colorID>().isThunderSpecial)
                             {
                                 this.thunder3match = false;
                                 this.thunderColor.Clear();
@@ -1013,7 +1013,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                             bool FindSame = false;
                             for (int i = 0; i < this.selected.Count - 1; i++)
                             {
-                                if (this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().isThunderSpecial && this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().color))
+                                if (this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().isThunderSpecial && this.getDummy(previousCell).GetComponent<colorID>().color.Equals(this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().color))
                                 {
                                     FindSame = true;
                                     break;
@@ -1021,7 +1021,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                             }
                             if (!FindSame)
                             {
-                                this.thunderColor.Remove(this.getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                                this.thunderColor.Remove(this.getDummy(previousCell).GetComponent<colorID>().color);
                             }
                         }
                     }
@@ -1031,7 +1031,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                     this.selected.RemoveAt(this.selected.Count - 1);
                     if (this.selected.Count >= 1)
                     {
-                        pcoditionTemp = (Vector2)this.selected[this.selected.Count - 1];
+                        previousCell = (Vector2)this.selected[this.selected.Count - 1];
                         this.lastSelectedDummyColorNo -= 2;
                     }
                     else if (selected.Count == 0)
@@ -1120,7 +1120,7 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                                 this.bombSpecialDummy.RemoveAt(this.bombSpecialDummy.Count - 1);
                             this.isInCurrentBombColor = false;
                             this.isInCurrentColor = true;
-                            this.linkerSpecialDummy.Add(this.pcoditionTemp);
+                            this.linkerSpecialDummy.Add(this.previousCell);
                         }
                         this.linkerIsSelected = linkerExist;
                     }
@@ -1145,10 +1145,10 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                     }
                 }
                 
-                bool isBlack = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool previousIsBlack = this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool isPink = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                bool previousIsPink = this.getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
+                bool isBlack = this.getDummy(touchedCell).GetComponent<colorID>().color.Equals(Black);
+                bool previousIsBlack = this.getDummy(previousCell).GetComponent<colorID>().color.Equals(Black);
+                bool isPink = this.getDummy(touchedCell).GetComponent<colorID>().color.Equals(Pink);
+                bool previousIsPink = this.getDummy(previousCell).GetComponent<colorID>().color.Equals(Pink);
                 // Black tiles (thunder) and Pink tiles (linkers) take on the colour of the tile
                 // they connect to. Thunder also registers that colour for a board-wide clear on
                 // release.
@@ -1179,15 +1179,15 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                             // A thunder or linker entered from a coloured tile takes that tile's
                             // colour. This only happens when the segment already has at least one
                             // tile.
-                            this.getDummy(coditionTemp).GetComponent<colorID>().color = this.getDummy(pcoditionTemp).GetComponent<colorID>().color;
-                            if (isBlack && !this.thunderColor.Contains(this.getDummy(coditionTemp).GetComponent<colorID>().color))
+                            this.getDummy(touchedCell).GetComponent<colorID>().color = this.getDummy(previousCell).GetComponent<colorID>().color;
+                            if (isBlack && !this.thunderColor.Contains(this.getDummy(touchedCell).GetComponent<colorID>().color))
                             {
-                                this.thunderColor.Add(this.getDummy(coditionTemp).GetComponent<colorID>().color);
+                                this.thunderColor.Add(this.getDummy(touchedCell).GetComponent<colorID>().color);
                                 for (int i = 0; i < 7; i++)
                                 {
                                     for (int j = 0; j < 8; j++)
                                     {
-                                        if (dummies[i, j].GetComponent<colorID>().color.Equals(this.getDummy(coditionTemp).GetComponent<colorID>().color)
+                                        if (dummies[i, j].GetComponent<colorID>().color.Equals(this.getDummy(touchedCell).GetComponent<colorID>().color)
                                             && !dummies[i, j].GetComponent<colorID>().isSelected)
                                         {
                                             dummies[i, j].SendMessage("thunderEffectOn");
@@ -1203,16 +1203,16 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                         // tile's colour.
                         for (int i = 0; i < selected.Count; i++)
                         {
-                            this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().color = this.getDummy(coditionTemp).GetComponent<colorID>().color;
+                            this.getDummy((Vector2)this.selected[i]).GetComponent<colorID>().color = this.getDummy(touchedCell).GetComponent<colorID>().color;
                         }
-                        if (previousIsBlack && !this.thunderColor.Contains(this.getDummy(coditionTemp).GetComponent<colorID>().color))
+                        if (previousIsBlack && !this.thunderColor.Contains(this.getDummy(touchedCell).GetComponent<colorID>().color))
                         {
-                            this.thunderColor.Add(this.getDummy(coditionTemp).GetComponent<colorID>().color);
+                            this.thunderColor.Add(this.getDummy(touchedCell).GetComponent<colorID>().color);
                             for (int i = 0; i < 7; i++)
                             {
                                 for (int j = 0; j < 8; j++)
                                 {
-                                    if (dummies[i, j].GetComponent<colorID>().color.Equals(this.getDummy(coditionTemp).GetComponent<colorID>().color)
+                                    if (dummies[i, j].GetComponent<colorID>().color.Equals(this.getDummy(touchedCell).GetComponent<colorID>().color)
                                         && !dummies[i, j].GetComponent<colorID>().isSelected)
                                     {
                                         dummies[i, j].SendMessage("thunderEffectOn");
@@ -1224,20 +1224,20 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                 }
                 // sameColor is recomputed after any recolouring above, so a thunder or linker counts
                 // as the same colour as its neighbour.
-                bool sameColor = this.getDummy(coditionTemp).GetComponent<colorID>().color.Equals(this.getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                bool sameColor = this.getDummy(touchedCell).GetComponent<colorID>().color.Equals(this.getDummy(previousCell).GetComponent<colorID>().color);
                 // Bombs can only start a path, never extend one.
-                if (!this.getDummy(coditionTemp).GetComponent<colorID>().isBomb)
+                if (!this.getDummy(touchedCell).GetComponent<colorID>().isBomb)
                 {
                     // A step is accepted if either tile is a linker, the colours match, or the
                     // current segment already has 3+ tiles. In that last case a colour change
                     // closes the segment.
-                    if (this.getDummy(coditionTemp).GetComponent<colorID>().isLinker || this.getDummy(pcoditionTemp).GetComponent<colorID>().isLinker || sameColor || this.lastSelectedDummyColorNo >= 3)
+                    if (this.getDummy(touchedCell).GetComponent<colorID>().isLinker || this.getDummy(previousCell).GetComponent<colorID>().isLinker || sameColor || this.lastSelectedDummyColorNo >= 3)
                     {
-                        if (this.getDummy(coditionTemp).GetComponent<colorID>().isLinker)
+                        if (this.getDummy(touchedCell).GetComponent<colorID>().isLinker)
                         {
                             this.linkerIsSelected = true;
                         }
-                        if (!sameColor && !this.getDummy(coditionTemp).GetComponent<colorID>().isLinker && !this.getDummy(pcoditionTemp).GetComponent<colorID>().isLinker)
+                        if (!sameColor && !this.getDummy(touchedCell).GetComponent<colorID>().isLinker && !this.getDummy(previousCell).GetComponent<colorID>().isLinker)
                         {
                             
                             // A colour change closes the current segment and stores its length in
@@ -1256,11 +1256,11 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                                 if (isInCurrentBombColor)
                                 {
                                     this.bombSpecialDummy.Remove(this.bombSpecialDummy[this.bombSpecialDummy.Count - 1]);
-                                    this.bombSpecialDummy.Add(coditionTemp);
+                                    this.bombSpecialDummy.Add(touchedCell);
                                 }
                                 else
                                 {
-                                    this.bombSpecialDummy.Add(coditionTemp);
+                                    this.bombSpecialDummy.Add(touchedCell);
                                     this.isInCurrentBombColor = true;
                                     // The linker earned at 4 is withdrawn once the same segment
                                     // reaches 5. This only happens while fewer than two segments
@@ -1284,17 +1284,17 @@ public class ControllerStoryModeBackUpBratetec : MonoBehaviour
                                 {
                                     this.linkerSpecialDummy.Remove(this.linkerSpecialDummy[this.linkerSpecialDummy.Count - 1]);
                                 }
-                                this.linkerSpecialDummy.Add(coditionTemp);
+                                this.linkerSpecialDummy.Add(touchedCell);
                             }
                             else
                             {
-                                this.linkerSpecialDummy.Add(coditionTemp);
+                                this.linkerSpecialDummy.Add(touchedCell);
                                 this.isInCurrentColor = true;
                             }
                         }
-                        if (!this.getDummy(coditionTemp).GetComponent<colorID>().isSelected)
+                        if (!this.getDummy(touchedCell).GetComponent<colorID>().isSelected)
                         {
-                            this.selected.Add(coditionTemp);
+                            this.selected.Add(touchedCell);
                             this.lastSelectedDummyColorNo++;
                             hit.SendMessage("highlightOn");
                             hit.SendMessage("highlightAnimation");

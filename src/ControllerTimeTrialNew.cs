@@ -197,8 +197,8 @@ public class ControllerTimeTrialNew : MonoBehaviour
     private bool shuffleLock = false;
     private Vector3 touchpoint;
     private RaycastHit touchHit;
-    private Vector2 coditionTemp;
-    private Vector2 pcoditionTemp;
+    private Vector2 touchedCell;
+    private Vector2 previousCell;
     private bool thunder3match = false;
     private void Awake()
     {
@@ -1137,17 +1137,17 @@ public class ControllerTimeTrialNew : MonoBehaviour
     /// </summary>
     private void Coditions(GameObject hit)
     {
-        coditionTemp.x = hit.GetComponent<colorID>().col;
-        coditionTemp.y = hit.GetComponent<colorID>().row;
+        touchedCell.x = hit.GetComponent<colorID>().col;
+        touchedCell.y = hit.GetComponent<colorID>().row;
         // First tile of a drag. A White tile is a bomb, and the drag stays on that one tile.
         if (selected.Count == 0)
         {
             lastSelectedDummyColorNo = 0;
-            selected.Add(coditionTemp);
+            selected.Add(touchedCell);
             hit.SendMessage("highlightOn");
             hit.SendMessage("highlightAnimation");
             lastSelectedDummyColorNo++;
-			if(getDummy(coditionTemp).GetComponent<colorID>().color.Equals(White))
+			if(getDummy(touchedCell).GetComponent<colorID>().color.Equals(White))
 		   {
 			 firstIsBomb = true;  
 		   }
@@ -1157,23 +1157,23 @@ public class ControllerTimeTrialNew : MonoBehaviour
         }
         else if (!firstIsBomb)
         {
-            pcoditionTemp = (Vector2)selected[selected.Count - 1];
+            previousCell = (Vector2)selected[selected.Count - 1];
             // Only 4-way neighbours of the last selected tile count. Diagonal moves are ignored.
-            if (((pcoditionTemp.x == (coditionTemp.x + 1) || pcoditionTemp.x == (coditionTemp.x - 1)) && pcoditionTemp.y == coditionTemp.y) || (pcoditionTemp.x == (coditionTemp.x) && (pcoditionTemp.y == (coditionTemp.y + 1) || pcoditionTemp.y == (coditionTemp.y - 1))))
+            if (((previousCell.x == (touchedCell.x + 1) || previousCell.x == (touchedCell.x - 1)) && previousCell.y == touchedCell.y) || (previousCell.x == (touchedCell.x) && (previousCell.y == (touchedCell.y + 1) || previousCell.y == (touchedCell.y - 1))))
             {
                 // Moving back onto the second-to-last tile undoes the last step. Both tiles are
                 // unselected and removed, and the re-entered tile is then added again below, so
                 // the net effect is one step back.
-                if (getDummy(coditionTemp).GetComponent<colorID>().isSelected && getDummy(coditionTemp).Equals(getDummy((Vector2)selected[selected.Count - 2])))
+                if (getDummy(touchedCell).GetComponent<colorID>().isSelected && getDummy(touchedCell).Equals(getDummy((Vector2)selected[selected.Count - 2])))
                 {
                     bool popPath = false;
-                    if (getDummy(pcoditionTemp).GetComponent<colorID>().isThunderSpecial)
+                    if (getDummy(previousCell).GetComponent<colorID>().isThunderSpecial)
                     {
                         // Backing out of a three-thunder chain drops the all-colour thunder set.
                         // Only colours from thunder tiles earlier in the drag are kept.
                         if (thunder3match)
                         {
-                            if (getDummy(coditionTemp).GetComponent<colorID>().isThunderSpecial && getDummy((Vector2)selected[selected.Count - 3]).GetComponent<colorID>().isThunderSpecial)
+                            if (getDummy(touchedCell).GetComponent<colorID>().isThunderSpecial && getDummy((Vector2)selected[selected.Count - 3]).GetComponent<colorID>().isThunderSpecial)
                             {
                                 thunder3match = false;
                                 thunderColor.Clear();
@@ -1199,7 +1199,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                             {
                                 if (getDummy((Vector2)selected[k]).GetComponent<colorID>().isThunderSpecial)
                                 {
-                                    if (getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(getDummy((Vector2)selected[k]).GetComponent<colorID>().color))
+                                    if (getDummy(previousCell).GetComponent<colorID>().color.Equals(getDummy((Vector2)selected[k]).GetComponent<colorID>().color))
                                     {
                                         found = true;
                                         break;
@@ -1208,7 +1208,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                             }
                             if (!found)
                             {
-                                thunderColor.Remove(getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                                thunderColor.Remove(getDummy(previousCell).GetComponent<colorID>().color);
                             }
                         }
                     }
@@ -1221,7 +1221,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
 
                     if (selected.Count >= 1)
                     {
-                        pcoditionTemp = (Vector2)selected[selected.Count - 1];
+                        previousCell = (Vector2)selected[selected.Count - 1];
                         // The two removed tiles come off the run count. The re-entry below adds
                         // one back.
                         lastSelectedDummyColorNo -= 2;
@@ -1322,7 +1322,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                                 }
                                 isInCurrentBombColor = false;
                                 isInCurrentColor = true;
-                                linkerSpecialDummy.Add(pcoditionTemp);
+                                linkerSpecialDummy.Add(previousCell);
                             }
                             linkerIsSelected = linkerExist;
                         }
@@ -1375,10 +1375,10 @@ public class ControllerTimeTrialNew : MonoBehaviour
 
                 // Black marks a thunder tile and Pink a linker tile. Either takes on the colour of
                 // the tile it is linked to, so it matches both neighbours.
-                bool isBlack = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool previousIsBlack = getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
-                bool isPink = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                bool previousIsPink = getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
+                bool isBlack = getDummy(touchedCell).GetComponent<colorID>().color.Equals(Black);
+                bool previousIsBlack = getDummy(previousCell).GetComponent<colorID>().color.Equals(Black);
+                bool isPink = getDummy(touchedCell).GetComponent<colorID>().color.Equals(Pink);
+                bool previousIsPink = getDummy(previousCell).GetComponent<colorID>().color.Equals(Pink);
                 if (isBlack || previousIsBlack || isPink || previousIsPink)
                 {
                     // Two thunder tiles in a row straight after a third makes three in a row. All
@@ -1406,18 +1406,18 @@ public class ControllerTimeTrialNew : MonoBehaviour
                         // tile also adds that colour to the set cleared on release.
                         if (lastSelectedDummyColorNo > 0)
                         {
-                            getDummy(coditionTemp).GetComponent<colorID>().color = getDummy(pcoditionTemp).GetComponent<colorID>().color;
+                            getDummy(touchedCell).GetComponent<colorID>().color = getDummy(previousCell).GetComponent<colorID>().color;
                             if (isBlack)
                             {
-                                if (!thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color))
+                                if (!thunderColor.Contains(getDummy(touchedCell).GetComponent<colorID>().color))
                                 {
-                                    thunderColor.Add(getDummy(coditionTemp).GetComponent<colorID>().color);
+                                    thunderColor.Add(getDummy(touchedCell).GetComponent<colorID>().color);
                                     dunder.GetComponent<AudioSource>().Play();
                                     for (int i = 0; i < 7; i++)
                                     {
                                         for (int j = 0; j < 8; j++)
                                         {
-                                            if (dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(coditionTemp).GetComponent<colorID>().color))
+                                            if (dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(touchedCell).GetComponent<colorID>().color))
                                             {
                                                 if (!dummies[i, j].GetComponent<colorID>().isSelected)
                                                 {
@@ -1436,18 +1436,18 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     {
                         for (int i = 0; i < selected.Count; i++)
                         {
-                            getDummy((Vector2)selected[i]).GetComponent<colorID>().color = getDummy(coditionTemp).GetComponent<colorID>().color;
+                            getDummy((Vector2)selected[i]).GetComponent<colorID>().color = getDummy(touchedCell).GetComponent<colorID>().color;
                         }
                         if (previousIsBlack)
                         {
-                            if (!thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color))
+                            if (!thunderColor.Contains(getDummy(touchedCell).GetComponent<colorID>().color))
                             {
-                                thunderColor.Add(getDummy(coditionTemp).GetComponent<colorID>().color);
+                                thunderColor.Add(getDummy(touchedCell).GetComponent<colorID>().color);
                                 for (int i = 0; i < 7; i++)
                                 {
                                     for (int j = 0; j < 8; j++)
                                     {
-                                        if (dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(coditionTemp).GetComponent<colorID>().color))
+                                        if (dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(touchedCell).GetComponent<colorID>().color))
                                         {
                                             if (!dummies[i, j].GetComponent<colorID>().isSelected)
                                             {
@@ -1462,23 +1462,23 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 }
 
                 // Compared after any recolouring above, so a wild tile now matches.
-                bool sameColor = getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
+                bool sameColor = getDummy(touchedCell).GetComponent<colorID>().color.Equals(getDummy(previousCell).GetComponent<colorID>().color);
 
 
 
                 // A bomb cannot be added to a drag that is already in progress.
-                if (!getDummy(coditionTemp).GetComponent<colorID>().isBomb)
+                if (!getDummy(touchedCell).GetComponent<colorID>().isBomb)
                 {
-                    if (getDummy(coditionTemp).GetComponent<colorID>().isLinker
-                        || getDummy(pcoditionTemp).GetComponent<colorID>().isLinker
+                    if (getDummy(touchedCell).GetComponent<colorID>().isLinker
+                        || getDummy(previousCell).GetComponent<colorID>().isLinker
                         || sameColor || lastSelectedDummyColorNo >= 3)
                     {
-                        if (getDummy(coditionTemp).GetComponent<colorID>().isLinker)
+                        if (getDummy(touchedCell).GetComponent<colorID>().isLinker)
                         {
                             linkerIsSelected = true;
                         }
-                        bool isLinker = getDummy(coditionTemp).GetComponent<colorID>().isLinker;
-                        bool previousIsLinker = getDummy(pcoditionTemp).GetComponent<colorID>().isLinker;
+                        bool isLinker = getDummy(touchedCell).GetComponent<colorID>().isLinker;
+                        bool previousIsLinker = getDummy(previousCell).GetComponent<colorID>().isLinker;
                         // A colour change after a run of 3 or more closes that run as a path
                         // segment and starts a new run.
                         if (!sameColor && !isLinker && !previousIsLinker)
@@ -1501,11 +1501,11 @@ public class ControllerTimeTrialNew : MonoBehaviour
                                     if (isInCurrentBombColor)
                                     {
                                         bombSpecialDummy.Remove(bombSpecialDummy[bombSpecialDummy.Count - 1]);
-                                        bombSpecialDummy.Add(coditionTemp);
+                                        bombSpecialDummy.Add(touchedCell);
                                     }
                                     else
                                     {
-                                        bombSpecialDummy.Add(coditionTemp);
+                                        bombSpecialDummy.Add(touchedCell);
                                         isInCurrentBombColor = true;
                                         if (path.Count < 2)
                                         {
@@ -1532,11 +1532,11 @@ public class ControllerTimeTrialNew : MonoBehaviour
                                             {
                                                 linkerSpecialDummy.Remove(linkerSpecialDummy[linkerSpecialDummy.Count - 1]);
                                             }
-                                            linkerSpecialDummy.Add(coditionTemp);
+                                            linkerSpecialDummy.Add(touchedCell);
                                         }
                                         else
                                         {
-                                            linkerSpecialDummy.Add(coditionTemp);
+                                            linkerSpecialDummy.Add(touchedCell);
                                             isInCurrentColor = true;
                                         }
                                     }
@@ -1545,9 +1545,9 @@ public class ControllerTimeTrialNew : MonoBehaviour
                         }
                         // A tile that is already selected is not added twice. The selection sound
                         // rises with the drag length and tops out at 10.
-                        if (!getDummy(coditionTemp).GetComponent<colorID>().isSelected)
+                        if (!getDummy(touchedCell).GetComponent<colorID>().isSelected)
                         {
-                            selected.Add(coditionTemp);
+                            selected.Add(touchedCell);
                             lastSelectedDummyColorNo++;
                             hit.SendMessage("highlightOn");
                             hit.SendMessage("highlightAnimation");

@@ -622,8 +622,8 @@ public class TimeTrialController : MonoBehaviour
 		}
 	}
 	
-	Vector2 coditionTemp;
-	Vector2 pcoditionTemp;
+	Vector2 touchedCell;
+	Vector2 previousCell;
 	public string d;
 	
 	/// <summary>
@@ -631,48 +631,48 @@ public class TimeTrialController : MonoBehaviour
 	/// finished runs in path, and where a linker or bomb would be created.
 	/// </summary>
 	void Coditions(GameObject hit) {//the core of this game. It have a powerful logic to detect the clicked dummy's color and condition.
-                coditionTemp.x= hit.GetComponent<colorID>().col; //save the x index of hitted dummy
-                coditionTemp.y= hit.GetComponent<colorID>().row; //save the y index of hitted dummy
+                touchedCell.x= hit.GetComponent<colorID>().col; //save the x index of hitted dummy
+                touchedCell.y= hit.GetComponent<colorID>().row; //save the y index of hitted dummy
                 if (selected.Count == 0) { //if selected is empty
 			lastSelectedDummyColorNo= 0; //Reset the dummy colored no
-                        selected.Add(coditionTemp); //add the hit dummy to selected list
+                        selected.Add(touchedCell); //add the hit dummy to selected list
 			hit.SendMessage("highlightOn"); //turn on the current dummy border
 			hit.SendMessage("highlightAnimation"); //call the dummy's animattion
 			lastSelectedDummyColorNo++; //add the dummy colored count
 			// A White first tile makes this a bomb drag. Later tiles are not added, and dragging
 			// off the first tile cancels bomb mode.
-			if(getDummy(coditionTemp).GetComponent<colorID>().color.Equals(White)){firstIsBomb= true;}
+			if(getDummy(touchedCell).GetComponent<colorID>().color.Equals(White)){firstIsBomb= true;}
 		} else {//if selected has more than 1 element (for color type)
                         if (!firstIsBomb) { //if selected is not bomb case
-                                pcoditionTemp = (Vector2)selected[selected.Count - 1];
+                                previousCell = (Vector2)selected[selected.Count - 1];
                                 // Only orthogonal neighbours of the last selected tile count;
                                 // diagonals are ignored.
                                 if(
-                                ((pcoditionTemp.x == coditionTemp.x + 1 || pcoditionTemp.x == coditionTemp.x - 1)
-                                    && (pcoditionTemp.y == coditionTemp.y))
+                                ((previousCell.x == touchedCell.x + 1 || previousCell.x == touchedCell.x - 1)
+                                    && (previousCell.y == touchedCell.y))
                                     ||
-                                ((pcoditionTemp.x == coditionTemp.x)
-                                    && (pcoditionTemp.y == coditionTemp.y + 1 || pcoditionTemp.y == coditionTemp.y - 1))
+                                ((previousCell.x == touchedCell.x)
+                                    && (previousCell.y == touchedCell.y + 1 || previousCell.y == touchedCell.y - 1))
                                   )
                                 {//if anyway hit an neighbour dummies
                                         // Moving back onto the second-to-last tile undoes one
                                         // step. Both the last two entries are dropped, and the
                                         // tile moved onto is re-added further below because it is
                                         // no longer marked selected.
-                                        if (getDummy(coditionTemp).GetComponent<colorID>().isSelected && getDummy(coditionTemp).Equals(getDummy((Vector2)selected[selected.Count - 2]))) {
+                                        if (getDummy(touchedCell).GetComponent<colorID>().isSelected && getDummy(touchedCell).Equals(getDummy((Vector2)selected[selected.Count - 2]))) {
                                                 getDummy((Vector2)selected[selected.Count - 1]).GetComponent<colorID>().isSelected = false;
 						selected.RemoveAt(selected.Count - 1);
                                                 getDummy((Vector2)selected[selected.Count - 1]).GetComponent<colorID>().isSelected = false;
 						selected.RemoveAt(selected.Count - 1);
-						if(selected.Count >= 1){pcoditionTemp = (Vector2)selected[selected.Count - 1];}
+						if(selected.Count >= 1){previousCell = (Vector2)selected[selected.Count - 1];}
 						lastSelectedDummyColorNo = lastSelectedDummyColorNo - 2;
 						// Thunder and linker tiles take on the chain's colour while selected.
 						// Undoing restores Black or Pink so they match anything again.
-						if(getDummy(coditionTemp).GetComponent<colorID>().isThunderSpecial){
-							getDummy(coditionTemp).GetComponent<colorID>().color= Black;
+						if(getDummy(touchedCell).GetComponent<colorID>().isThunderSpecial){
+							getDummy(touchedCell).GetComponent<colorID>().color= Black;
 						}
-                                                if(getDummy(coditionTemp).GetComponent<colorID>().isLinker){
-                                                        getDummy(coditionTemp).GetComponent<colorID>().color= Pink;
+                                                if(getDummy(touchedCell).GetComponent<colorID>().isLinker){
+                                                        getDummy(touchedCell).GetComponent<colorID>().color= Pink;
                                                 }
                                                 if(lastSelectedDummyColorNo > 0){ //be aware of negative overflow (ㅡ_ㅡ^)
                                                 // Backing out of a run of 5 drops the bomb position
@@ -709,10 +709,10 @@ public class TimeTrialController : MonoBehaviour
                                                 }
                                         }
 
-					bool isBlack= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Black);
-                                        bool previousIsBlack= getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Black);
-                                        bool isPink= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(Pink);
-                                        bool previousIsPink= getDummy(pcoditionTemp).GetComponent<colorID>().color.Equals(Pink);
+					bool isBlack= getDummy(touchedCell).GetComponent<colorID>().color.Equals(Black);
+                                        bool previousIsBlack= getDummy(previousCell).GetComponent<colorID>().color.Equals(Black);
+                                        bool isPink= getDummy(touchedCell).GetComponent<colorID>().color.Equals(Pink);
+                                        bool previousIsPink= getDummy(previousCell).GetComponent<colorID>().color.Equals(Pink);
 					// If either end of this step is a thunder (Black) or linker (Pink) tile,
 					// colours are propagated so the chain can continue.
 					if (isBlack || previousIsBlack || isPink || previousIsPink){//if Thunder dummny is selected
@@ -722,15 +722,15 @@ public class TimeTrialController : MonoBehaviour
                                                         // A wildcard being entered takes the colour of the
                                                         // tile it was reached from. This is skipped at the
                                                         // very start of a run.
-                                                        getDummy(coditionTemp).GetComponent<colorID>().color= getDummy(pcoditionTemp).GetComponent<colorID>().color;
+                                                        getDummy(touchedCell).GetComponent<colorID>().color= getDummy(previousCell).GetComponent<colorID>().color;
                                                         // The first time a thunder tile takes a colour, that
                                                         // colour is recorded for the release and all
                                                         // unselected tiles of it are highlighted.
-                                                        if(isBlack && !thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color)){
-                                                                thunderColor.Add(getDummy(coditionTemp).GetComponent<colorID>().color);
+                                                        if(isBlack && !thunderColor.Contains(getDummy(touchedCell).GetComponent<colorID>().color)){
+                                                                thunderColor.Add(getDummy(touchedCell).GetComponent<colorID>().color);
 								for (int i = 0; i < 7; i++) {
                                 					for (int j = 0; j < 8 ; j++){
-										if(dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(coditionTemp).GetComponent<colorID>().color)
+										if(dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(touchedCell).GetComponent<colorID>().color)
 											&& !dummies[i, j].GetComponent<colorID>().isSelected){
 											dummies[i, j].SendMessage("thunderEffectOn");
 										}
@@ -742,13 +742,13 @@ public class TimeTrialController : MonoBehaviour
 							// Leaving a wildcard recolours the whole selection to the newly
 							// reached colour.
 							for(int i= 0; i< selected.Count; i++){
-								getDummy((Vector2)selected[i]).GetComponent<colorID>().color= getDummy(coditionTemp).GetComponent<colorID>().color;
+								getDummy((Vector2)selected[i]).GetComponent<colorID>().color= getDummy(touchedCell).GetComponent<colorID>().color;
 							}
-                                                        if(previousIsBlack && !thunderColor.Contains(getDummy(coditionTemp).GetComponent<colorID>().color)){
-                                                                thunderColor.Add(getDummy(coditionTemp).GetComponent<colorID>().color);
+                                                        if(previousIsBlack && !thunderColor.Contains(getDummy(touchedCell).GetComponent<colorID>().color)){
+                                                                thunderColor.Add(getDummy(touchedCell).GetComponent<colorID>().color);
 								for (int i = 0; i < 7; i++) {
                                 					for (int j = 0; j < 8 ; j++){
-										if(dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(coditionTemp).GetComponent<colorID>().color)
+										if(dummies[i, j].GetComponent<colorID>().color.Equals(getDummy(touchedCell).GetComponent<colorID>().color)
 											&& !dummies[i, j].GetComponent<colorID>().isSelected){
 											dummies[i, j].SendMessage("thunderEffectOn");
 										}
@@ -758,18 +758,18 @@ public class TimeTrialController : MonoBehaviour
 						
 						}
                                         }
-					bool sameColor= getDummy(coditionTemp).GetComponent<colorID>().color.Equals(getDummy(pcoditionTemp).GetComponent<colorID>().color);
-                                        if(!getDummy(coditionTemp).GetComponent<colorID>().isBomb){ //if hit dummy is not bomb
-                                        if (getDummy(coditionTemp).GetComponent<colorID>().isLinker || 
-                                                        getDummy(pcoditionTemp).GetComponent<colorID>().isLinker
+					bool sameColor= getDummy(touchedCell).GetComponent<colorID>().color.Equals(getDummy(previousCell).GetComponent<colorID>().color);
+                                        if(!getDummy(touchedCell).GetComponent<colorID>().isBomb){ //if hit dummy is not bomb
+                                        if (getDummy(touchedCell).GetComponent<colorID>().isLinker || 
+                                                        getDummy(previousCell).GetComponent<colorID>().isLinker
                                                         || sameColor || lastSelectedDummyColorNo >= 3) { //the color is same
-                                                if(getDummy(coditionTemp).GetComponent<colorID>().isLinker){//if the current hit dummy is linker
+                                                if(getDummy(touchedCell).GetComponent<colorID>().isLinker){//if the current hit dummy is linker
                                                         linkerIsSelected= true;//set linkerIsSelected value to true
                                                 }
                                                 // A colour change with no linker ends the current
                                                 // run. It is stored in path and the counters restart
                                                 // for the new colour.
-                                                if(!sameColor && !getDummy(coditionTemp).GetComponent<colorID>().isLinker && !getDummy(pcoditionTemp).GetComponent<colorID>().isLinker){//if not same color and not linker
+                                                if(!sameColor && !getDummy(touchedCell).GetComponent<colorID>().isLinker && !getDummy(previousCell).GetComponent<colorID>().isLinker){//if not same color and not linker
                                                         path.Add(lastSelectedDummyColorNo);
                                                         lastSelectedDummyColorNo= 0;
                                                         linkerIsSelected= false;
@@ -779,9 +779,9 @@ public class TimeTrialController : MonoBehaviour
                                                         if(!linkerIsSelected){
                                                         if(isInCurrentBombColor){// if in current color
                                                                 bombSpecialDummy.Remove(bombSpecialDummy[bombSpecialDummy.Count-1]);
-                                                                bombSpecialDummy.Add(coditionTemp);
+                                                                bombSpecialDummy.Add(touchedCell);
                                                         }else{//if not new color
-                                                                bombSpecialDummy.Add(coditionTemp);
+                                                                bombSpecialDummy.Add(touchedCell);
                                                                 isInCurrentBombColor= true;
                                                                 if(path.Count < 3)
                                                                     linkerSpecialDummy.RemoveAt(linkerSpecialDummy.Count-1);
@@ -791,15 +791,15 @@ public class TimeTrialController : MonoBehaviour
                                                 }else if(path.Count < 3 && lastSelectedDummyColorNo >= 4){
                                                         if(isInCurrentColor){// if in current color
                                                                 linkerSpecialDummy.Remove(linkerSpecialDummy[linkerSpecialDummy.Count-1]);
-                                                                linkerSpecialDummy.Add(coditionTemp);
+                                                                linkerSpecialDummy.Add(touchedCell);
                                                         }else{//if not new color
-                                                                linkerSpecialDummy.Add(coditionTemp);
+                                                                linkerSpecialDummy.Add(touchedCell);
                                                                 isInCurrentColor= true;
                                                         }
 
                                                 }
-                                                if(!getDummy(coditionTemp).GetComponent<colorID>().isSelected){
-                                                        selected.Add(coditionTemp);
+                                                if(!getDummy(touchedCell).GetComponent<colorID>().isSelected){
+                                                        selected.Add(touchedCell);
                                                         lastSelectedDummyColorNo++;
                                                         hit.SendMessage("highlightOn");
                                                         hit.SendMessage("highlightAnimation");
