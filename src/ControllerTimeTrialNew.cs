@@ -599,7 +599,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                 // selected tile is still on the board and selectable.
                 if (isPressed)
                 {
-                    if (selected.Count > 0 && (bool)getDummy((Vector2)selected[0]))
+                    if (selected.Count > 0 && getDummy((Vector2)selected[0]))
                     {
                         linkerIsSelected = false;
                         // 1 in 20 chance of a 3-second time bonus on each release.
@@ -678,7 +678,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                             for (int j = 1; j < 7; j++)
                             {
                                 Vector2 temp = new Vector2(i, j);
-                                if ((bool)getDummy(temp) && !getDummy(temp).GetComponent<colorID>().isSelected)
+                                if (getDummy(temp) && !getDummy(temp).GetComponent<colorID>().isSelected)
                                 {
                                     if (isBlockaded(temp))
                                     {
@@ -883,7 +883,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     Vector2 temp = new Vector2(i, j);
                     // getDummy skips locked cells, so a tile that is still selection-locked is not
                     // counted as a triggered bomb.
-                    if ((bool)getDummy(temp) && getDummy(temp).GetComponent<colorID>().isTriggered)
+                    if (getDummy(temp) && getDummy(temp).GetComponent<colorID>().isTriggered)
                     {
                         triggeredBombs.Add(getDummy(temp));
                     }
@@ -904,7 +904,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
                     for (int k = (int)center.y - 1; k <= (int)center.y + 1; k++)
                     {
                         Vector2 tempB = new Vector2(h, k);
-                        if ((bool)getDummy(tempB))
+                        if (getDummy(tempB))
                         {
                             // Bombs in range are triggered for the next pass instead of being
                             // cleared now. The centre is re-marked, which is harmless.
@@ -2434,7 +2434,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         while (b.x < 6)
         {
             b.x++;
-            if ((bool)getDummy(b))
+            if (getDummy(b))
             {
                 if (getDummy(b).GetComponent<colorID>().isSelected)
                 {
@@ -2448,7 +2448,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         while (b.x > 0)
         {
             b.x--;
-            if ((bool)getDummy(b))
+            if (getDummy(b))
             {
                 if (getDummy(b).GetComponent<colorID>().isSelected)
                 {
@@ -2462,7 +2462,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         while (b.y > 0)
         {
             b.y--;
-            if ((bool)getDummy(b))
+            if (getDummy(b))
             {
                 if (getDummy(b).GetComponent<colorID>().isSelected)
                 {
@@ -2476,7 +2476,7 @@ public class ControllerTimeTrialNew : MonoBehaviour
         while (b.y < 7)
         {
             b.y++;
-            if ((bool)getDummy(b))
+            if (getDummy(b))
             {
                 if (getDummy(b).GetComponent<colorID>().isSelected)
                 {
