@@ -169,9 +169,9 @@ public class TimeTrialController : MonoBehaviour
 			for (int j= 0; j < 7 ; j++){
 				rand = Random.Range(0, 5);
                                 // A 1-in-10 chance (0 out of 0..9) that the tile starts frozen.
-                                int temp= Random.Range(0, 10);
+                                int iceRand= Random.Range(0, 10);
 				Rigidbody clone= Instantiate(squars[rand], axis, transform.rotation) as Rigidbody;
-                                if(temp== 0){
+                                if(iceRand== 0){
                                         // The ice overlay sits at z = -1, in front of the tile,
                                         // and is parented to it so it moves and is destroyed with
                                         // it.
@@ -332,8 +332,8 @@ public class TimeTrialController : MonoBehaviour
                                 linkerIsSelected = false; //reset the 'linkerIsSelected'
 				// Every release has a 1-in-20 chance (value 1 out of 0..19) of adding 3 seconds to
 				// the time allowed.
-				int tempScoreBonus= Random.Range(0, 20);
-				if(tempScoreBonus == 1){dedicatedTime= dedicatedTime.Add(System.TimeSpan.FromSeconds(3));}
+				int bonusRand= Random.Range(0, 20);
+				if(bonusRand == 1){dedicatedTime= dedicatedTime.Add(System.TimeSpan.FromSeconds(3));}
                                 // A final run of 3 or more counts as a scoring run.
                                 if(lastSelectedDummyColorNo >= 3){path.Add(lastSelectedDummyColorNo);}
                                 int index = selected.Count; //set the index to the remain selected dummies' count
@@ -472,8 +472,8 @@ public class TimeTrialController : MonoBehaviour
                                         axis.x = startX + xdistance * (int)temp.x;
                                         axis.z=0;
                                         Rigidbody clone= Instantiate(squars[rand], axis, transform.rotation) as Rigidbody;
-                                        int temp2= Random.Range(0, 10);
-                                        if(temp2== 0){
+                                        int iceRand= Random.Range(0, 10);
+                                        if(iceRand== 0){
                                                 Vector3 axis2= new Vector3(axis.x, axis.y, -1);
                                                 GameObject clone2= Instantiate(IceForeground, axis2, transform.rotation) as GameObject;
                                                 clone2.transform.parent= clone.transform;
