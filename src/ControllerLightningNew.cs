@@ -1672,8 +1672,7 @@ public class ControllerLightningNew : MonoBehaviour
 
     Vector3 tablePositionToAxis(int i, int j, float z)
     {
-        Vector3 temp = new Vector3(){x =i * xdistance + startX, y = j * ydistance-0.8792735f, z = z};
-        return temp;
+        return new Vector3(){x =i * xdistance + startX, y = j * ydistance-0.8792735f, z = z};
 
     }
 
