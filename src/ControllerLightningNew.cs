@@ -1331,24 +1331,24 @@ public class ControllerLightningNew : MonoBehaviour
     public bool lookForAvailableMoveOnDummy(Vector2 temp)
     {
         //For check available path existance
-        Vector2 down1 = new Vector2(temp.x, temp.y + 1);
-        Vector2 down2 = new Vector2(temp.x, temp.y - 1);
-        Vector2 down3 = new Vector2(temp.x + 1, temp.y);
+        Vector2 toponCell = new Vector2(temp.x, temp.y + 1);
+        Vector2 belowCell = new Vector2(temp.x, temp.y - 1);
+        Vector2 sameRowCell = new Vector2(temp.x + 1, temp.y);
 
-        Vector2 down4 = new Vector2(temp.x, temp.y + 2);
-        Vector2 down5 = new Vector2(temp.x + 2, temp.y);
-        Vector2 down6 = new Vector2(temp.x + 1, temp.y + 1);
+        Vector2 oneTopCell = new Vector2(temp.x, temp.y + 2);
+        Vector2 oneSideOtherRowCell = new Vector2(temp.x + 2, temp.y);
+        Vector2 diagonalOtherCell = new Vector2(temp.x + 1, temp.y + 1);
 
-        Vector2 down7 = new Vector2(temp.x + 1, temp.y - 1);
+        Vector2 diagonalThisCell = new Vector2(temp.x + 1, temp.y - 1);
 
-        GameObject topon = getDummy(down1);
-        GameObject below = getDummy(down2);
-        GameObject sameRow = getDummy(down3);
+        GameObject topon = getDummy(toponCell);
+        GameObject below = getDummy(belowCell);
+        GameObject sameRow = getDummy(sameRowCell);
 
-        GameObject OneTop = getDummy(down4);
-        GameObject oneSideOtherRow = getDummy(down5);
-        GameObject diagonalOther = getDummy(down6);
-        GameObject diagonalThis = getDummy(down7);
+        GameObject OneTop = getDummy(oneTopCell);
+        GameObject oneSideOtherRow = getDummy(oneSideOtherRowCell);
+        GameObject diagonalOther = getDummy(diagonalOtherCell);
+        GameObject diagonalThis = getDummy(diagonalThisCell);
 
         // Throws if the tile at temp is missing or locked, because getDummy returns null for both;
         // lookForAvailableMove only calls this over a fully placed board.
